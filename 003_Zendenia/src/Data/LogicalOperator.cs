@@ -1,0 +1,12 @@
+namespace Zendenia.Data
+{
+	public enum LogicalOperator
+	{
+		/// <summary>
+		/// And is the default.
+		/// </summary>
+		And,
+
+		Or
+	}
+}

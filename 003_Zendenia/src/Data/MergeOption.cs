@@ -1,0 +1,20 @@
+namespace Zendenia.Data
+{
+	public enum MergeOption
+	{
+		/// <summary>
+		/// Does not perform any combination
+		/// </summary>
+		DoNothing,
+
+		/// <summary>
+		/// Appends rows information
+		/// </summary>
+		Append,
+
+		/// <summary>
+		/// Merge rows information
+		/// </summary>
+		Merge
+	}
+}

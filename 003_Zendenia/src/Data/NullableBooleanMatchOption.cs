@@ -1,0 +1,12 @@
+namespace Zendenia.Data
+{
+	public enum NullableBooleanMatchOption
+	{
+		/// <summary>
+		/// All is the default.
+		/// </summary>
+		All,
+		MatchNulls,
+		SkipNulls
+	}
+}

@@ -1,0 +1,12 @@
+namespace Zendenia.Devices
+{
+	public enum PhotoFormat
+	{
+		/// <summary>
+		/// Jpeg is the default.
+		/// </summary>
+		Jpeg,
+		Png,
+		JpegXR
+	}
+}

@@ -1,0 +1,11 @@
+namespace Zendenia.Devices
+{
+	public enum VideoFormat
+	{
+		/// <summary>
+		/// Mp4 is the default.
+		/// </summary>
+		Mp4,
+		Wmv
+	}
+}

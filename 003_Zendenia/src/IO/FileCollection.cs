@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using Zendenia.Extensions;
+
+namespace Zendenia.IO
+{
+	public class FileCollection : Collection<File>
+	{
+		#region Methods
+
+		/// <summary>
+		/// A null sequence is ignored rather than rejected. Items are added one by one through Add.
+		/// </summary>
+		public void AddRange(IEnumerable<File> items)
+		{
+			if (items == null)
+				return;
+			foreach (var xItem in items)
+			{
+				this.Add(xItem);
+			}
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,21 @@
+namespace Zendenia.CodeGenerator.DataObjects
+{
+	public class SchemaElement : SchemaItem
+	{
+		private www.w3.org.Item2001.XMLSchema.element _Item;
+
+		/// <summary>
+		/// This hides the base Item with the typed element; a SchemaItem reference does not see it.
+		/// </summary>
+		public new www.w3.org.Item2001.XMLSchema.element Item
+		{
+			get { return _Item; }
+			set { _Item = value; }
+		}
+
+		public override string ToString()
+		{
+			return this.Item.Content.name;
+		}
+	}
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Xml.Linq;
+using System.Xml.Schema;
+using System.Xml;
+using System.IO;
+using Xml.Schema.Linq;
+namespace www.w3.org.Item2001.XMLSchema
+{
+    public class length : XTypedElement, IXMetaData
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private numFacet ContentField;
+        public static explicit operator length(XElement xe)
+        {
+            return XTypedServices.ToXTypedElement<length,numFacet>(xe, LinqToXsdTypeManager.Instance);
+        }
+        
+        public length () 
+        {
+            SetInnerType(new numFacet ());
+        }
+        
+        public length (numFacet content) 
+        {
+            SetInnerType(content);
+        }
+        
+        public override global::System.Xml.Linq.XElement Untyped
+        {
+            get
+            {
+                return base.Untyped;
+            }
+            set
+            {
+                base.Untyped = value;
+                ContentField.Untyped = value;
+            }
+        }
+        
+        public numFacet Content
+        {
+            get
+            {
+                return ContentField;
+            }
+        }
+        
+        Dictionary<XName, Type> IXMetaData.LocalElementsDictionary 
+        {
+            get
+            {
+                return ((IXMetaData) Content).LocalElementsDictionary;
+            }
+        }
+        
+        XTypedElement IXMetaData.Content 
+        {
+            get
+            {
+                return Content;
+            }
+        }
+        
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        XName IXMetaData.SchemaName 
+        {
+            get
+            {
+                return XName.Get("length","http://www.w3.org/2001/XMLSchema");
+            }
+        }
+        
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        SchemaOrigin IXMetaData.TypeOrigin 
+        {
+            get
+            {
+                return SchemaOrigin.Element;
+            }
+        }
+        
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        ILinqToXsdTypeManager IXMetaData.TypeManager 
+        {
+            get
+            {
+                return LinqToXsdTypeManager.Instance;
+            }
+        }
+        
+        public void Save(string xmlFile)
+        {
+            XTypedServices.Save(xmlFile, Untyped);
+        }
+        
+        public void Save(TextWriter tw)
+        {
+            XTypedServices.Save(tw, Untyped);
+        }
+        
+        public void Save(XmlWriter xmlWriter)
+        {
+            XTypedServices.Save(xmlWriter, Untyped);
+        }
+        
+        public static length Load(string xmlFile)
+        {
+            return XTypedServices.Load<length,numFacet>(xmlFile, LinqToXsdTypeManager.Instance);
+        }
+        
+        public static length Load(TextReader xmlFile)
+        {
+            return XTypedServices.Load<length,numFacet>(xmlFile, LinqToXsdTypeManager.Instance);
+        }
+        
+        public static length Parse (string xml)
+        {
+            return XTypedServices.Parse<length,numFacet>(xml, LinqToXsdTypeManager.Instance);
+        }
+        
+        public override XTypedElement Clone()
+        {
+            return new length ((numFacet) Content.Clone()); ;
+        }
+        void SetInnerType(numFacet ContentField)
+        {
+            this.ContentField = (numFacet) XTypedServices.GetCloneIfRooted(ContentField);
+            XTypedServices.SetName(this, this.ContentField);
+        }
+        
+        ContentModelEntity IXMetaData.GetContentModel ()
+        {
+            return ContentModelEntity.Default;
+        }
+    }
+}

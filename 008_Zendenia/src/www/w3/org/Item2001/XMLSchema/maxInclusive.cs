@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Xml.Linq;
+using System.Xml.Schema;
+using System.Xml;
+using System.IO;
+using Xml.Schema.Linq;
+namespace www.w3.org.Item2001.XMLSchema
+{
+    public class maxInclusive : XTypedElement, IXMetaData
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private facet ContentField;
+        public static explicit operator maxInclusive(XElement xe)
+        {
+            return XTypedServices.ToXTypedElement<maxInclusive,facet>(xe, LinqToXsdTypeManager.Instance);
+        }
+        
+        public maxInclusive () 
+        {
+            SetInnerType(new facet ());
+        }
+        
+        public maxInclusive (facet content) 
+        {
+            SetInnerType(content);
+        }
+        
+        public override global::System.Xml.Linq.XElement Untyped
+        {
+            get
+            {
+                return base.Untyped;
+            }
+            set
+            {
+                base.Untyped = value;
+                ContentField.Untyped = value;
+            }
+        }
+        
+        public facet Content
+        {
+            get
+            {
+                return ContentField;
+            }
+        }
+        
+        public string value
+        {
+            get{return this.ContentField.value;}
+            set
+            {
+                this.ContentField.value = value;
+            }
+        }
+        
+        public bool @fixed
+        {
+            get{return this.ContentField.@fixed;}
+            set
+            {
+                this.ContentField.@fixed = value;
+            }
+        }
+        
+        Dictionary<XName, Type> IXMetaData.LocalElementsDictionary 
+        {
+            get
+            {
+                return ((IXMetaData) Content).LocalElementsDictionary;
+            }
+        }
+        
+        XTypedElement IXMetaData.Content 
+        {
+            get
+            {
+                return Content;
+            }
+        }
+        
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        XName IXMetaData.SchemaName 
+        {
+            get
+            {
+                return XName.Get("maxInclusive","http://www.w3.org/2001/XMLSchema");
+            }
+        }
+        
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        SchemaOrigin IXMetaData.TypeOrigin 
+        {
+            get
+            {
+                return SchemaOrigin.Element;
+            }
+        }
+        
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        ILinqToXsdTypeManager IXMetaData.TypeManager 
+        {
+            get
+            {
+                return LinqToXsdTypeManager.Instance;
+            }
+        }
+        
+        public void Save(string xmlFile)
+        {
+            XTypedServices.Save(xmlFile, Untyped);
+        }
+        
+        public void Save(TextWriter tw)
+        {
+            XTypedServices.Save(tw, Untyped);
+        }
+        
+        public void Save(XmlWriter xmlWriter)
+        {
+            XTypedServices.Save(xmlWriter, Untyped);
+        }
+        
+        public static maxInclusive Load(string xmlFile)
+        {
+            return XTypedServices.Load<maxInclusive,facet>(xmlFile, LinqToXsdTypeManager.Instance);
+        }
+        
+        public static maxInclusive Load(TextReader xmlFile)
+        {
+            return XTypedServices.Load<maxInclusive,facet>(xmlFile, LinqToXsdTypeManager.Instance);
+        }
+        
+        public static maxInclusive Parse (string xml)
+        {
+            return XTypedServices.Parse<maxInclusive,facet>(xml, LinqToXsdTypeManager.Instance);
+        }
+        
+        public override XTypedElement Clone()
+        {
+            return new maxInclusive ((facet) Content.Clone()); ;
+        }
+        void SetInnerType(facet ContentField)
+        {
+            this.ContentField = (facet) XTypedServices.GetCloneIfRooted(ContentField);
+            XTypedServices.SetName(this, this.ContentField);
+        }
+        
+        ContentModelEntity IXMetaData.GetContentModel ()
+        {
+            return ContentModelEntity.Default;
+        }
+    }
+}

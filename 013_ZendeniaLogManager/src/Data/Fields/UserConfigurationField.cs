@@ -1,0 +1,13 @@
+namespace Zendenia.LogManager.Data.Fields
+{
+	/// <summary>
+	/// Names the fields of a user configuration that criteria can refer to.
+	/// </summary>
+	public enum UserConfigurationField
+    {
+        Name, 
+        ShowNewsAtStartup, 
+        StartPageId, 
+        UserConfigurationId
+    }
+}

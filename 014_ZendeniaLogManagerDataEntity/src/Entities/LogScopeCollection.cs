@@ -1,0 +1,10 @@
+namespace Zendenia.LogManager.Data.Entity.Entities
+{
+	public class LogScopeCollection : Zendenia.Data.DataRowCollection<LogScope>
+	{
+		public LogScopeCollection()
+			: base()
+		{
+		}
+	}
+}

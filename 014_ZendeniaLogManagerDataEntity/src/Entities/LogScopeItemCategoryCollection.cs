@@ -1,0 +1,10 @@
+namespace Zendenia.LogManager.Data.Entity.Entities
+{
+	public class LogScopeItemCategoryCollection : Zendenia.Data.DataRowCollection<LogScopeItemCategory>
+	{
+		public LogScopeItemCategoryCollection()
+			: base()
+		{
+		}
+	}
+}

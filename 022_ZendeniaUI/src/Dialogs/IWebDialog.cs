@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+
+namespace Zendenia.UI.Dialogs
+{
+	public interface IWebDialog
+	{
+		#region Public Methods
+
+		Task ShowDialogAsync(WebDialogContext context);
+
+		#endregion
+	}
+}

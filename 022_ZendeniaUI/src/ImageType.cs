@@ -1,0 +1,11 @@
+namespace Zendenia.UI
+{
+	public enum ImageType
+	{
+		Png = 0,
+		Jpeg,
+		Bmp,
+		Tiff,
+		Wmp,
+	}
+}

@@ -1,0 +1,27 @@
+using Infragistics.Controls.Interactions;
+using Zendenia.UI.Dialogs;
+using System;
+using System.Threading.Tasks;
+
+namespace Zendenia.UI.Wpf.Dialogs
+{
+	public class XamMessageDialogManager : IDialog
+	{
+		#region Methods
+
+		public void ShowMessage(MessageContext message, Func<MessageContext, Task> callback)
+		{
+			var window = new XamMessageDialog();
+			// Each call builds a new dialog, so several messages can be open at once, each keeping
+			// its own message and callback.
+			window.Show(message, callback, SystemContext.Current.MainWindow);
+		}
+		public override string ToString()
+		{
+			return "Dialog - " + nameof(XamMessageDialog);
+		}
+
+		#endregion
+
+	}
+}

@@ -1,0 +1,34 @@
+#region Using Directives
+
+using System.Threading.Tasks;
+using WebOptimizer.UI.Entities;
+
+#endregion
+
+namespace WebOptimizer.UI.ViewModels
+{
+	#region Documentation
+
+	/// <summary>
+	/// Provides properties and methods for the SourceCollectionDetail view model.
+	/// </summary>
+
+	#endregion
+
+	public class SourceCollectionViewModel : WebOptimizer.UI.ViewModels.Core.EntityListViewModelBase<SourceCollection, Source>
+	{
+		#region Methods
+
+		/// <summary>
+		/// Each new list item comes from the current resource manager and is created with a null
+		/// argument, then wrapped in an already completed task, so nothing is awaited.
+		/// </summary>
+		protected override Task<Source> GetNewItemAsync()
+		{
+			var entity = Entities.Model.ResourceManager.Current.CreateSource(null);
+			return Task.FromResult(entity);
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,14 @@
+namespace WebOptimizer.UI.ViewModels
+{
+	#region Documentation
+
+	/// <summary>
+	/// Provides properties and methods for the SourceDetail view model.
+	/// </summary>
+
+	#endregion
+
+	public class SourceViewModel : WebOptimizer.UI.ViewModels.Core.EntityViewModelBase<WebOptimizer.UI.Entities.Source>
+	{
+	}
+}
