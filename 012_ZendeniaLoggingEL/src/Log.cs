@@ -19,9 +19,8 @@ namespace Zendenia.Logging.EL
 		public Log()
 		{
 			LogWriter logWriter = new LogWriterFactory().Create();
-			// Registers this writer as the process-wide static Logger writer; false means a writer
-			// already set is not allowed to be replaced, so this may throw when a second Log is
-			// built.
+			// Registers this writer as the process-wide static Logger writer; false (throwIfSet)
+			// lets a second Log replace a writer already set instead of throwing.
 			Logger.SetLogWriter(logWriter, false);
 			this.LogWriter = logWriter;
 		}

@@ -1,30 +1,36 @@
 using System.Collections.Generic;
-using Microsoft.Practices.ObjectBuilder2;
-using Microsoft.Practices.Unity;
+using System.Reflection;
+using Unity.Resolution;
 
 namespace Zendenia.Services
 {
-	public class OrderedParametersOverride : ResolverOverride
+	public class OrderedParametersOverride : ResolverOverride, System.IEquatable<ParameterInfo>
 	{
-		private readonly Queue<InjectionParameterValue> _ParameterValues;
+		private readonly Queue<object> _ParameterValues;
 
-		public override IDependencyResolverPolicy GetResolver(IBuilderContext context, System.Type dependencyType)
+		public bool Equals(ParameterInfo other)
+		{
+			return _ParameterValues.Count > 0;
+		}
+
+		public override ResolveDelegate<TContext> GetResolver<TContext>(System.Type dependencyType)
 		{
 			if (_ParameterValues.Count < 1)
 				return null;
 
 			var item = _ParameterValues.Dequeue();
-			return item.GetResolverPolicy(dependencyType);
+			return (ref TContext context) => item;
 		}
 
 		public OrderedParametersOverride(IEnumerable<object> parameterValues)
+			: base((string)null)
 		{
-			_ParameterValues = new Queue<InjectionParameterValue>();
+			_ParameterValues = new Queue<object>();
 			if (parameterValues != null)
 			{
 				foreach (var parameterValue in parameterValues)
 				{
-					_ParameterValues.Enqueue(InjectionParameterValue.ToParameter(parameterValue));
+					_ParameterValues.Enqueue(parameterValue);
 				}
 			}
 		}

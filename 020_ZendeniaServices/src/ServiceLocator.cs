@@ -1,14 +1,28 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Unity.Configuration;
+using System.Threading;
+using Unity;
+using Unity.Configuration;
+using Unity.Lifetime;
 
 namespace Zendenia.Services
 {
 	public class ServiceLocator : IServiceLocator, IDisposable
 	{
+		private static IServiceLocator _Current;
 		private IUnityContainer _ServiceLocator;
+
+		public static IServiceLocator Current
+		{
+			get
+			{
+				if (_Current == null)
+					Interlocked.CompareExchange(ref _Current, new ServiceLocator(), null);
+				return _Current;
+			}
+			set { _Current = value; }
+		}
 
 		public void Dispose()
 		{
