@@ -1,6 +1,6 @@
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Views;
+using MvvmCross.Platform;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
 using Zendenia.UI.ViewModels;
 using Zendenia.UI.Views;
 using Zendenia.AuthorizationManager.UI.ViewModels;
@@ -17,7 +17,7 @@ namespace Zendenia.AuthorizationManager.UI
 			currentViewsContainer.AddSecondary(new FolderViewFinder());
 			
 			// Shows StartViewModel in the "CenterContent" region with no parameters.
-			ShowViewModel<StartViewModel>(null, false, "CenterContent");
+			ShowViewModel<StartViewModel>((object)null, false, "CenterContent");
 		}
 	}
 }

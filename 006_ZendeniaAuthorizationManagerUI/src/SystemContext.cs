@@ -1,5 +1,5 @@
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross.Platform;
+using MvvmCross.Plugins.Messenger;
 using Zendenia.AuthorizationManager.UI.Entities;
 using Zendenia.AuthorizationManager.UI.Entities.Model;
 using Zendenia.AuthorizationManager.UI.Messaging;

@@ -1,5 +1,5 @@
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.CrossCore;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
 using WebOptimizer.UI.ViewModels;
 
 namespace WebOptimizer.UI
@@ -8,7 +8,7 @@ namespace WebOptimizer.UI
     {
         public App()
         {
-            Cirrious.CrossCore.Mvx.RegisterSingleton<IMvxAppStart>(new AppStart());
+            MvvmCross.Platform.Mvx.RegisterSingleton<IMvxAppStart>(new AppStart());
         }
     }
 }

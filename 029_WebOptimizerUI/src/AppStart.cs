@@ -1,6 +1,6 @@
 using WebOptimizer.UI.ViewModels;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Platform;
+using MvvmCross.Core.ViewModels;
 
 namespace WebOptimizer.UI
 {

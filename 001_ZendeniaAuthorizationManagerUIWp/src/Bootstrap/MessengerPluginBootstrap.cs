@@ -1,5 +1,5 @@
-using Cirrious.CrossCore.Plugins;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross.Platform.Plugins;
+using MvvmCross.Plugins.Messenger;
 
 namespace Zendenia.AuthorizationManager.UI.Wpf.Bootstrap
 {

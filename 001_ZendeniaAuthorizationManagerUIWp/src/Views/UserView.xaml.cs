@@ -1,4 +1,4 @@
-using Cirrious.MvvmCross.Wpf.Views;
+using MvvmCross.Wpf.Views;
 using Zendenia.AuthorizationManager.UI.ViewModels;
 using Zendenia.UI.Views;
 

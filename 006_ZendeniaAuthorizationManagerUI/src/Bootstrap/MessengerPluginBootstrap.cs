@@ -1,5 +1,5 @@
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross.Platform;
+using MvvmCross.Plugins.Messenger;
 
 namespace Zendenia.AuthorizationManager.UI.Bootstrap
 {
@@ -8,7 +8,7 @@ namespace Zendenia.AuthorizationManager.UI.Bootstrap
 	/// startup.
 	/// </summary>
 	public class MessengerPluginBootstrap
-		 : Cirrious.CrossCore.Plugins.MvxPluginBootstrapAction<PluginLoader>
+		 : MvvmCross.Platform.Plugins.MvxPluginBootstrapAction<PluginLoader>
 	{
 	}
 }

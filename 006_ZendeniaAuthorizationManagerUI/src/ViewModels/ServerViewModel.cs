@@ -1,5 +1,5 @@
 using System;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Core.ViewModels;
 using System.Linq;
 using System.Windows.Input;
 using System.Threading.Tasks;

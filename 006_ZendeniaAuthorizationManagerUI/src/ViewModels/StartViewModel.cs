@@ -86,7 +86,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
         public ICommand CloseNewsCommand
         {
-            get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => CloseNews()); }
+            get { return new MvvmCross.Core.ViewModels.MvxCommand(() => CloseNews()); }
         }
 
         public void CloseNews()
@@ -98,7 +98,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
         {
             // The async lambda is fire-and-forget from the command's point of view, so an
             // exception in saving is not observed by the caller.
-            get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(async () => await UnsubscribeToNewsAsync()); }
+            get { return new MvvmCross.Core.ViewModels.MvxCommand(async () => await UnsubscribeToNewsAsync()); }
         }
 
         /// <summary>
@@ -126,14 +126,14 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
         {
             Zendenia.UI.SystemContext.Current.ApplicationManager.Status = Zendenia.UI.ApplicationStatus.Running;
             //Show tools
-            ShowViewModel<ToolViewModel>(null, false, "HeaderContent");
+            ShowViewModel<ToolViewModel>((object)null, false, "HeaderContent");
             //Show navigation
-            ShowViewModel<NavigationViewModel>(null, false, "LeftContent");
+            ShowViewModel<NavigationViewModel>((object)null, false, "LeftContent");
             //Redirect to page
             if (!SystemContext.Current.ServerManagers.IsValid)
             {
                 //Show default start page
-                ShowViewModel<DocumentationViewModel>(null, false, "CenterContent");
+                ShowViewModel<DocumentationViewModel>((object)null, false, "CenterContent");
             }
             else
             {
@@ -141,19 +141,19 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
                 switch (this.UserConfiguration.StartPageId)
                 {
                     case Zendenia.AuthorizationManager.Data.PageType.Documentation:
-                        ShowViewModel<DocumentationViewModel>(null, false, "CenterContent");
+                        ShowViewModel<DocumentationViewModel>((object)null, false, "CenterContent");
                         break;
                     case Zendenia.AuthorizationManager.Data.PageType.Security:
-                        ShowViewModel<AuthorizationScopeViewModel>(null, false, "CenterContent");
+                        ShowViewModel<AuthorizationScopeViewModel>((object)null, false, "CenterContent");
                         break;
                     case Zendenia.AuthorizationManager.Data.PageType.System:
-                        ShowViewModel<ServerViewModel>(null, false, "CenterContent");
+                        ShowViewModel<ServerViewModel>((object)null, false, "CenterContent");
                         break;
                     case Zendenia.AuthorizationManager.Data.PageType.TransferObject:
-                        ShowViewModel<AuthorizationScopeResourceItemViewModel>(null, false, "CenterContent");
+                        ShowViewModel<AuthorizationScopeResourceItemViewModel>((object)null, false, "CenterContent");
                         break;
                     default:
-                        ShowViewModel<DashboardViewModel>(null, false, "CenterContent");
+                        ShowViewModel<DashboardViewModel>((object)null, false, "CenterContent");
                         break;
                 }
             }

@@ -29,7 +29,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
         public ICommand ConnectToServerCommand
         {
-            get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => ConnectToServer()); }
+            get { return new MvvmCross.Core.ViewModels.MvxCommand(() => ConnectToServer()); }
         }
 
         public void ConnectToServer()
@@ -45,7 +45,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
         public ICommand GoBackCommand
         {
-            get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => GoBack()); }
+            get { return new MvvmCross.Core.ViewModels.MvxCommand(() => GoBack()); }
         }
 
         public void GoBack()
@@ -55,7 +55,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
         public ICommand GoForwardCommand
         {
-            get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => GoForward()); }
+            get { return new MvvmCross.Core.ViewModels.MvxCommand(() => GoForward()); }
         }
 
         public void GoForward()
@@ -65,32 +65,32 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
         
         public ICommand ShowUserConfigurationCommand
         {
-            get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => ShowUserConfiguration()); }
+            get { return new MvvmCross.Core.ViewModels.MvxCommand(() => ShowUserConfiguration()); }
         }
 
         public void ShowUserConfiguration()
         {
-            ShowViewModel<UserConfigurationViewModel>(null, false, "CenterContent");
+            ShowViewModel<UserConfigurationViewModel>((object)null, false, "CenterContent");
         }
 
         public ICommand ShowDocumentationCommand
         {
-            get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => ShowDocumentation()); }
+            get { return new MvvmCross.Core.ViewModels.MvxCommand(() => ShowDocumentation()); }
         }
 
         public void ShowDocumentation()
         {
-            ShowViewModel<DocumentationViewModel>(null, false, "CenterContent");
+            ShowViewModel<DocumentationViewModel>((object)null, false, "CenterContent");
         }
 
         public ICommand ShowHelpCommand
         {
-            get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => ShowHelp()); }
+            get { return new MvvmCross.Core.ViewModels.MvxCommand(() => ShowHelp()); }
         }
 
         public void ShowHelp()
         {
-            ShowViewModel<HelpViewModel>(null, false, "CenterContent");
+            ShowViewModel<HelpViewModel>((object)null, false, "CenterContent");
         }
 
         #endregion

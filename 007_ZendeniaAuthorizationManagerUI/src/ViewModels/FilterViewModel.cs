@@ -70,7 +70,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 			{
 				// A new command is returned on every read; this is harmless because it holds no
 				// state.
-				return new Cirrious.MvvmCross.ViewModels.MvxCommand(ClearAuthorizationScope);
+				return new MvvmCross.Core.ViewModels.MvxCommand(ClearAuthorizationScope);
 			}
 		}
 

@@ -14,9 +14,9 @@ using Zendenia.IdentityManager.UI.Entities;
 using Zendenia.IdentityManager.UI.Messaging;
 using Zendenia.IdentityManager.UI.ViewModels;
 using Zendenia.UI.Dialogs;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Plugins.Messenger;
-using Cirrious.CrossCore;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Plugins.Messenger;
+using MvvmCross.Platform;
 using System.Threading.Tasks;
 
 namespace Zendenia.AuthorizationManager.UI.ViewModels
@@ -317,7 +317,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand DeleteResourceActionCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand<AuthorizationScopeResourceAction>((item) => DeleteResourceAction(item)); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand<AuthorizationScopeResourceAction>((item) => DeleteResourceAction(item)); }
 			}
 
 			public void DeleteResourceAction(AuthorizationScopeResourceAction item)
@@ -329,7 +329,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand ShowResourceActionListCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => ShowResourceActionList()); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand(() => ShowResourceActionList()); }
 			}
 
 			public void ShowResourceActionList()
@@ -339,7 +339,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand AddClaimCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => AddClaim()); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand(() => AddClaim()); }
 			}
 
 			public void AddClaim()
@@ -355,7 +355,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand DeleteClaimCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand<AuthorizationScopeResourceActionClaim>((item) => DeleteClaim(item)); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand<AuthorizationScopeResourceActionClaim>((item) => DeleteClaim(item)); }
 			}
 
 			public void DeleteClaim(AuthorizationScopeResourceActionClaim item)
@@ -367,7 +367,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand EditClaimsCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand<AuthorizationScopeResourceAction>((item) => EditClaims(item)); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand<AuthorizationScopeResourceAction>((item) => EditClaims(item)); }
 			}
 
 			public void EditClaims(AuthorizationScopeResourceAction item)
@@ -380,7 +380,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand AddUserClaimCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => AddUserClaim()); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand(() => AddUserClaim()); }
 			}
 
 			public void AddUserClaim()
@@ -396,7 +396,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand DeleteUserClaimCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand<Entities.Claim>((item) => DeleteUserClaim(item)); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand<Entities.Claim>((item) => DeleteUserClaim(item)); }
 			}
 
 			public void DeleteUserClaim(Entities.Claim item)
@@ -415,7 +415,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand SelectCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand<AuthorizationScope>(async (o) => await SelectAsync(o)); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand<AuthorizationScope>(async (o) => await SelectAsync(o)); }
 			}
 
 			public async System.Threading.Tasks.Task SelectAsync(AuthorizationScope item)
@@ -465,7 +465,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 			public System.Windows.Input.ICommand ShowCommand
 			{
-				get { return new Cirrious.MvvmCross.ViewModels.MvxCommand<AuthorizationScope>(async (o) => await ShowAsync(o)); }
+				get { return new MvvmCross.Core.ViewModels.MvxCommand<AuthorizationScope>(async (o) => await ShowAsync(o)); }
 			}
 
 			public async System.Threading.Tasks.Task ShowAsync(AuthorizationScope item)
@@ -503,7 +503,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 					UserId = ContextParameter.UserId;
 				}
 
-                var messenger = Cirrious.CrossCore.Mvx.Resolve<IMvxMessenger>();
+                var messenger = MvvmCross.Platform.Mvx.Resolve<IMvxMessenger>();
                 ViewModelResources.Add(messenger.Subscribe<UserMessage>(OnUserMessageAsync));
 
                 ClaimManager.Initialize(ValidClaims);

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Task = System.Threading.Tasks.Task;
 
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Core.ViewModels;
 
 using Zendenia.UI;
 
@@ -112,7 +112,7 @@ namespace WebOptimizer.UI.ViewModels
 		{
 			get
 			{
-				return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => AddSource());
+				return new MvvmCross.Core.ViewModels.MvxCommand(() => AddSource());
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace WebOptimizer.UI.ViewModels
 		{
 			get
 			{
-				return new Cirrious.MvvmCross.ViewModels.MvxCommand(() => AddTask());
+				return new MvvmCross.Core.ViewModels.MvxCommand(() => AddTask());
 			}
 		}
 
