@@ -71,7 +71,7 @@ namespace Zendenia.CodeGenerator
 			if (value is bool)
 				return (bool)value;
 			else
-				return value.ToString(null).ToNullableBoolean();
+				return Serialization.StringExtension.ToNullableBoolean(value.ToString(null));
 		}
 		public static DateTime? ToNullableDateTime(this object value)
 		{
@@ -81,7 +81,7 @@ namespace Zendenia.CodeGenerator
 			if (value is DateTime)
 				return (DateTime)value;
 			else
-				return value.ToString(null).ToNullableDateTime();
+				return Serialization.StringExtension.ToNullableDateTime(value.ToString(null));
 		}
 		public static decimal? ToNullableDecimal(this object value)
 		{
@@ -91,7 +91,7 @@ namespace Zendenia.CodeGenerator
 			if (value is decimal)
 				return (decimal)value;
 			else
-				return value.ToString(null).ToNullableDecimal();
+				return Serialization.StringExtension.ToNullableDecimal(value.ToString(null));
 		}
 		public static double? ToNullableDouble(this object value)
 		{
@@ -101,7 +101,7 @@ namespace Zendenia.CodeGenerator
 			if (value is double)
 				return (double)value;
 			else
-				return value.ToString(null).ToNullableDouble();
+				return Serialization.StringExtension.ToNullableDouble(value.ToString(null));
 		}
 		public static byte? ToNullableByte(this object value)
 		{
@@ -111,7 +111,7 @@ namespace Zendenia.CodeGenerator
 			if (value is byte)
 				return (byte)value;
 			else
-				return value.ToString(null).ToNullableByte();
+				return Serialization.StringExtension.ToNullableByte(value.ToString(null));
 		}
 		public static short? ToNullableInt16(this object value)
 		{
@@ -121,7 +121,7 @@ namespace Zendenia.CodeGenerator
 			if (value is short)
 				return (short)value;
 			else
-				return value.ToString(null).ToNullableInt16();
+				return Serialization.StringExtension.ToNullableInt16(value.ToString(null));
 		}
 		public static int? ToNullableInt32(this object value)
 		{
@@ -133,7 +133,7 @@ namespace Zendenia.CodeGenerator
 			if (value is int || value is long)
 				return Convert.ToInt32(value);
 			else
-				return value.ToString(null).ToNullableInt32();
+				return Serialization.StringExtension.ToNullableInt32(value.ToString(null));
 		}
 		public static long? ToNullableInt64(this object value)
 		{
@@ -143,7 +143,7 @@ namespace Zendenia.CodeGenerator
 			if (value is long)
 				return (long)value;
 			else
-				return value.ToString(null).ToNullableInt64();
+				return Serialization.StringExtension.ToNullableInt64(value.ToString(null));
 		}
 		public static float? ToNullableSingle(this object value)
 		{
@@ -153,7 +153,7 @@ namespace Zendenia.CodeGenerator
 			if (value is float)
 				return (float)value;
 			else
-				return value.ToString(null).ToNullableSingle();
+				return Serialization.StringExtension.ToNullableSingle(value.ToString(null));
 		}
 		public static TimeSpan? ToNullableTimeSpan(this object value)
 		{
@@ -163,7 +163,7 @@ namespace Zendenia.CodeGenerator
 			if (value is TimeSpan)
 				return (TimeSpan)value;
 			else
-				return value.ToString(null).ToNullableTimeSpan();
+				return Serialization.StringExtension.ToNullableTimeSpan(value.ToString(null));
 		}
 		/// <summary>
 		/// Null yields defaultValue. Arrays are joined with commas, each element converted the same

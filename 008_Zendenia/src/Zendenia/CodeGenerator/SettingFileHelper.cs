@@ -40,7 +40,7 @@ namespace Zendenia.CodeGenerator
 			domainItem = new DomainModel();
 
 			domainObject = new DomainObject() { Name = settings.DomainObjectName };
-			domainItem.DatabaseDomainObjects.Add(domainObject);
+			domainItem.DomainObjects.Add(domainObject);
 
 			// Files are read in order, so on a repeated setting name the first file wins.
 			foreach (var iFile in settings.SettingFiles)

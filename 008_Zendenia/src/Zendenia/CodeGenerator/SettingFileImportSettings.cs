@@ -1,4 +1,5 @@
 using Zendenia.CodeGenerator.Collections;
+using Zendenia.CodeGenerator.Serialization;
 using System;
 using System.Collections.Generic;
 
