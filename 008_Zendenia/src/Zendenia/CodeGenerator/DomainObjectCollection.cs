@@ -55,11 +55,10 @@ namespace Zendenia.CodeGenerator
             if (items == null) return;
             foreach (DomainObject lItem in items)
             {
-                // Lookup uses Name while keys are FullName, so an item merges into an existing one
-                // only where the two strings match; otherwise Add runs and throws on a duplicate
-                // key.
-                if (this.Contains(lItem.Name))
-                    this[lItem.Name].Import(lItem);
+                // Looked up by FullName, the key, so an item merges into the existing one of the
+                // same full name.
+                if (this.Contains(lItem.FullName))
+                    this[lItem.FullName].Import(lItem);
                 else
                     this.Add(lItem);
             }

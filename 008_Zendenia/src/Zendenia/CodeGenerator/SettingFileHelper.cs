@@ -55,7 +55,7 @@ namespace Zendenia.CodeGenerator
 					domainProperty = new DomainObjectProperty()
 					{
 						Comment = iSetting.GetAttributeValue("Scope"),
-						DefaultValue = iSetting.GetElementValue("Value"),
+						DefaultValue = iSetting.Element(iSetting.Name.Namespace + "Value").GetElementValue(),
 						IsComputed = false,
 						IsComputedInDataStore = false,
 						IsIdentity = false,

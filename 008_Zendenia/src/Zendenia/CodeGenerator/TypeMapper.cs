@@ -99,15 +99,15 @@ namespace Zendenia.CodeGenerator
 		}
 
 		/// <summary>
-		/// Returns the value as C# source text: a literal for null, strings, characters, Booleans and numbers, the member
-		/// of an enum, and a constructor call for DateTime, TimeSpan and Guid values.
+		/// Returns the value as C# source text: a literal for null, strings, characters, Booleans and numbers, the members
+		/// of an enum joined by '|', and a constructor call for DateTime, TimeSpan and Guid values.
 		/// </summary>
 		public static string GetValueAsString(object value)
 		{
 			CodeExpression expression;
 
 			if (value is Enum)
-				expression = new CodeFieldReferenceExpression(new CodeTypeReferenceExpression(value.GetType()), value.ToString());
+				return string.Join(" | ", value.ToString().Split(new[] { ", " }, StringSplitOptions.None).Select(o => value.GetType().FullName.Replace('+', '.') + "." + o));
 			else if (value is DateTime)
 				expression = new CodeObjectCreateExpression(typeof(DateTime), new CodePrimitiveExpression(((DateTime)value).Ticks), new CodeFieldReferenceExpression(new CodeTypeReferenceExpression(typeof(DateTimeKind)), ((DateTime)value).Kind.ToString()));
 			else if (value is TimeSpan)

@@ -166,19 +166,11 @@ namespace Zendenia.CodeGenerator
 					}
 					else if (item is System.Xml.Schema.XmlSchemaImport)
 					{
-						String schemaFileUrl;
 						fileName = (item as System.Xml.Schema.XmlSchemaImport).SchemaLocation;
 						if (fileName.StartsWith("http", StringComparison.OrdinalIgnoreCase))
-						{
-							schemaFileUrl = fileName;
-							fileName = null;
-						}
+							LoadSchemaFromUrl(fileName, null);
 						else
-						{
-							int startIndex = schemaFilePath.LastIndexOf('/');
-							schemaFileUrl = schemaFilePath.Substring(0, startIndex + 1) + fileName;
-						}
-						LoadSchemaFromUrl(schemaFileUrl, fileName);
+							LoadSchema(Path.Combine(Path.GetDirectoryName(schemaFilePath), fileName));
 					}
 				}
 				return xmlSchema;
