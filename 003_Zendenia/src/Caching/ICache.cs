@@ -1,3 +1,5 @@
+using System.Runtime.Caching;
+
 namespace Zendenia.Caching
 {
 	/// <summary>

@@ -7,10 +7,21 @@ namespace Zendenia.Data
 		#region Public Static Methods
 
 		/// <summary>
-		/// Always returns null, so no serialized string is read back here.
+		/// Reads what Serialize writes: "4326.G.&lt;gml&gt;" or "4326.T.POINT(1 2)". Any other text gives
+		/// null.
 		/// </summary>
 		public static Geometry Deserialize(string value)
 		{
+			if (string.IsNullOrWhiteSpace(value))
+				return null;
+			var parts = value.Split(new[] { '.' }, 3);
+			int coordinateSystemId;
+			if (parts.Length < 3 || !int.TryParse(parts[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out coordinateSystemId))
+				return null;
+			if (parts[1] == "G")
+				return FromGml(coordinateSystemId, parts[2]);
+			if (parts[1] == "T")
+				return FromText(coordinateSystemId, parts[2]);
 			return null;
 		}
 

@@ -1,0 +1,12 @@
+namespace Zendenia.Serialization
+{
+	public interface IJsonReader
+	{
+		#region Public Properties
+
+		string Path { get; }
+		object Value { get; }
+
+		#endregion
+	}
+}

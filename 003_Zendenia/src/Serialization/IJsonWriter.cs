@@ -1,0 +1,11 @@
+namespace Zendenia.Serialization
+{
+	public interface IJsonWriter
+	{
+		#region Public Methods
+
+		void WriteValue(object value);
+
+		#endregion
+	}
+}
