@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Zendenia.CodeGenerator.Collections;
-using Zendenia.CodeGenerator.Serialization;
+using Zendenia.Collections;
+using Zendenia.Serialization;
 
 namespace Zendenia.CodeGenerator
 {

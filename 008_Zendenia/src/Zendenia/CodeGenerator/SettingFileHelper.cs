@@ -1,4 +1,4 @@
-using Zendenia.CodeGenerator.Collections;
+using Zendenia.Collections;
 using Zendenia.CodeGenerator.Xml;
 using System.Xml.Linq;
 

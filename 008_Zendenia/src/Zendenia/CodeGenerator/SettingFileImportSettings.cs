@@ -1,5 +1,5 @@
-using Zendenia.CodeGenerator.Collections;
-using Zendenia.CodeGenerator.Serialization;
+using Zendenia.Collections;
+using Zendenia.Serialization;
 using System;
 using System.Collections.Generic;
 

@@ -38,7 +38,7 @@ namespace Zendenia.CodeGenerator
 						while (await reader.ReadAsync().ConfigureAwait(false))
 						{
 							// Only column 0 is read, so extra selected columns are ignored.
-							items.Add(ObjectExtension.ToString(reader.GetValue(0), null));
+							items.Add(Zendenia.Serialization.ObjectExtension.ToString(reader.GetValue(0), null));
 						}
 					}
 				}
