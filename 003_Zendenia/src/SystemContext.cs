@@ -1,17 +1,96 @@
 using System;
+using System.Reflection;
+using Zendenia.ExceptionHandling;
 using Zendenia.Globalization;
+using Zendenia.IO;
+using Zendenia.Logging;
+using Zendenia.Reflection;
 using Zendenia.Resources;
+using Zendenia.Serialization;
 
 namespace Zendenia
 {
 	/// <summary>
-	/// Process-wide holder of the core managers. Each member starts with a working default and can
-	/// be replaced.
+	/// Process-wide holder of the core managers. Each member is created with a working default on
+	/// first use and can be replaced, also by null.
 	/// </summary>
 	public class SystemContext
 	{
-		public CultureManager CultureManager { get; set; }
-		public ResourceManager ResourceManager { get; set; }
+		public CodeManager CodeManager
+		{
+			get { return _CodeManager.Value; }
+			set { _CodeManager = new Lazy<CodeManager>(() => value); }
+		}
+		public CultureManager CultureManager
+		{
+			get { return _CultureManager.Value; }
+			set { _CultureManager = new Lazy<CultureManager>(() => value); }
+		}
+		/// <summary>
+		/// Defaults to SystemExceptionManager.
+		/// </summary>
+		public ExceptionManager ExceptionManager
+		{
+			get { return _ExceptionManager.Value; }
+			set { _ExceptionManager = new Lazy<ExceptionManager>(() => value); }
+		}
+		/// <summary>
+		/// The local file system with paths as given.
+		/// </summary>
+		public StorageManager FileSystemManager
+		{
+			get { return _FileSystemManager.Value; }
+			set { _FileSystemManager = new Lazy<StorageManager>(() => value); }
+		}
+		/// <summary>
+		/// The local application data folder of this application.
+		/// </summary>
+		public StorageManager LocalStorageManager
+		{
+			get { return _LocalStorageManager.Value; }
+			set { _LocalStorageManager = new Lazy<StorageManager>(() => value); }
+		}
+		public LogManager LogManager
+		{
+			get { return _LogManager.Value; }
+			set { _LogManager = new Lazy<LogManager>(() => value); }
+		}
+		public ResourceManager ResourceManager
+		{
+			get { return _ResourceManager.Value; }
+			set { _ResourceManager = new Lazy<ResourceManager>(() => value); }
+		}
+		public ISerializer Serializer
+		{
+			get { return _Serializer.Value; }
+			set { _Serializer = new Lazy<ISerializer>(() => value); }
+		}
+		public ExceptionManager SystemExceptionManager
+		{
+			get { return _SystemExceptionManager.Value; }
+			set { _SystemExceptionManager = new Lazy<ExceptionManager>(() => value); }
+		}
+		/// <summary>
+		/// The application's base folder.
+		/// </summary>
+		public StorageManager SystemStorageManager
+		{
+			get { return _SystemStorageManager.Value; }
+			set { _SystemStorageManager = new Lazy<StorageManager>(() => value); }
+		}
+		public ExceptionManager UserExceptionManager
+		{
+			get { return _UserExceptionManager.Value; }
+			set { _UserExceptionManager = new Lazy<ExceptionManager>(() => value); }
+		}
+		/// <summary>
+		/// The roaming application data folder of this application.
+		/// </summary>
+		public StorageManager UserStorageManager
+		{
+			get { return _UserStorageManager.Value; }
+			set { _UserStorageManager = new Lazy<StorageManager>(() => value); }
+		}
 
 		public static SystemContext Current
 		{
@@ -24,14 +103,7 @@ namespace Zendenia
 					lock (_Mutex)
 					{
 						if (_Current == null)
-						{
-							var context = new SystemContext()
-							{
-								CultureManager = new CultureManager(null),
-								ResourceManager = new ResourceManager(new ResourceProvider())
-							};
-							_Current = context;
-						}
+							_Current = new SystemContext();
 					}
 				}
 				return _Current;
@@ -46,5 +118,35 @@ namespace Zendenia
 		}
 		private static volatile SystemContext _Current;
 		private static readonly object _Mutex = new Object();
+
+		public SystemContext()
+		{
+			_ExceptionManager = new Lazy<ExceptionManager>(() => this.SystemExceptionManager);
+		}
+
+		/// <summary>
+		/// A storage manager rooted at the application's own folder below the given one, named
+		/// after the entry assembly.
+		/// </summary>
+		private static StorageManager GetApplicationStorageManager(FolderType folder)
+		{
+			var storage = new FileSystemStorage();
+			var name = (Assembly.GetEntryAssembly() ?? typeof(SystemContext).Assembly).GetName().Name;
+			storage.RootPath = storage.Combine(storage.GetFolderPath(folder), name);
+			return new StorageManager(storage);
+		}
+
+		private Lazy<CodeManager> _CodeManager = new Lazy<CodeManager>(() => new CodeManager(null));
+		private Lazy<CultureManager> _CultureManager = new Lazy<CultureManager>(() => new CultureManager(null));
+		private Lazy<ExceptionManager> _ExceptionManager;
+		private Lazy<StorageManager> _FileSystemManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage()));
+		private Lazy<StorageManager> _LocalStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.LocalApplicationData));
+		private Lazy<LogManager> _LogManager = new Lazy<LogManager>(() => new LogManager(new LogCollection()));
+		private Lazy<ResourceManager> _ResourceManager = new Lazy<ResourceManager>(() => new ResourceManager(new ResourceProvider()));
+		private Lazy<ISerializer> _Serializer = new Lazy<ISerializer>(() => SerializerManager.Current.Serializer);
+		private Lazy<ExceptionManager> _SystemExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new SystemExceptionProvider()));
+		private Lazy<StorageManager> _SystemStorageManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage(AppDomain.CurrentDomain.BaseDirectory)));
+		private Lazy<ExceptionManager> _UserExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new UserExceptionProvider()));
+		private Lazy<StorageManager> _UserStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.RoamingApplicationData));
 	}
 }

@@ -7,12 +7,16 @@ using Xunit;
 using Zendenia.ExceptionHandling;
 using Zendenia.Reflection;
 using Zendenia.Resources;
+using Zendenia.Services;
 
 namespace Zendenia.Core.Tests
 {
 	public class CoreServicesTests
 	{
-		public class Greeting
+		public interface IGreeting
+		{
+		}
+		public class Greeting : IGreeting
 		{
 			private string _Suffix = "!";
 			public string Text { get; set; }
@@ -35,7 +39,11 @@ namespace Zendenia.Core.Tests
 			var codeManager = new CodeManager(null);
 
 			var created = codeManager.CreateInstance(typeof(SpecialGreeting).AssemblyQualifiedName);
-			var fallback = codeManager.CreateInstance<Greeting>(new[] { "No.Such.Type, Nowhere" }, () => new Greeting { Text = "default" });
+			var fallback = (Greeting)codeManager.CreateInstance<IGreeting>(new[] { "No.Such.Type, Nowhere" }, () => new Greeting { Text = "default" });
+			var registered = new Greeting { Text = "registered" };
+			ServiceLocator.Current.RegisterInstance(typeof(IGreeting), registered, true);
+			var located = codeManager.CreateInstance<IGreeting>(new[] { typeof(SpecialGreeting).AssemblyQualifiedName });
+			ServiceLocator.Current = null;
 			var items = new InstanceItemCollection();
 			items.Add(typeof(GreetingFactory).AssemblyQualifiedName, "hello");
 			items.Add("No.Such.Factory, Nowhere", "lost");
@@ -43,6 +51,7 @@ namespace Zendenia.Core.Tests
 
 			Assert.IsType<SpecialGreeting>(created);
 			Assert.Equal("default", fallback.Text);
+			Assert.Same(registered, located);
 			Assert.Equal("hello", fromFactories[0].Text);
 			Assert.Null(fromFactories[1]);
 			codeManager.SetPropertyValue(created, "hi", "Text");

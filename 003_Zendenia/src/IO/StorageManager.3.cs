@@ -114,18 +114,6 @@ namespace Zendenia.IO
 		/// <param name="path">The folder.</param>
 		/// <param name="searchPatterns">The search strings to match against the names of files and folders in path.</param>
 		/// <param name="searchOption">An enumeration value that specifies whether the operation should include all subfolders or only the top directory.</param>
-		/// <returns>The file system entry names in the specified folder.</returns>
-		public async Task<IEnumerable<string>> GetFileSystemEntryNamesAsync(string path, IEnumerable<string> searchPatterns, SearchOption searchOption)
-		{
-			// No token is passed, so the pattern loop cannot be cancelled between patterns.
-			return await this.GetFileSystemEntryNamesAsync(path, searchPatterns, searchOption, CancellationToken.None).ConfigureAwait(false);
-		}
-		/// <summary>
-		/// Gets the file system entry names in the specified folder.
-		/// </summary>
-		/// <param name="path">The folder.</param>
-		/// <param name="searchPatterns">The search strings to match against the names of files and folders in path.</param>
-		/// <param name="searchOption">An enumeration value that specifies whether the operation should include all subfolders or only the top directory.</param>
 		/// <param name="cancellationToken">A <see cref="T:System.Threading.CancellationToken" /> to observe while waiting for the operation to complete.</param>
 		/// <returns>The file system entry names in the specified folder.</returns>
 		public async Task<IEnumerable<string>> GetFileSystemEntryNamesAsync(string path, IEnumerable<string> searchPatterns, SearchOption searchOption, CancellationToken cancellationToken)

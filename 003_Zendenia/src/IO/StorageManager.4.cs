@@ -8,11 +8,6 @@ namespace Zendenia.IO
 {
 	public partial class StorageManager
 	{
-		public async Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, CancellationToken cancellationToken)
-		{
-			return await this.Storage.OpenFileAsync(path, mode, access, cancellationToken).ConfigureAwait(false);
-		}
-
 		public async Task<StreamReader> OpenFileStreamReaderAsync(string path)
 		{
 			return await OpenFileStreamReaderAsync(path, CancellationToken.None).ConfigureAwait(false);

@@ -17,10 +17,6 @@ namespace Zendenia.IO
 	{
 		#region Methods
 
-		public async Task<byte[]> ReadAllBytesAsync(Stream stream)
-		{
-			return await this.ReadAllBytesAsync(stream, this.Storage.DefaultBufferSize).ConfigureAwait(false);
-		}
 		public async Task<byte[]> ReadAllBytesAsync(Stream stream, int bufferSize)
 		{
 			return await this.ReadAllBytesAsync(stream, bufferSize, null, CancellationToken.None).ConfigureAwait(false);

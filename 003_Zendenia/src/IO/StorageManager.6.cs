@@ -64,7 +64,7 @@ namespace Zendenia.IO
 		/// Writes the string in slices of at most bufferSize chars; e.g. 10 chars with bufferSize 4
 		/// gives writes of 4, 4, 2, then a final pass with count 0 that flushes.
 		/// </summary>
-		public async Task WriteTextAsync(string path, string content, Encoding encoding, int bufferSize, IProgress<FileProgress> progress, CancellationToken cancellationToken)
+		public async Task WriteAllTextAsync(string path, string content, Encoding encoding, int bufferSize, IProgress<FileProgress> progress, CancellationToken cancellationToken)
 		{
 			var result = await this.OpenFileStreamWriterAsync(path, encoding, bufferSize, cancellationToken).ConfigureAwait(false);
 			using (var stream = result)

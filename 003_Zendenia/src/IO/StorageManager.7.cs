@@ -3,7 +3,6 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Zendenia.Data;
-using Zendenia.Extensions;
 
 namespace Zendenia.IO
 {

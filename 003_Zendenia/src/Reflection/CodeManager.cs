@@ -41,25 +41,12 @@ namespace Zendenia.Reflection
 			return this.CreateInstance<T>(typeNames, null);
 		}
 		/// <summary>
-		/// The first name that resolves to a type is created; when none does, defaultValueCreator
-		/// gives the result, or null without it.
+		/// The service locator is asked first, then the first name that resolves to a type is
+		/// created; when none does, defaultValueCreator gives the result, or null without it.
 		/// </summary>
 		public T CreateInstance<T>(IEnumerable<string> typeNames, Func<T> defaultValueCreator) where T : class
 		{
-			if (typeNames != null)
-			{
-				foreach (var typeName in typeNames)
-				{
-					if (string.IsNullOrWhiteSpace(typeName))
-						continue;
-					var type = Type.GetType(typeName);
-					if (type != null)
-						return Activator.CreateInstance(type) as T;
-				}
-			}
-			if (defaultValueCreator != null)
-				return defaultValueCreator();
-			return null;
+			return ClassManager.CreateInstance<T>(typeNames, defaultValueCreator);
 		}
 		/// <summary>
 		/// Creates the factory named by FactoryTypeName and lets it create the instance from the
@@ -109,9 +96,7 @@ namespace Zendenia.Reflection
 		}
 		public object GetPropertyValue(object item, PropertyInfo propertyInfo)
 		{
-			if (propertyInfo == null)
-				return null;
-			return propertyInfo.GetValue(item);
+			return ClassManager.GetPropertyValue(item, propertyInfo);
 		}
 		/// <summary>
 		/// Does nothing when the item is null or has no such property.
@@ -120,10 +105,7 @@ namespace Zendenia.Reflection
 		{
 			if (item == null)
 				return;
-			var propertyInfo = this.GetProperty(item.GetType(), propertyName);
-			if (propertyInfo == null)
-				return;
-			propertyInfo.SetValue(item, value);
+			ClassManager.SetPropertyValue(item, value, this.GetProperty(item.GetType(), propertyName));
 		}
 		/// <summary>
 		/// Sets an instance field, private ones included. Does nothing when the item is null or has
