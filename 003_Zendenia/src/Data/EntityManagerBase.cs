@@ -1,5 +1,6 @@
 using Zendenia.Collections;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -43,7 +44,7 @@ namespace Zendenia.Data
 		/// <summary>
 		/// Does nothing when either collection is null, or when explicit settings ask for
 		/// MergeOption.None. Null settings fall back to a default CopySettings rather than
-		/// aborting.
+		/// aborting. The destination must be a list (IList), as typed collections are.
 		/// </summary>
 		protected void ImportItems(IEnumerable<IDataRowContextProvider> destination, IEnumerable<IDataRowContextProvider> source, CopySettings copySettings, string parent, string child)
 		{
@@ -58,6 +59,8 @@ namespace Zendenia.Data
 				copySettings = new CopySettings();
 			else if (copySettings.MergeOption == MergeOption.None)
 				return;
+
+			var destinationItems = (IList)destination;
 
 			// Property-change notification on the destination is switched on or off for the whole
 			// import according to RaisePropertyChanged, and the using block restores it
@@ -103,7 +106,7 @@ namespace Zendenia.Data
 							}
 							foreach (var item in removedItems)
 							{
-								destination.Remove(item);
+								destinationItems.Remove(item);
 							}
 							// Source items whose key matched nothing in the destination are copied
 							// in. CopyItem may return null, in which case nothing is added.
@@ -113,7 +116,7 @@ namespace Zendenia.Data
 								{
 									newItem = CopyItem(item, copySettings, parent, child);
 									if (newItem != null)
-										destination.Add(newItem);
+										destinationItems.Add(newItem);
 								}
 							}
 							// Items without a key cannot be matched, so every keyless source item
@@ -124,7 +127,7 @@ namespace Zendenia.Data
 								{
 									newItem = CopyItem(item, copySettings, parent, child);
 									if (newItem != null)
-										destination.Add(newItem);
+										destinationItems.Add(newItem);
 								}
 							}
 						}
@@ -136,7 +139,7 @@ namespace Zendenia.Data
 						{
 							newItem = CopyItem(item, copySettings, parent, child);
 							if (newItem != null)
-								destination.Add(newItem);
+								destinationItems.Add(newItem);
 						}
 						// Deleted keys are carried over only when the row filter includes Deleted
 						// and both collections track deleted keys.

@@ -20,6 +20,13 @@ namespace Zendenia.Data
 		}
 
 		/// <summary>
+		/// Initializes a new instance of the FilterItem class for a single, not array, value.
+		/// </summary>
+		public FilterItem(string fieldName, ComparisonOperator comparisonOperator, string value, DataType valueDataType) : this(fieldName, comparisonOperator, value, valueDataType, false)
+		{
+		}
+
+		/// <summary>
 		/// Initializes a new instance of the FilterItem class using the specified parameters.
 		/// </summary>
 		public FilterItem(string fieldName, ComparisonOperator comparisonOperator, string value, DataType valueDataType, bool valueIsArray) : base(fieldName, value, valueDataType, valueIsArray)

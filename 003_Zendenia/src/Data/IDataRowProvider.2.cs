@@ -2,12 +2,12 @@ using System.Collections.Generic;
 
 namespace Zendenia.Data
 {
-	public interface IDataRowProvider<out TEntity>
+	public interface IDataRowProvider<out TEntity> : IDataRowProvider
 	{
 		/// <summary>
 		/// The covariant out parameter lets a provider of a derived type be used as a provider of
-		/// its base type.
+		/// its base type. Hides the untyped DataItems of IDataRowProvider.
 		/// </summary>
-		IEnumerable<TEntity> DataItems { get; }
+		new IEnumerable<TEntity> DataItems { get; }
 	}
 }

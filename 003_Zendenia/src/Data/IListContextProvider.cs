@@ -7,9 +7,10 @@ namespace Zendenia.Data
 		#region Public Properties
 
 		/// <summary>
-		/// Keys of items removed from the list.
+		/// Keys of items removed from the list; the collection itself is changed when changes
+		/// are accepted or lists are appended.
 		/// </summary>
-		IEnumerable<string> DeletedItemKeys { get; set; }
+		ICollection<string> DeletedItemKeys { get; set; }
 
 		#endregion
 	}

@@ -8,6 +8,11 @@ namespace Zendenia.Data
 		DoNothing,
 
 		/// <summary>
+		/// Does not perform any combination; the same value as DoNothing
+		/// </summary>
+		None = DoNothing,
+
+		/// <summary>
 		/// Appends rows information
 		/// </summary>
 		Append,

@@ -120,7 +120,7 @@ namespace Zendenia.Data
 		/// <summary>
 		/// Gets the key values for the deleted items.
 		/// </summary>
-		IEnumerable<string> IListContextProvider.DeletedItemKeys
+		ICollection<string> IListContextProvider.DeletedItemKeys
 		{
 			get { return this.DeletedItemKeys; }
 			// The incoming keys are copied into a new list, so later changes to the source do not
