@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using Zendenia.Data;
@@ -15,7 +16,7 @@ namespace Zendenia.Data.Tests
 			public Row() { }
 			public Row(string key, string name, DataRowState state) : base(state)
 			{
-				this.DataRowContextKey = key;
+				this.DataRowContext.Key = key;
 				this.Name = name;
 			}
 		}
@@ -74,8 +75,7 @@ namespace Zendenia.Data.Tests
 
 			Assert.Equal(new[] { "a2", "d", "e" }, destination.Select(o => o.Name));
 			Assert.Same(kept, destination[0]);
-			Assert.True(destination[0].DataRowStateIsSelfDirty);
-			Assert.True(destination[1].DataRowStateIsNew);
+			Assert.Equal(new List<DataRowState> { DataRowState.Modified, DataRowState.Added, DataRowState.Added }, destination.Select(DataRowContextManager.GetDataRowState));
 			Assert.Equal(40, destination.TotalRowCount);
 		}
 
@@ -89,7 +89,7 @@ namespace Zendenia.Data.Tests
 
 			manager.Import(destination, source, new CopySettings(Business.FieldCopyOptions.All, false, DataRowState.Added, MergeOption.Append, MergeOption.None, MergeOption.None, DataRowFilters.All));
 			Assert.Equal(new[] { "a", "a", "b" }, destination.Select(o => o.Name));
-			Assert.True(destination[1].DataRowStateIsNew);
+			Assert.Equal(DataRowState.Added, destination[1].DataRowContext.DataRowState);
 			Assert.Equal(new[] { "9" }, destination.DeletedItemKeys);
 
 			var current = Rows();
@@ -126,7 +126,7 @@ namespace Zendenia.Data.Tests
 			manager.AcceptChanges(list);
 			Assert.False(manager.IsDirty(list));
 			Assert.Empty(list.DeletedItemKeys);
-			Assert.Equal("1", list[0].DataRowContextKey);
+			Assert.Equal(("1", DataRowState.Unchanged), (list[0].DataRowContext.Key, list[0].DataRowContext.DataRowState));
 		}
 	}
 }

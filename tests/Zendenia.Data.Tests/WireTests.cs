@@ -31,12 +31,14 @@ namespace Zendenia.Data.Tests
 			list.TotalRowCount = 12;
 			list.DeletedItemKeys.Add("2");
 
-			var copy = SerializerManager.Current.Deserialize<ServiceDataRowCollectionItem<Row>>(SerializerManager.Current.SerializeObject(list));
+			var json = SerializerManager.Current.SerializeObject(list);
+			var copy = SerializerManager.Current.Deserialize<ServiceDataRowCollectionItem<Row>>(json);
 
 			Assert.Equal(12, ((ITotalRowCount)copy).TotalRowCount);
 			Assert.Equal(new[] { "2" }, copy.DeletedItemKeys);
+			Assert.DoesNotContain("DataRowStateIs", json);
 			var row = Assert.Single(((IDataRowProvider<Row>)copy).DataItems);
-			Assert.Equal(("a", "1", DataRowState.Modified), (row.Name, row.DataRowContextKey, DataRowContextManager.GetDataRowState(row)));
+			Assert.Equal(("a", "1", DataRowState.Modified), (row.Name, row.DataRowContext.Key, DataRowContextManager.GetDataRowState(row)));
 		}
 	}
 }

@@ -23,43 +23,12 @@ namespace Zendenia.Data
 		/// </summary>
 		protected virtual bool IsDirty
 		{
-			get { return this.DataRowStateIsSelfDirty; }
+			get { return this.GetDataRowState() != DataRowState.Unchanged; }
 		}
 
 		#endregion
 
-		#region IDataRowContextProvider Members
-
-		public string DataRowContextKey
-		{
-			get { return this.DataRowContext != null ? this.DataRowContext.Key : null; }
-			set
-			{
-				if (this.DataRowContext == null)
-					this.DataRowContext = new DataRowContext();
-				this.DataRowContext.Key = value;
-			}
-		}
-		public string DataRowContextStorageKey
-		{
-			get { return this.DataRowContextKey; }
-		}
-		public bool DataRowStateIsDeleted
-		{
-			get { return this.DataRowContext != null && this.DataRowContext.DataRowState == DataRowState.Deleted; }
-		}
-		public bool DataRowStateIsDirty
-		{
-			get { return this.IsDirty; }
-		}
-		public bool DataRowStateIsSelfDirty
-		{
-			get { return this.DataRowContext != null && this.DataRowContext.DataRowState != DataRowState.Unchanged; }
-		}
-		public bool DataRowStateIsNew
-		{
-			get { return this.DataRowContext != null && this.DataRowContext.DataRowState == DataRowState.Added; }
-		}
+		#region Public Methods
 
 		/// <summary>
 		/// Takes the key of the item (keeps the own key without an item) and the given state, or
@@ -67,7 +36,7 @@ namespace Zendenia.Data
 		/// </summary>
 		public void SetDataRowContext(IDataRowContextProvider item, DataRowState? dataRowState)
 		{
-			this.SetDataRowContext(item, dataRowState, item != null ? item.DataRowContextKey : this.DataRowContextKey);
+			this.SetDataRowContext(item, dataRowState, item != null ? item.DataRowContextKey : this.DataRowContext?.Key);
 		}
 		public void SetDataRowContext(IDataRowContextProvider item, DataRowState? dataRowState, string dataRowKey)
 		{
@@ -78,6 +47,47 @@ namespace Zendenia.Data
 			if (dataRowState != null)
 				this.DataRowContext.DataRowState = dataRowState.Value;
 			this.DataRowContext.Key = dataRowKey;
+		}
+
+		#endregion
+
+		#region IDataRowContextProvider Members
+
+		// Implemented explicitly, so the row's JSON holds the DataRowContext alone and no copies
+		// of its state.
+		string IDataRowContextProvider.DataRowContextKey
+		{
+			get { return this.DataRowContext?.Key; }
+			set { this.SetDataRowContext(null, null, value); }
+		}
+		string IDataRowContextProvider.DataRowContextStorageKey
+		{
+			get { return this.DataRowContext?.Key; }
+		}
+		bool IDataRowContextProvider.DataRowStateIsDeleted
+		{
+			get { return this.GetDataRowState() == DataRowState.Deleted; }
+		}
+		bool IDataRowContextProvider.DataRowStateIsDirty
+		{
+			get { return this.IsDirty; }
+		}
+		bool IDataRowContextProvider.DataRowStateIsSelfDirty
+		{
+			get { return this.GetDataRowState() != DataRowState.Unchanged; }
+		}
+		bool IDataRowContextProvider.DataRowStateIsNew
+		{
+			get { return this.GetDataRowState() == DataRowState.Added; }
+		}
+
+		#endregion
+
+		#region Private Methods
+
+		private DataRowState GetDataRowState()
+		{
+			return this.DataRowContext != null ? this.DataRowContext.DataRowState : DataRowState.Unchanged;
 		}
 
 		#endregion
