@@ -1,6 +1,5 @@
 using System;
 using Zendenia;
-using Zendenia.Cryptography;
 using Zendenia.Reflection;
 using WebOptimizer.Configuration;
 using WebOptimizer.IO.Compression;

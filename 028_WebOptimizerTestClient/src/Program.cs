@@ -21,7 +21,7 @@ namespace WebOptimizer.TestClient
 							items = new Net.Services.V1.TaskCollection();
 							Net.Services.V1.Task taskJS = new Net.Services.V1.Task
 							{
-								TaskTypeId = Data.TaskType.JavaScriptMinify,
+								TaskTypeId = Data.TaskType.CompressJavascript,
 								IsEnabled = true,
 								Path = args[1],
 								Sources = new Net.Services.V1.SourceCollection(),
@@ -44,7 +44,7 @@ namespace WebOptimizer.TestClient
 							items = new Net.Services.V1.TaskCollection();
 							Net.Services.V1.Task taskCSS = new Net.Services.V1.Task
 							{
-								TaskTypeId = Data.TaskType.CssMinify,
+								TaskTypeId = Data.TaskType.CompressorCss,
 								IsEnabled = true,
 								Path = args[1],
 								Sources = new Net.Services.V1.SourceCollection(),

@@ -75,10 +75,10 @@ namespace WebOptimizer.Workflow
 				// Find the source files
 				//-------------------------------------------------------
 				var searchPatterns = item.SearchPatterns.Split(ItemSeperator, StringSplitOptions.RemoveEmptyEntries);
-				// SearchPatterns and IgnoredFiles are split without a null check, so both must
-				// hold a string.
+				// A blank SearchPatterns splits to null, which searches every file; a blank
+				// IgnoredFiles ignores none.
 				var ignoredFiles = new List<string>();
-				ignoredFiles.AddRange(item.IgnoredFiles.Split(ItemSeperator, StringSplitOptions.RemoveEmptyEntries));
+				ignoredFiles.AddRange(item.IgnoredFiles.Split(ItemSeperator, StringSplitOptions.RemoveEmptyEntries) ?? new string[0]);
 				var searchOption = item.IncludeSubfolders ? Zendenia.IO.SearchOption.AllDirectories : Zendenia.IO.SearchOption.TopDirectoryOnly;
 				var sourceFiles = await Zendenia.SystemContext.Current.FileSystemManager.GetFileNamesAsync(item.Path, searchPatterns, searchOption).ConfigureAwait(false);
 

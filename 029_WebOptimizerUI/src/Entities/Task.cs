@@ -19,7 +19,7 @@ namespace WebOptimizer.UI.Entities
 		private string _Path = string.Empty;
 		private int? _TaskId = null;
 		private SourceCollection _Sources = null;
-		private WebOptimizer.Data.TaskType _TaskTypeId = WebOptimizer.Data.TaskType.Default;
+		private WebOptimizer.Data.TaskType _TaskTypeId = WebOptimizer.Data.TaskType.CompressJavascript;
 		#endregion
 
 		#region Constructors

@@ -151,7 +151,7 @@ namespace WebOptimizer.UI.ViewModels
 			var item = new Entities.Task
 			{
 				IsEnabled = true
-				,TaskTypeId = Data.TaskType.Undefined
+				,TaskTypeId = Data.TaskType.CompressJavascript
 				,Sources = new SourceCollection()
 			};
 

@@ -18,5 +18,7 @@ namespace WebOptimizer.Data.Fields
 		SourceId,
 
 		TaskId,
+
+		Task,
 	}
 }

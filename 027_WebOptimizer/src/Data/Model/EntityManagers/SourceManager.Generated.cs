@@ -24,9 +24,9 @@ namespace WebOptimizer.Data.Model.EntityManagers
       if (value == null)
         return;
 
-      if (value.IsDeleted)
+      if (value.DataRowStateIsDeleted)
         value.SetDataRowContext(null, Zendenia.Data.DataRowState.Deleted);
-      else if (value.IsDirty)
+      else if (value.DataRowStateIsDirty)
       {
         value.SetDataRowContext(null, Zendenia.Data.DataRowState.Unchanged);
 
@@ -43,9 +43,9 @@ namespace WebOptimizer.Data.Model.EntityManagers
       if (value == null)
         return;
 
-      var listContextProvider = value as Zendenia.Data.IListContextProvider<ISource>;
+      var listContextProvider = value as Zendenia.Data.IListContextProvider;
       if (listContextProvider != null)
-        EntityFacadeManager.ResourceManager.Clear(listContextProvider.DeletedItems);
+        listContextProvider.DeletedItemKeys.Clear();
 
       foreach (var item in value)
       {
@@ -114,7 +114,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
           {
             var entity = item as Zendenia.Business.IOnPropertyChanged;
             if (entity != null)
-              entity.OnPropertyChanged(Fields.SourceField.IgnoredFiles.ToString(), updateState);
+              entity.OnPropertyChanged(Fields.SourceField.IgnoredFiles.ToString(), raisePropertyChanged, updateState);
           }
           break;
         case "INCLUDESUBFOLDERS":
@@ -125,7 +125,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
           {
             var entity = item as Zendenia.Business.IOnPropertyChanged;
             if (entity != null)
-              entity.OnPropertyChanged(Fields.SourceField.IncludeSubfolders.ToString(), updateState);
+              entity.OnPropertyChanged(Fields.SourceField.IncludeSubfolders.ToString(), raisePropertyChanged, updateState);
           }
           break;
         case "ISENABLED":
@@ -136,7 +136,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
           {
             var entity = item as Zendenia.Business.IOnPropertyChanged;
             if (entity != null)
-              entity.OnPropertyChanged(Fields.SourceField.IsEnabled.ToString(), updateState);
+              entity.OnPropertyChanged(Fields.SourceField.IsEnabled.ToString(), raisePropertyChanged, updateState);
           }
           break;
         case "PATH":
@@ -146,7 +146,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
           {
             var entity = item as Zendenia.Business.IOnPropertyChanged;
             if (entity != null)
-              entity.OnPropertyChanged(Fields.SourceField.Path.ToString(), updateState);
+              entity.OnPropertyChanged(Fields.SourceField.Path.ToString(), raisePropertyChanged, updateState);
           }
           break;
         case "SEARCHPATTERNS":
@@ -156,7 +156,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
           {
             var entity = item as Zendenia.Business.IOnPropertyChanged;
             if (entity != null)
-              entity.OnPropertyChanged(Fields.SourceField.SearchPatterns.ToString(), updateState);
+              entity.OnPropertyChanged(Fields.SourceField.SearchPatterns.ToString(), raisePropertyChanged, updateState);
           }
           break;
         case "SOURCEID":
@@ -165,7 +165,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
           {
             var entity = item as Zendenia.Business.IOnPropertyChanged;
             if (entity != null)
-              entity.OnPropertyChanged(Fields.SourceField.SourceId.ToString(), updateState);
+              entity.OnPropertyChanged(Fields.SourceField.SourceId.ToString(), raisePropertyChanged, updateState);
           }
           break;
         case "TASKID":
@@ -176,7 +176,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
           {
             var entity = item as Zendenia.Business.IOnPropertyChanged;
             if (entity != null)
-              entity.OnPropertyChanged(Fields.SourceField.TaskId.ToString(), updateState);
+              entity.OnPropertyChanged(Fields.SourceField.TaskId.ToString(), raisePropertyChanged, updateState);
           }
           if (cascade)
           {
@@ -193,7 +193,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
           {
             var entity = item as Zendenia.Business.IOnPropertyChanged;
             if (entity != null)
-              entity.OnPropertyChanged(Fields.SourceField.Task.ToString(), updateState);
+              entity.OnPropertyChanged(Fields.SourceField.Task.ToString(), raisePropertyChanged, updateState);
           }
           if (cascade)
           {
@@ -278,16 +278,16 @@ namespace WebOptimizer.Data.Model.EntityManagers
     {
       if (item == null)
         return null;
-      if (!item.IsNew)
+      if (!item.DataRowStateIsNew)
       {
-        item.DataRowKey = null;
+        item.DataRowContextKey = null;
         return item.SourceId.ToString();
       }
       else
       {
-        if (System.String.IsNullOrWhiteSpace(item.DataRowKey))
-          item.DataRowKey = "New:" + System.Guid.NewGuid().ToString();
-        return item.DataRowKey;
+        if (System.String.IsNullOrWhiteSpace(item.DataRowContextKey))
+          item.DataRowContextKey = "New:" + System.Guid.NewGuid().ToString();
+        return item.DataRowContextKey;
       }
     }
     /// <summary>
@@ -329,11 +329,11 @@ namespace WebOptimizer.Data.Model.EntityManagers
       if (copySettings == null)
         copySettings = new Zendenia.Data.CopySettings();
 
-      if ((copySettings.FieldOption & Zendenia.Data.MemberFlags.Key) == Zendenia.Data.MemberFlags.Key)
+      if ((copySettings.FieldCopyOption & Zendenia.Business.FieldCopyOptions.PrimaryKeys) != Zendenia.Business.FieldCopyOptions.None)
       {
         destination.SourceId = source.SourceId;
       }
-      if ((copySettings.FieldOption & Zendenia.Data.MemberFlags.Property) == Zendenia.Data.MemberFlags.Property)
+      if ((copySettings.FieldCopyOption & Zendenia.Business.FieldCopyOptions.NonPrimaryKeys) != Zendenia.Business.FieldCopyOptions.None)
       {
         destination.IgnoredFiles = source.IgnoredFiles;
         destination.IncludeSubfolders = source.IncludeSubfolders;
@@ -347,14 +347,14 @@ namespace WebOptimizer.Data.Model.EntityManagers
       {
         case Zendenia.Data.MergeOption.Append:
           break;
-        case Zendenia.Data.MergeOption.Ignore:
+        case Zendenia.Data.MergeOption.None:
           break;
       }
       switch (copySettings.ParentOption)
       {
         case Zendenia.Data.MergeOption.Append:
           break;
-        case Zendenia.Data.MergeOption.Ignore:
+        case Zendenia.Data.MergeOption.None:
           break;
         case Zendenia.Data.MergeOption.Merge:
         default:
@@ -367,7 +367,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 
       if (copySettings.IncludeDataRowContext)
       {
-        if (source.IsNew)
+        if (source.DataRowStateIsNew)
           GetKey(source);
         destination.SetDataRowContext(source, copySettings.DataRowState);
       }
@@ -422,7 +422,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
         return;
       if (copySettings == null)
         copySettings = new Zendenia.Data.CopySettings();
-      else if (copySettings.MergeOption == Zendenia.Data.MergeOption.Ignore)
+      else if (copySettings.MergeOption == Zendenia.Data.MergeOption.None)
         return;
 
       var destinationCollection = destination as Zendenia.Collections.ISupportsListChangedEvents;
@@ -430,22 +430,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
         destinationCollection.RaiseListChangedEvents = false;
       switch (copySettings.MergeOption)
       {
-        case Zendenia.Data.MergeOption.Update:
-          {
-            var destinationDictionary = destination.ToDictionary(GetKey, true);
-            foreach (var item2 in source)
-            {
-              var item1 = item2;
-              var key = GetKey(item1);
-              if (destinationDictionary.ContainsKey(key))
-              {
-                var item = destinationDictionary[key];
-                Import((TEntity)item, item1, copySettings, parent);
-              }
-            }
-            break;
-          }
-        case Zendenia.Data.MergeOption.Refresh:
+        case Zendenia.Data.MergeOption.Merge:
           {
             var destinationDictionary = destination.ToDictionary(GetKey, true);
             foreach (var item2 in source)
@@ -463,36 +448,10 @@ namespace WebOptimizer.Data.Model.EntityManagers
                 if (item != null)
                 {
                   if (copySettings.IncludeDataRowContext)
-                    item.DataRowKey = GetKey(item1);
+                    item.DataRowContextKey = GetKey(item1);
                   EntityFacadeManager.ResourceManager.Add(destination, item);
                 }
               }
-            }
-            break;
-          }
-        case Zendenia.Data.MergeOption.Synchronize:
-          {
-            var sourceDictionary = source.ToDictionary(GetKey, true);
-
-            var removedSources = new List<ISource>();
-            foreach (var item1 in destination)
-            {
-              if (!Zendenia.Data.DataRowContextManager.IsValid(item1, copySettings.RowFilter))
-                continue;
-              var key = GetKey(item1);
-              if (sourceDictionary.ContainsKey(key))
-              {
-                var item = sourceDictionary[key];
-                Import((TEntity)item1, item, copySettings, parent);
-              }
-              else
-              {
-                removedSources.Add(item1);
-              }
-            }
-            foreach (var source1 in removedSources)
-            {
-              EntityFacadeManager.ResourceManager.Remove(destination, source1);
             }
             break;
           }
@@ -506,26 +465,19 @@ namespace WebOptimizer.Data.Model.EntityManagers
             if (item != null)
             {
               if (copySettings.IncludeDataRowContext)
-                item.DataRowKey = GetKey(item1);
+                item.DataRowContextKey = GetKey(item1);
               EntityFacadeManager.ResourceManager.Add(destination, item);
             }
           }
 
-          if ((copySettings.RowFilter & Zendenia.Data.DataRowStateFilter.Deleted) == Zendenia.Data.DataRowStateFilter.Deleted)
+          if ((copySettings.RowFilter & Zendenia.Data.DataRowFilters.Deleted) == Zendenia.Data.DataRowFilters.Deleted)
           {
-            var listContextProvider = source as Zendenia.Data.IListContextProvider<ISource>;
-            if (listContextProvider != null)
+            var listContextProvider = source as Zendenia.Data.IListContextProvider;
+            var listContextProviderDestination = destination as Zendenia.Data.IListContextProvider;
+            if ((listContextProvider != null) && (listContextProviderDestination != null))
             {
-              var listContextProviderDestination = destination as Zendenia.Data.IListContextProvider<ISource>;
-              foreach (var item2 in listContextProvider.DeletedItems)
-              {
-                var item1 = item2;
-                var item = (ISource)Copy(item1, copySettings, parent);
-                if (listContextProviderDestination != null)
-                  EntityFacadeManager.ResourceManager.Add(listContextProviderDestination.DeletedItems, item);
-                else
-                  EntityFacadeManager.ResourceManager.Add(destination, item);
-              }
+              foreach (var item2 in listContextProvider.DeletedItemKeys)
+                listContextProviderDestination.DeletedItemKeys.Add(item2);
             }
           }
           break;
@@ -573,15 +525,6 @@ namespace WebOptimizer.Data.Model.EntityManagers
         if (IsBusy(item))
           return true;
       }
-      var listContextProvider = value as Zendenia.Data.IListContextProvider<ISource>;
-      if (listContextProvider?.DeletedItems != null)
-      {
-        foreach (var item in listContextProvider.DeletedItems)
-        {
-          if (IsBusy(item))
-            return true;
-        }
-      }
       return false;
     }
 
@@ -594,7 +537,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
     {
       if (value == null)
         return false;
-      if (value.IsSelfDirty)
+      if (value.DataRowStateIsSelfDirty)
         return true;
       if ((value.Task != null) && EntityFacadeManager.GenericEntityFacade.TaskManager.IsDirty(value.Task))
         return true;
@@ -610,8 +553,8 @@ namespace WebOptimizer.Data.Model.EntityManagers
       if (value == null)
         return false;
 
-      var listContextProvider = value as Zendenia.Data.IListContextProvider<ISource>;
-      if (listContextProvider != null && listContextProvider.DeletedItems.Any())
+      var listContextProvider = value as Zendenia.Data.IListContextProvider;
+      if (listContextProvider != null && listContextProvider.DeletedItemKeys.Any())
         return true;
       foreach (var item in value)
       {

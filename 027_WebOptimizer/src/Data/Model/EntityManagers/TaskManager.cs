@@ -29,9 +29,9 @@ namespace WebOptimizer.Data.Model.EntityManagers
 		{
 			if (value == null) return;
 
-			if (value.IsDeleted)
+			if (value.DataRowStateIsDeleted)
 				value.SetDataRowContext(null, DataRowState.Deleted);
-			else if (value.IsDirty)
+			else if (value.DataRowStateIsDirty)
 			{
 				value.SetDataRowContext(null, DataRowState.Unchanged);
 				if (value.Sources != null) EntityFacadeManager.GenericEntityFacade.SourceManager.AcceptChanges(value.Sources);
@@ -42,8 +42,8 @@ namespace WebOptimizer.Data.Model.EntityManagers
 		{
 			if (value == null) return;
 
-			var target = value as IListContextProvider<ITask>;
-			if (target != null) EntityFacadeManager.ResourceManager.Clear(target.DeletedItems);
+			var target = value as IListContextProvider;
+			if (target != null) target.DeletedItemKeys.Clear();
 
 			foreach (var item in value) AcceptChanges(item);
 		}
@@ -72,7 +72,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var target = item as IOnPropertyChanged;
-						if (target != null) target.OnPropertyChanged("IsEnabled", updateState);
+						if (target != null) target.OnPropertyChanged("IsEnabled", raisePropertyChanged, updateState);
 					}
 					break;
 				case "PATH":
@@ -81,7 +81,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var target = item as IOnPropertyChanged;
-						if (target != null) target.OnPropertyChanged("Path", updateState);
+						if (target != null) target.OnPropertyChanged("Path", raisePropertyChanged, updateState);
 					}
 					break;
 				case "TASKID":
@@ -89,7 +89,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var target = item as IOnPropertyChanged;
-						if (target != null) target.OnPropertyChanged("TaskId", updateState);
+						if (target != null) target.OnPropertyChanged("TaskId", raisePropertyChanged, updateState);
 					}
 					if (cascade)
 					{
@@ -105,7 +105,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var target = item as IOnPropertyChanged;
-						if (target != null) target.OnPropertyChanged("TaskTypeId", updateState);
+						if (target != null) target.OnPropertyChanged("TaskTypeId", raisePropertyChanged, updateState);
 					}
 					break;
 				case "SOURCES":
@@ -113,7 +113,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var target = item as IOnPropertyChanged;
-						if (target != null) target.OnPropertyChanged("Sources", updateState);
+						if (target != null) target.OnPropertyChanged("Sources", raisePropertyChanged, updateState);
 					}
 					if (cascade)
 					{
@@ -168,14 +168,14 @@ namespace WebOptimizer.Data.Model.EntityManagers
 		public string GetKey(ITask item)
 		{
 			if (item == null) return null;
-			if (!item.IsNew)
+			if (!item.DataRowStateIsNew)
 			{
-				item.DataRowKey = null;
+				item.DataRowContextKey = null;
 				return item.TaskId.ToString();
 			}
-			if (string.IsNullOrWhiteSpace(item.DataRowKey))
-				item.DataRowKey = string.Format("New:{0}", System.Guid.NewGuid().ToString());
-			return item.DataRowKey;
+			if (string.IsNullOrWhiteSpace(item.DataRowContextKey))
+				item.DataRowContextKey = string.Format("New:{0}", System.Guid.NewGuid().ToString());
+			return item.DataRowContextKey;
 		}
 
 		public string GetKey(int taskId)
@@ -199,11 +199,11 @@ namespace WebOptimizer.Data.Model.EntityManagers
 			if (source == null) return;
 			if (copySettings == null) copySettings = new CopySettings();
 
-			if ((copySettings.FieldOption & FieldOption.Key) == FieldOption.Key)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.PrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.TaskId = source.TaskId;
 			}
-			if ((copySettings.FieldOption & FieldOption.Data) == FieldOption.Data)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.NonPrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.IsEnabled = source.IsEnabled;
 				destination.Path = source.Path;
@@ -212,9 +212,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 
 			switch (copySettings.ChildrenOption)
 			{
-				case MergeOption.Ignore:
-					break;
-				case MergeOption.ReplaceWithoutAdd:
+				case MergeOption.None:
 					break;
 				default:
 					if (parent != "Source")
@@ -227,15 +225,13 @@ namespace WebOptimizer.Data.Model.EntityManagers
 
 			switch (copySettings.ParentOption)
 			{
-				case MergeOption.Ignore:
-					break;
-				case MergeOption.ReplaceWithoutAdd:
+				case MergeOption.None:
 					break;
 			}
 
 			if (copySettings.IncludeDataRowContext)
 			{
-				if (source.IsNew) GetKey(source);
+				if (source.DataRowStateIsNew) GetKey(source);
 				destination.SetDataRowContext(source, copySettings.DataRowState);
 			}
 			else if (copySettings.DataRowState != null) destination.SetDataRowContext(null, copySettings.DataRowState);
@@ -269,7 +265,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 			if (source == null) return;
 			if (source.Count() == 0) return;
 			if (copySettings == null) copySettings = new CopySettings();
-			else if (copySettings.MergeOption == MergeOption.Ignore) return;
+			else if (copySettings.MergeOption == MergeOption.None) return;
 
 			var target2 = destination as ISupportsListChangedEvents;
 			if (target2 != null) target2.RaiseListChangedEvents = false;
@@ -279,21 +275,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 			ITask sourceItem;
 			switch (copySettings.MergeOption)
 			{
-				case MergeOption.MergeWithoutAdd:
-					index = destination.ToDictionary(i => GetKey(i), true);
-
-					foreach (var i1 in source)
-					{
-						sourceItem = i1;
-						key = GetKey(sourceItem);
-						if (index.ContainsKey(key))
-						{
-							newItem = index[key];
-							Import((TEntity)newItem, sourceItem, copySettings, parent);
-						}
-					}
-					break;
-				case MergeOption.MergeWithTarget:
+				case MergeOption.Merge:
 					index = destination.ToDictionary(i => GetKey(i), true);
 
 					foreach (var i1 in source)
@@ -310,59 +292,32 @@ namespace WebOptimizer.Data.Model.EntityManagers
 							newItem = Copy(sourceItem, copySettings, parent);
 							if (newItem != null)
 							{
-								if (copySettings.IncludeDataRowContext) newItem.DataRowKey = GetKey(sourceItem);
+								if (copySettings.IncludeDataRowContext) newItem.DataRowContextKey = GetKey(sourceItem);
 								EntityFacadeManager.ResourceManager.Add(destination, newItem);
 							}
 						}
 					}
 					break;
-				case MergeOption.MergeWithSource:
-					index = source.ToDictionary(i => GetKey(i), true);
-					var deletedItems = new System.Collections.Generic.List<ITask>();
-
-					foreach (var i1 in destination)
-					{
-						if (!DataRowContextManager.IsValid(i1, copySettings.RowFilter)) continue;
-						key = GetKey(i1);
-						if (index.ContainsKey(key))
-						{
-							newItem = index[key];
-							Import((TEntity)i1, newItem, copySettings, parent);
-						}
-						else
-						{
-							deletedItems.Add(i1);
-						}
-					}
-					foreach (var item in deletedItems) EntityFacadeManager.ResourceManager.Remove(destination, item);
-					break;
-				case MergeOption.ReplaceWithoutAdd:
-					break;
-				default: // MergeOption.Replace
+				default: // MergeOption.Append
 					foreach (var i1 in source)
 					{
 						sourceItem = i1;
 						newItem = Copy(sourceItem, copySettings, parent);
 						if (newItem != null)
 						{
-							if (copySettings.IncludeDataRowContext) newItem.DataRowKey = GetKey(sourceItem);
+							if (copySettings.IncludeDataRowContext) newItem.DataRowContextKey = GetKey(sourceItem);
 							EntityFacadeManager.ResourceManager.Add(destination, newItem);
 						}
 					}
 
-					if ((copySettings.RowFilter & DataRowFilter.Deleted) == DataRowFilter.Deleted)
+					if ((copySettings.RowFilter & DataRowFilters.Deleted) == DataRowFilters.Deleted)
 					{
-						var sourceCollection = source as IListContextProvider<ITask>;
-						if (sourceCollection != null)
+						var sourceCollection = source as IListContextProvider;
+						var target = destination as IListContextProvider;
+						if (sourceCollection != null && target != null)
 						{
-							var target = destination as IListContextProvider<ITask>;
-							foreach (var i1 in sourceCollection.DeletedItems)
-							{
-								sourceItem = i1;
-								newItem = Copy(sourceItem, copySettings, parent);
-								if (target != null) EntityFacadeManager.ResourceManager.Add(target.DeletedItems, newItem);
-								else EntityFacadeManager.ResourceManager.Add(destination, newItem);
-							}
+							foreach (var i1 in sourceCollection.DeletedItemKeys)
+								target.DeletedItemKeys.Add(i1);
 						}
 					}
 					break;
@@ -395,10 +350,6 @@ namespace WebOptimizer.Data.Model.EntityManagers
 			if (value == null) return false;
 			foreach (var item in value)
 				if (IsBusy(item)) return true;
-			var target = value as IListContextProvider<ITask>;
-			if (target != null && target.DeletedItems != null)
-				foreach (var item in target.DeletedItems)
-					if (IsBusy(item)) return true;
 			return false;
 		}
 
@@ -406,7 +357,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 		{
 			if (value == null) return false;
 
-			if (value.IsSelfDirty) return true;
+			if (value.DataRowStateIsSelfDirty) return true;
 
 			if (value.Sources != null && EntityFacadeManager.GenericEntityFacade.SourceManager.IsDirty(value.Sources)) return true;
 
@@ -417,8 +368,8 @@ namespace WebOptimizer.Data.Model.EntityManagers
 		{
 			if (value == null) return false;
 
-			var target = value as IListContextProvider<ITask>;
-			if (target != null && target.DeletedItems.Any()) return true;
+			var target = value as IListContextProvider;
+			if (target != null && target.DeletedItemKeys.Any()) return true;
 
 			foreach (var item in value)
 				if (IsDirty(item)) return true;

@@ -2,7 +2,6 @@ using Zendenia;
 using Zendenia.Data;
 using WebOptimizer.Data;
 using WebOptimizer.Data.Fields;
-using WebOptimizer.Data.Globalization;
 
 namespace WebOptimizer.Net.Services.V1
 {

@@ -5,7 +5,6 @@ using Zendenia.Data;
 using WebOptimizer;
 using WebOptimizer.Net.Services.V1;
 using WebOptimizer.Data;
-using WebOptimizer.Data.Globalization;
 using WebOptimizer.Data.Fields;
 
 namespace WebOptimizer.Net.Services.V1

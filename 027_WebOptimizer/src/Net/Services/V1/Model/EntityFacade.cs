@@ -7,7 +7,7 @@ namespace WebOptimizer.Net.Services.V1.Model
 		#region Constructors
 
 		public EntityFacade()
-			: base(ResourceManager.Current)
+			: base(WebOptimizer.Net.Services.V1.Model.ResourceManager.Current)
 		{
 		}
 
