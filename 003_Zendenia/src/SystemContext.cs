@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using Zendenia.Data;
 using Zendenia.ExceptionHandling;
 using Zendenia.Globalization;
 using Zendenia.IO;
@@ -65,6 +66,14 @@ namespace Zendenia
 			get { return _Serializer.Value; }
 			set { _Serializer = new Lazy<ISerializer>(() => value); }
 		}
+		/// <summary>
+		/// Builds SQL with the generic provider; a host sets one for its database.
+		/// </summary>
+		public SqlManager SqlManager
+		{
+			get { return _SqlManager.Value; }
+			set { _SqlManager = new Lazy<SqlManager>(() => value); }
+		}
 		public ExceptionManager SystemExceptionManager
 		{
 			get { return _SystemExceptionManager.Value; }
@@ -77,6 +86,15 @@ namespace Zendenia
 		{
 			get { return _SystemStorageManager.Value; }
 			set { _SystemStorageManager = new Lazy<StorageManager>(() => value); }
+		}
+		/// <summary>
+		/// System.Transactions scopes of Zendenia.Data when that assembly is present; else null,
+		/// and callers run without a transaction.
+		/// </summary>
+		public ITransactionScopeFactory TransactionScopeFactory
+		{
+			get { return _TransactionScopeFactory.Value; }
+			set { _TransactionScopeFactory = new Lazy<ITransactionScopeFactory>(() => value); }
 		}
 		public ExceptionManager UserExceptionManager
 		{
@@ -122,6 +140,7 @@ namespace Zendenia
 		public SystemContext()
 		{
 			_ExceptionManager = new Lazy<ExceptionManager>(() => this.SystemExceptionManager);
+			_TransactionScopeFactory = new Lazy<ITransactionScopeFactory>(() => this.CodeManager.CreateInstance("Zendenia.Data.TransactionScopeFactory, Zendenia.Data") as ITransactionScopeFactory);
 		}
 
 		/// <summary>
@@ -144,8 +163,10 @@ namespace Zendenia
 		private Lazy<LogManager> _LogManager = new Lazy<LogManager>(() => new LogManager(new LogCollection()));
 		private Lazy<ResourceManager> _ResourceManager = new Lazy<ResourceManager>(() => new ResourceManager(new ResourceProvider()));
 		private Lazy<ISerializer> _Serializer = new Lazy<ISerializer>(() => SerializerManager.Current.Serializer);
+		private Lazy<SqlManager> _SqlManager = new Lazy<SqlManager>(() => new SqlManager(new SqlProvider()));
 		private Lazy<ExceptionManager> _SystemExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new SystemExceptionProvider()));
 		private Lazy<StorageManager> _SystemStorageManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage(AppDomain.CurrentDomain.BaseDirectory)));
+		private Lazy<ITransactionScopeFactory> _TransactionScopeFactory;
 		private Lazy<ExceptionManager> _UserExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new UserExceptionProvider()));
 		private Lazy<StorageManager> _UserStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.RoamingApplicationData));
 	}

@@ -23,9 +23,13 @@ namespace Zendenia.Data
 			// Without a timeout the TransactionOptions default is kept.
 			if (timeout.HasValue)
 				transactionOptions.Timeout = timeout.Value;
+			// Without async flow the scope is built without the flow argument, which means the
+			// same; Mono implements only that constructor of the two.
 			return new TransactionManager()
 			{
-				_TransactionScope = new System.Transactions.TransactionScope(scopeOption, transactionOptions, asyncFlowOption)
+				_TransactionScope = asyncFlowOption == System.Transactions.TransactionScopeAsyncFlowOption.Suppress
+					? new System.Transactions.TransactionScope(scopeOption, transactionOptions)
+					: new System.Transactions.TransactionScope(scopeOption, transactionOptions, asyncFlowOption)
 			};
 		}
 

@@ -324,18 +324,18 @@ namespace Zendenia.Data
 			if (string.IsNullOrWhiteSpace(tableName))
 				return;
 			// Nothing is written without both a table and a field list. Paging text goes between
-			// SELECT and the fields, and rows are always DISTINCT.
+			// SELECT DISTINCT and the fields.
 			if (string.IsNullOrWhiteSpace(fieldNames))
 				return;
 
 			//SELECT
-			query.Append("SELECT ");
+			query.Append("SELECT" + " " + "DISTINCT");
 
 			//LIMIT
 			InitializeSqlPaging(query, rowStartIndex, rowCount);
 
 			//FIELDS
-			query.Append("DISTINCT" + " " + fieldNames + " " + "FROM" + " " + this.GetTableName(tableName) + " ");
+			query.Append(" " + fieldNames + " " + "FROM" + " " + this.GetTableName(tableName) + " ");
 
 			//JOINS
 			InitializeSqlRelations(query, relations);
