@@ -4,6 +4,7 @@ using Zendenia.ExceptionHandling;
 using Zendenia.Globalization;
 using Zendenia.IO;
 using Zendenia.Logging;
+using Zendenia.Net;
 using Zendenia.Reflection;
 using Zendenia.Resources;
 using Zendenia.Serialization;
@@ -42,6 +43,11 @@ namespace Zendenia
 			get { return _FileSystemManager.Value; }
 			set { _FileSystemManager = new Lazy<StorageManager>(() => value); }
 		}
+		public IHttpClientFactory HttpClientFactory
+		{
+			get { return _HttpClientFactory.Value; }
+			set { _HttpClientFactory = new Lazy<IHttpClientFactory>(() => value); }
+		}
 		/// <summary>
 		/// The local application data folder of this application.
 		/// </summary>
@@ -54,6 +60,14 @@ namespace Zendenia
 		{
 			get { return _LogManager.Value; }
 			set { _LogManager = new Lazy<LogManager>(() => value); }
+		}
+		/// <summary>
+		/// Loads and saves the proxy in proxy.json of the user storage.
+		/// </summary>
+		public ProxyStrategyManager ProxyStrategyManager
+		{
+			get { return _ProxyStrategyManager.Value; }
+			set { _ProxyStrategyManager = new Lazy<ProxyStrategyManager>(() => value); }
 		}
 		public ResourceManager ResourceManager
 		{
@@ -140,8 +154,10 @@ namespace Zendenia
 		private Lazy<CultureManager> _CultureManager = new Lazy<CultureManager>(() => new CultureManager(null));
 		private Lazy<ExceptionManager> _ExceptionManager;
 		private Lazy<StorageManager> _FileSystemManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage()));
+		private Lazy<IHttpClientFactory> _HttpClientFactory = new Lazy<IHttpClientFactory>(() => new HttpClientFactory());
 		private Lazy<StorageManager> _LocalStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.LocalApplicationData));
 		private Lazy<LogManager> _LogManager = new Lazy<LogManager>(() => new LogManager(new LogCollection()));
+		private Lazy<ProxyStrategyManager> _ProxyStrategyManager = new Lazy<ProxyStrategyManager>(() => new ProxyStrategyManager(new ProxyStrategy()));
 		private Lazy<ResourceManager> _ResourceManager = new Lazy<ResourceManager>(() => new ResourceManager(new ResourceProvider()));
 		private Lazy<ISerializer> _Serializer = new Lazy<ISerializer>(() => SerializerManager.Current.Serializer);
 		private Lazy<ExceptionManager> _SystemExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new SystemExceptionProvider()));

@@ -174,19 +174,16 @@ namespace Zendenia.IO
 		{
 			switch (folder)
 			{
-				// Every type except ApplicationTemporaryUserRepository maps to the empty path,
+				// Every type except TemporaryApplicationData maps to the empty path,
 				// that is the store root. Values not listed here throw.
-				case FolderType.ApplicationRepository:
+				case FolderType.LocalApplicationData:
 					return @"";
-				case FolderType.ApplicationTemporaryRepository:
-				case FolderType.ApplicationUserRepository:
+				case FolderType.RoamingApplicationData:
 					return @"";
-				case FolderType.ApplicationTemporaryUserRepository:
+				case FolderType.TemporaryApplicationData:
 					return @"Temp";
-				case FolderType.Documents:
 				case FolderType.MyDocuments:
-				case FolderType.Pictures:
-				case FolderType.Templates:
+				case FolderType.MyPictures:
 				case FolderType.Desktop:
 					return @"";
 				default:
@@ -201,7 +198,7 @@ namespace Zendenia.IO
 		/// <param name="path">The path component to be expanded.</param>
 		public string GetPath(string path)
 		{
-			return GetPath(path, Security.ResourceType.File, FileSystemOperation.Get);
+			return GetPath(path, Security.ResourceType.File, FileSystemOperation.Read);
 		}
 
 		/// <summary>
@@ -311,8 +308,8 @@ namespace Zendenia.IO
 		{
 			path = GetStoragePath(path);
 			var item = new Data.GetNamesContext() { Path = path, SearchOption = searchOption, SearchPattern = searchPattern };
-			var names = await DoActionAsync<IEnumerable<string>>(ResourceType.File, FileSystemOperation.Names, item, cancellationToken).ConfigureAwait(false);
-			return GetPaths(ResourceType.File, FileSystemOperation.Get, names);
+			var names = await DoActionAsync<IEnumerable<string>>(ResourceType.File, FileSystemOperation.GetNames, item, cancellationToken).ConfigureAwait(false);
+			return GetPaths(ResourceType.File, FileSystemOperation.Read, names);
 		}
 
 		/// <summary>
@@ -322,8 +319,8 @@ namespace Zendenia.IO
 		{
 			path = GetStoragePath(path);
 			var item = new Data.GetNamesContext() { Path = path, SearchOption = searchOption, SearchPattern = searchPattern };
-			var names = await DoActionAsync<IEnumerable<string>>(ResourceType.Folder, FileSystemOperation.Names, item, cancellationToken).ConfigureAwait(false);
-			return GetPaths(ResourceType.Folder, FileSystemOperation.Get, names);
+			var names = await DoActionAsync<IEnumerable<string>>(ResourceType.Folder, FileSystemOperation.GetNames, item, cancellationToken).ConfigureAwait(false);
+			return GetPaths(ResourceType.Folder, FileSystemOperation.Read, names);
 		}
 
 		/// <summary>
@@ -333,8 +330,8 @@ namespace Zendenia.IO
 		{
 			path = GetStoragePath(path);
 			var item = new Data.GetNamesContext() { Path = path, SearchOption = searchOption, SearchPattern = searchPattern };
-			var names = await DoActionAsync<IEnumerable<string>>(ResourceType.FileSystemEntry, FileSystemOperation.Names, item, cancellationToken).ConfigureAwait(false);
-			return GetPaths(ResourceType.FileSystemEntry, FileSystemOperation.Get, names);
+			var names = await DoActionAsync<IEnumerable<string>>(ResourceType.FileSystemEntry, FileSystemOperation.GetNames, item, cancellationToken).ConfigureAwait(false);
+			return GetPaths(ResourceType.FileSystemEntry, FileSystemOperation.Read, names);
 		}
 
 		#endregion
@@ -348,7 +345,7 @@ namespace Zendenia.IO
 		{
 			fileName = GetStoragePath(fileName);
 			var item = new Data.GetItemContext() { Path = fileName, LoadDetails = loadFileDetails };
-			var file = await DoActionAsync<File>(ResourceType.File, FileSystemOperation.GetInfo, item, cancellationToken).ConfigureAwait(false);
+			var file = await DoActionAsync<File>(ResourceType.File, FileSystemOperation.GetItem, item, cancellationToken).ConfigureAwait(false);
 			// The service returns storage paths, and these are turned back into addresses that
 			// callers can pass to the other methods.
 			if (file != null)
@@ -363,7 +360,7 @@ namespace Zendenia.IO
 		{
 			path = GetStoragePath(path);
 			var item = new Data.GetItemsContext() { Path = path, SearchOption = searchOption, SearchPattern = searchPattern, LoadDetails = loadFileDetails };
-			var files = await DoActionAsync<IEnumerable<File>>(ResourceType.File, FileSystemOperation.Select, item, cancellationToken).ConfigureAwait(false);
+			var files = await DoActionAsync<IEnumerable<File>>(ResourceType.File, FileSystemOperation.GetItems, item, cancellationToken).ConfigureAwait(false);
 			if (files != null)
 			{
 				foreach (var file in files)
@@ -381,12 +378,12 @@ namespace Zendenia.IO
 		{
 			folderName = GetStoragePath(folderName);
 			var item = new Data.GetItemContext() { Path = folderName, LoadDetails = loadFolderDetails };
-			var folder = await DoActionAsync<Folder>(ResourceType.Folder, FileSystemOperation.GetInfo, item, cancellationToken).ConfigureAwait(false);
+			var folder = await DoActionAsync<Folder>(ResourceType.Folder, FileSystemOperation.GetItem, item, cancellationToken).ConfigureAwait(false);
 			// Folder names get the segment "true" in front before the address is built. The same
 			// rule is applied in GetFoldersAsync and in GetPaths, so all three places have to
 			// change together.
 			if (folder != null)
-				folder.FullName = GetPath(Combine("true", folder.FullName), ResourceType.Folder, FileSystemOperation.GetInfo);
+				folder.FullName = GetPath(Combine("true", folder.FullName), ResourceType.Folder, FileSystemOperation.GetItem);
 			return folder;
 		}
 
@@ -397,12 +394,12 @@ namespace Zendenia.IO
 		{
 			path = GetStoragePath(path);
 			var item = new Data.GetItemsContext() { Path = path, SearchOption = searchOption, SearchPattern = searchPattern, LoadDetails = loadFolderDetails };
-			var folders = await DoActionAsync<IEnumerable<Folder>>(ResourceType.Folder, FileSystemOperation.Select, item, cancellationToken).ConfigureAwait(false);
+			var folders = await DoActionAsync<IEnumerable<Folder>>(ResourceType.Folder, FileSystemOperation.GetItems, item, cancellationToken).ConfigureAwait(false);
 			if (folders != null)
 			{
 				foreach (var folder in folders)
 				{
-					folder.FullName = GetPath(Combine("true", folder.FullName), ResourceType.Folder, FileSystemOperation.GetInfo);
+					folder.FullName = GetPath(Combine("true", folder.FullName), ResourceType.Folder, FileSystemOperation.GetItem);
 				}
 			}
 			return folders;
@@ -474,7 +471,7 @@ namespace Zendenia.IO
 		/// </summary>
 		private async Task<T> DoActionAsync<T>(ResourceType resource, FileSystemOperation action, object value, CancellationToken cancellationToken) 
 		{
-			var result = await GetResultAsync(resource, action, null, MediaType.Json, HttpMethod.Post, value, null, cancellationToken).ConfigureAwait(false);
+			var result = await GetResultAsync(resource, action, null, MediaType.ApplicationJson, HttpMethod.Post, value, null, cancellationToken).ConfigureAwait(false);
 			return await result.GetContentResolvedAsync<T>().ConfigureAwait(false);
 		}
 		/// <summary>
@@ -512,12 +509,12 @@ namespace Zendenia.IO
 			if (UsePost)
 			{
 				var item = new Data.ItemContext() { Path = path };
-				var tempResult = await GetResultAsync(ResourceType.File, FileSystemOperation.GetLength, null, MediaType.Json, HttpMethod.Post, item, null, cancellationToken).ConfigureAwait(false);
+				var tempResult = await GetResultAsync(ResourceType.File, FileSystemOperation.GetSize, null, MediaType.ApplicationJson, HttpMethod.Post, item, null, cancellationToken).ConfigureAwait(false);
 				return await tempResult.GetContentResolvedAsync<long>().ConfigureAwait(false);
 			}
 			else
 			{
-				var result = await GetResultAsync(ResourceType.File, FileSystemOperation.Get, path, null, HttpMethod.Head, null, null, cancellationToken).ConfigureAwait(false);
+				var result = await GetResultAsync(ResourceType.File, FileSystemOperation.Read, path, null, HttpMethod.Head, null, null, cancellationToken).ConfigureAwait(false);
 				await result.EnsureSuccessStatusCodeAsync().ConfigureAwait(false);
 				// This throws when the server sends no Content-Length header, because the nullable
 				// value is read directly.

@@ -72,7 +72,7 @@ namespace Zendenia.Net.Mail
 					{
 						switch (item.AttachmentType)
 						{
-							case AttachmentType.Content:
+							case AttachmentType.Stream:
 								System.Net.Mail.Attachment streamAttachment = new System.Net.Mail.Attachment(item.ContentStream, item.Name);
 								mail.Attachments.Add(streamAttachment);
 								break;

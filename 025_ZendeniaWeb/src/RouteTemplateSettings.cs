@@ -64,44 +64,28 @@ namespace Zendenia.Web
 				// adds no entries.
 				switch (action.ToNullableEnum<Zendenia.IO.FileSystemOperation>().Value)
 				{
-					case Zendenia.IO.FileSystemOperation.AddDirectory:
+					case Zendenia.IO.FileSystemOperation.Create:
 						actions.Add("GetItems");
 						actions.Add("SaveItems");
 						break;
-					case Zendenia.IO.FileSystemOperation.AddFile:
+					case Zendenia.IO.FileSystemOperation.WriteBuffer:
+					case Zendenia.IO.FileSystemOperation.WriteStream:
 						actions.Add("AddItems");
 						break;
 					case Zendenia.IO.FileSystemOperation.Delete:
 						actions.Add("DeleteItems");
 						break;
-					case Zendenia.IO.FileSystemOperation.DeleteDirectory:
-						actions.Add("DeleteItems");
-						break;
-					case Zendenia.IO.FileSystemOperation.DeleteFile:
-						actions.Add("SaveItems");
-						break;
 					case Zendenia.IO.FileSystemOperation.Exists:
+					case Zendenia.IO.FileSystemOperation.GetItem:
+					case Zendenia.IO.FileSystemOperation.GetItems:
+					case Zendenia.IO.FileSystemOperation.GetNames:
+					case Zendenia.IO.FileSystemOperation.GetSize:
+					case Zendenia.IO.FileSystemOperation.Read:
 						actions.Add("GetItemsMetadata");
 						break;
-					case Zendenia.IO.FileSystemOperation.GetDirectory:
-						actions.Add("GetItemsMetadata");
-						break;
-					case Zendenia.IO.FileSystemOperation.GetFile:
-						actions.Add("GetItemsMetadata");
-						break;
-					case Zendenia.IO.FileSystemOperation.GetFiles:
-						actions.Add("GetItemsMetadata");
-						break;
-					case Zendenia.IO.FileSystemOperation.MoveDirectory:
-						actions.Add("SaveItems");
-						break;
-					case Zendenia.IO.FileSystemOperation.MoveFile:
-						actions.Add("SaveItems");
-						break;
-					case Zendenia.IO.FileSystemOperation.RenameDirectory:
-						actions.Add("SaveItems");
-						break;
-					case Zendenia.IO.FileSystemOperation.RenameFile:
+					case Zendenia.IO.FileSystemOperation.Copy:
+					case Zendenia.IO.FileSystemOperation.Flush:
+					case Zendenia.IO.FileSystemOperation.Move:
 						actions.Add("SaveItems");
 						break;
 				}
