@@ -5,9 +5,11 @@ using Zendenia.Globalization;
 using Zendenia.IO;
 using Zendenia.Logging;
 using Zendenia.Net;
+using Zendenia.Net.Mail;
 using Zendenia.Reflection;
 using Zendenia.Resources;
 using Zendenia.Serialization;
+using Zendenia.SystemEnvironment;
 
 namespace Zendenia
 {
@@ -49,6 +51,14 @@ namespace Zendenia
 			set { _HttpClientFactory = new Lazy<IHttpClientFactory>(() => value); }
 		}
 		/// <summary>
+		/// Over Zendenia.SystemEnvironment.Windows' Launcher; null without that assembly.
+		/// </summary>
+		public LauncherManager LauncherManager
+		{
+			get { return _LauncherManager.Value; }
+			set { _LauncherManager = new Lazy<LauncherManager>(() => value); }
+		}
+		/// <summary>
 		/// The local application data folder of this application.
 		/// </summary>
 		public StorageManager LocalStorageManager
@@ -60,6 +70,14 @@ namespace Zendenia
 		{
 			get { return _LogManager.Value; }
 			set { _LogManager = new Lazy<LogManager>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.SystemEnvironment.Windows' Package; null without that assembly.
+		/// </summary>
+		public PackageManager PackageManager
+		{
+			get { return _PackageManager.Value; }
+			set { _PackageManager = new Lazy<PackageManager>(() => value); }
 		}
 		/// <summary>
 		/// Loads and saves the proxy in proxy.json of the user storage.
@@ -78,6 +96,14 @@ namespace Zendenia
 		{
 			get { return _Serializer.Value; }
 			set { _Serializer = new Lazy<ISerializer>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.Net.Mail's SmtpClient; null without that assembly.
+		/// </summary>
+		public SmtpClientManager SmtpClientManager
+		{
+			get { return _SmtpClientManager.Value; }
+			set { _SmtpClientManager = new Lazy<SmtpClientManager>(() => value); }
 		}
 		public ExceptionManager SystemExceptionManager
 		{
@@ -150,16 +176,29 @@ namespace Zendenia
 			return new StorageManager(storage);
 		}
 
+		/// <summary>
+		/// A manager over the default implementation that another Zendenia assembly provides,
+		/// created by its type name; null when that assembly is not present.
+		/// </summary>
+		private static TManager CreateManager<T, TManager>(string typeName, Func<T, TManager> managerCreator) where T : class where TManager : class
+		{
+			var item = ClassManager.CreateInstance<T>(new[] { typeName });
+			return item != null ? managerCreator(item) : null;
+		}
+
 		private Lazy<CodeManager> _CodeManager = new Lazy<CodeManager>(() => new CodeManager(null));
 		private Lazy<CultureManager> _CultureManager = new Lazy<CultureManager>(() => new CultureManager(null));
 		private Lazy<ExceptionManager> _ExceptionManager;
 		private Lazy<StorageManager> _FileSystemManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage()));
 		private Lazy<IHttpClientFactory> _HttpClientFactory = new Lazy<IHttpClientFactory>(() => new HttpClientFactory());
+		private Lazy<LauncherManager> _LauncherManager = new Lazy<LauncherManager>(() => CreateManager<ILauncher, LauncherManager>("Zendenia.SystemEnvironment.Windows.Launcher, Zendenia.SystemEnvironment.Windows", o => new LauncherManager(o)));
 		private Lazy<StorageManager> _LocalStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.LocalApplicationData));
 		private Lazy<LogManager> _LogManager = new Lazy<LogManager>(() => new LogManager(new LogCollection()));
+		private Lazy<PackageManager> _PackageManager = new Lazy<PackageManager>(() => CreateManager<IPackage, PackageManager>("Zendenia.SystemEnvironment.Windows.Package, Zendenia.SystemEnvironment.Windows", o => new PackageManager(o)));
 		private Lazy<ProxyStrategyManager> _ProxyStrategyManager = new Lazy<ProxyStrategyManager>(() => new ProxyStrategyManager(new ProxyStrategy()));
 		private Lazy<ResourceManager> _ResourceManager = new Lazy<ResourceManager>(() => new ResourceManager(new ResourceProvider()));
 		private Lazy<ISerializer> _Serializer = new Lazy<ISerializer>(() => SerializerManager.Current.Serializer);
+		private Lazy<SmtpClientManager> _SmtpClientManager = new Lazy<SmtpClientManager>(() => CreateManager<ISmtpClient, SmtpClientManager>("Zendenia.Net.Mail.SmtpClient, Zendenia.Net.Mail", o => new SmtpClientManager(o)));
 		private Lazy<ExceptionManager> _SystemExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new SystemExceptionProvider()));
 		private Lazy<StorageManager> _SystemStorageManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage(AppDomain.CurrentDomain.BaseDirectory)));
 		private Lazy<ExceptionManager> _UserExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new UserExceptionProvider()));

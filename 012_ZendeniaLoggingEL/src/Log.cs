@@ -62,13 +62,13 @@ namespace Zendenia.Logging.EL
 		{
 			switch (severity)
 			{
-				case EventType.Fatal: 
+				case EventType.Critical: 
 					return TraceEventType.Critical;
 				case EventType.Error: 
 					return TraceEventType.Error;
 				case EventType.Warning:
 					return TraceEventType.Warning;
-				case EventType.Info:
+				case EventType.Information:
 					return TraceEventType.Information;
 				default: 
 					// Any EventType beyond the four mapped values is rejected here, so ShouldLog

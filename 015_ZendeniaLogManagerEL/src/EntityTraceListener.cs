@@ -80,7 +80,7 @@ namespace Zendenia.LogManager.EL
 			var result = new Net.Services.V1.LogScopeItem()
 			{
 				CreatedTime = DateTime.UtcNow,
-				EventTypeId = Zendenia.Logging.EventType.Info,
+				EventTypeId = Zendenia.Logging.EventType.Information,
 				LogScopeItemCategories = new Net.Services.V1.LogScopeItemCategoryCollection(),
 				LogScopeId = this.LogScopeId.Value,
 				Message = message,
@@ -107,7 +107,7 @@ namespace Zendenia.LogManager.EL
 				case TraceEventType.Error:
 					return Zendenia.Logging.EventType.Error;
 				case TraceEventType.Information:
-					return Zendenia.Logging.EventType.Info;
+					return Zendenia.Logging.EventType.Information;
 				case TraceEventType.Warning:
 					return Zendenia.Logging.EventType.Warning;
 				default:

@@ -39,15 +39,36 @@ namespace Zendenia.SystemEnvironment.Windows
 
 			// ClickOnce installs report the deployment version; other installs fall back to the
 			// entry assembly version.
-			if (System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed)
-			{
-				retval = System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion.ToString();
-			}
-			else
+			retval = GetDeploymentVersion();
+			if (retval == null)
 			{
 				retval = System.Reflection.Assembly.GetEntryAssembly().GetName().Version.ToString();
 			}
 			return Task.FromResult(retval);
+		}
+
+		/// <summary>
+		/// Null when the application is not network deployed, or when the runtime has no
+		/// ApplicationDeployment (Mono), which fails as the method that uses it is compiled.
+		/// </summary>
+		private static string GetDeploymentVersion()
+		{
+			try
+			{
+				return GetNetworkDeployedVersion();
+			}
+			catch (System.TypeLoadException)
+			{
+				return null;
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static string GetNetworkDeployedVersion()
+		{
+			if (System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed)
+				return System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion.ToString();
+			return null;
 		}
 
 		public override string ToString()

@@ -17,7 +17,8 @@ namespace Zendenia.Logging
 		Critical,
 		Error,
 		Warning,
-		Information
+		Information,
+		Debug
 	}
 
 	public interface ILog

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Xunit;
+using Zendenia.Logging;
+
+namespace Zendenia.Net.Tests
+{
+	public class LoggingTests
+	{
+		/// <summary>
+		/// Keeps what is written to it.
+		/// </summary>
+		private class Sink : LogBase
+		{
+			public List<string> Entries { get; } = new List<string>();
+			public Sink() { }
+			public Sink(IEnumerable<string> categories, IEnumerable<EventType> eventTypes) : base(categories, eventTypes) { }
+			public override Task WriteAsync(string title, string message, IEnumerable<string> categories, EventType severity, IDictionary<string, string> properties)
+			{
+				Entries.Add(string.Join(",", categories) + " " + severity + " " + title + ": " + message);
+				return Task.CompletedTask;
+			}
+		}
+
+		/// <summary>
+		/// Writes the way the callers do: only what ShouldLog lets through.
+		/// </summary>
+		private static async Task WriteAsync(LogManager manager, string category, EventType severity, string message)
+		{
+			if (manager.ShouldLog(new[] { category }, severity))
+				await manager.WriteAsync("Title", message, category, severity);
+		}
+
+		[Fact]
+		public async Task LogManagerWritesToTheSinksByCategoryAndSeverity()
+		{
+			var failures = new Sink();
+			var webApi = new Sink(new[] { LogCategories.WebApi }, new[] { EventType.Debug });
+			var manager = new LogManager(new LogCollection { failures, webApi });
+
+			await WriteAsync(manager, "WebApi", EventType.Debug, "context");
+			await WriteAsync(manager, "Worker", EventType.Debug, "dropped");
+			await WriteAsync(manager, "Worker", EventType.Information, "dropped");
+			await manager.WriteAsync(new InvalidOperationException("Broken"), "Worker");
+			Assert.False(manager.ShouldLog(null, EventType.Critical));
+
+			Assert.Equal(2, failures.Entries.Count);
+			Assert.Equal("WebApi Debug Title: context", failures.Entries[0]);
+			Assert.StartsWith("Worker Error Broken: System.InvalidOperationException", failures.Entries[1]);
+			Assert.Equal(failures.Entries, webApi.Entries);
+		}
+	}
+}
