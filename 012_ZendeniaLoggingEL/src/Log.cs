@@ -70,8 +70,10 @@ namespace Zendenia.Logging.EL
 					return TraceEventType.Warning;
 				case EventType.Information:
 					return TraceEventType.Information;
+				case EventType.Debug:
+					return TraceEventType.Verbose;
 				default: 
-					// Any EventType beyond the four mapped values is rejected here, so ShouldLog
+					// Any EventType beyond the five mapped values is rejected here, so ShouldLog
 					// and WriteAsync both throw for it.
 					throw new ArgumentException("severity");
 			}

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Threading.Tasks;
+using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Xunit;
 using Zendenia.Logging;
 
@@ -21,6 +23,21 @@ namespace Zendenia.Net.Tests
 				Entries.Add(string.Join(",", categories) + " " + severity + " " + title + ": " + message);
 				return Task.CompletedTask;
 			}
+		}
+
+		/// <summary>
+		/// The trace listener of App.config's sources.
+		/// </summary>
+		public class Recorder : TraceListener
+		{
+			public static List<string> Entries { get; } = new List<string>();
+			public override void TraceData(TraceEventCache eventCache, string source, TraceEventType eventType, int id, object data)
+			{
+				var entry = (LogEntry)data;
+				Entries.Add(source + " " + eventType + " " + entry.Title + ": " + entry.Message);
+			}
+			public override void Write(string message) { }
+			public override void WriteLine(string message) { }
 		}
 
 		/// <summary>
@@ -49,6 +66,19 @@ namespace Zendenia.Net.Tests
 			Assert.Equal("WebApi Debug Title: context", failures.Entries[0]);
 			Assert.StartsWith("Worker Error Broken: System.InvalidOperationException", failures.Entries[1]);
 			Assert.Equal(failures.Entries, webApi.Entries);
+		}
+
+		[Fact]
+		public async Task LogManagerWritesThroughEnterpriseLibraryToTheConfiguredListeners()
+		{
+			var manager = new LogManager(new Zendenia.Logging.EL.Log());
+
+			await WriteAsync(manager, "WebApi", EventType.Debug, "context");
+			await WriteAsync(manager, "Worker", EventType.Information, "dropped");
+			await WriteAsync(manager, "DataLayer", EventType.Critical, "dropped");
+			await WriteAsync(manager, "Worker", EventType.Warning, "slow");
+
+			Assert.Equal(new[] { "WebApi Verbose Title: context", "Worker Warning Title: slow" }, Recorder.Entries);
 		}
 	}
 }
