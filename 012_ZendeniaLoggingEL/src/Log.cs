@@ -62,16 +62,18 @@ namespace Zendenia.Logging.EL
 		{
 			switch (severity)
 			{
-				case EventType.Fatal: 
+				case EventType.Critical: 
 					return TraceEventType.Critical;
 				case EventType.Error: 
 					return TraceEventType.Error;
 				case EventType.Warning:
 					return TraceEventType.Warning;
-				case EventType.Info:
+				case EventType.Information:
 					return TraceEventType.Information;
+				case EventType.Debug:
+					return TraceEventType.Verbose;
 				default: 
-					// Any EventType beyond the four mapped values is rejected here, so ShouldLog
+					// Any EventType beyond the five mapped values is rejected here, so ShouldLog
 					// and WriteAsync both throw for it.
 					throw new ArgumentException("severity");
 			}
