@@ -3,26 +3,20 @@ using System.Threading.Tasks;
 namespace Zendenia.Workflow
 {
 	/// <summary>
-	/// Base of the work items: Settings and Result are kept as given, an item may always execute,
-	/// and each item supplies its own execution.
+	/// Base of work items: Settings holds the work to do and Result what it gave.
 	/// </summary>
 	public abstract class WorkItemBase : IWorkItem
 	{
-		#region Public Properties
-
-		public virtual string Result { get; set; }
 		public virtual string Settings { get; set; }
+		public string Result { get; set; }
 
-		#endregion
-
-		#region Public Methods
-
+		/// <summary>
+		/// Any work item may execute unless a derived item says otherwise.
+		/// </summary>
 		public virtual Task<bool> CanExecute()
 		{
 			return Task.FromResult(true);
 		}
 		public abstract Task ExecuteAsync();
-
-		#endregion
 	}
 }
