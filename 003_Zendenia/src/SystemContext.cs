@@ -9,6 +9,7 @@ using Zendenia.Net;
 using Zendenia.Net.Mail;
 using Zendenia.Reflection;
 using Zendenia.Resources;
+using Zendenia.Security;
 using Zendenia.Serialization;
 using Zendenia.SystemEnvironment;
 
@@ -20,6 +21,43 @@ namespace Zendenia
 	/// </summary>
 	public class SystemContext
 	{
+		/// <summary>
+		/// Null until an application sets one with its IAccountProvider.
+		/// </summary>
+		public AccountManager AccountManager { get; set; }
+		/// <summary>
+		/// Over Zendenia.Security's AuthenticationProvider; without that assembly the manager
+		/// gives no clients.
+		/// </summary>
+		public AuthenticationManager AuthenticationManager
+		{
+			get { return _AuthenticationManager.Value; }
+			set { _AuthenticationManager = new Lazy<AuthenticationManager>(() => value); }
+		}
+		/// <summary>
+		/// Keeps the token in token.json of the user storage.
+		/// </summary>
+		public AuthenticationStrategyManager AuthenticationStrategyManager
+		{
+			get { return _AuthenticationStrategyManager.Value; }
+			set { _AuthenticationStrategyManager = new Lazy<AuthenticationStrategyManager>(() => value); }
+		}
+		/// <summary>
+		/// Public authorization: every resource is open unless a host sets another provider.
+		/// </summary>
+		public AuthorizationManager AuthorizationManager
+		{
+			get { return _AuthorizationManager.Value; }
+			set { _AuthorizationManager = new Lazy<AuthorizationManager>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.Security's ClaimsPrincipalManager.
+		/// </summary>
+		public ClaimManager ClaimManager
+		{
+			get { return _ClaimManager.Value; }
+			set { _ClaimManager = new Lazy<ClaimManager>(() => value); }
+		}
 		public CodeManager CodeManager
 		{
 			get { return _CodeManager.Value; }
@@ -79,6 +117,15 @@ namespace Zendenia
 		{
 			get { return _PackageManager.Value; }
 			set { _PackageManager = new Lazy<PackageManager>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.Security's PrincipalProvider (the thread principal); without that
+		/// assembly there is no current principal.
+		/// </summary>
+		public PrincipalManager PrincipalManager
+		{
+			get { return _PrincipalManager.Value; }
+			set { _PrincipalManager = new Lazy<PrincipalManager>(() => value); }
 		}
 		/// <summary>
 		/// Loads and saves the proxy in proxy.json of the user storage.
@@ -142,6 +189,22 @@ namespace Zendenia
 			set { _UserExceptionManager = new Lazy<ExceptionManager>(() => value); }
 		}
 		/// <summary>
+		/// Reads users through the user provider of the default authorization provider.
+		/// </summary>
+		public UserManager UserManager
+		{
+			get { return _UserManager.Value; }
+			set { _UserManager = new Lazy<UserManager>(() => value); }
+		}
+		/// <summary>
+		/// Keeps the last log-on answers in userresponse.json of the user storage.
+		/// </summary>
+		public UserResponseStrategyManager UserResponseStrategyManager
+		{
+			get { return _UserResponseStrategyManager.Value; }
+			set { _UserResponseStrategyManager = new Lazy<UserResponseStrategyManager>(() => value); }
+		}
+		/// <summary>
 		/// The roaming application data folder of this application.
 		/// </summary>
 		public StorageManager UserStorageManager
@@ -181,6 +244,7 @@ namespace Zendenia
 		{
 			_ExceptionManager = new Lazy<ExceptionManager>(() => this.SystemExceptionManager);
 			_TransactionScopeFactory = new Lazy<ITransactionScopeFactory>(() => this.CodeManager.CreateInstance("Zendenia.Data.TransactionScopeFactory, Zendenia.Data") as ITransactionScopeFactory);
+			_UserManager = new Lazy<UserManager>(() => new UserManager(this.AuthorizationManager?.AuthorizationProvider as IUserProvider));
 		}
 
 		/// <summary>
@@ -205,6 +269,10 @@ namespace Zendenia
 			return item != null ? managerCreator(item) : null;
 		}
 
+		private Lazy<AuthenticationManager> _AuthenticationManager = new Lazy<AuthenticationManager>(() => new AuthenticationManager(ClassManager.CreateInstance<IAuthenticationProvider>(new[] { "Zendenia.Security.AuthenticationProvider, Zendenia.Security" })));
+		private Lazy<AuthenticationStrategyManager> _AuthenticationStrategyManager = new Lazy<AuthenticationStrategyManager>(() => new AuthenticationStrategyManager(new AuthenticationStrategyBase()));
+		private Lazy<AuthorizationManager> _AuthorizationManager = new Lazy<AuthorizationManager>(() => new AuthorizationManager(new PublicAuthorizationProvider()));
+		private Lazy<ClaimManager> _ClaimManager = new Lazy<ClaimManager>(() => new ClaimManager(ClassManager.CreateInstance<IClaimsPrincipalManager>(new[] { "Zendenia.Security.ClaimsPrincipalManager, Zendenia.Security" })));
 		private Lazy<CodeManager> _CodeManager = new Lazy<CodeManager>(() => new CodeManager(null));
 		private Lazy<CultureManager> _CultureManager = new Lazy<CultureManager>(() => new CultureManager(null));
 		private Lazy<ExceptionManager> _ExceptionManager;
@@ -214,6 +282,7 @@ namespace Zendenia
 		private Lazy<StorageManager> _LocalStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.LocalApplicationData));
 		private Lazy<LogManager> _LogManager = new Lazy<LogManager>(() => new LogManager(new LogCollection()));
 		private Lazy<PackageManager> _PackageManager = new Lazy<PackageManager>(() => CreateManager<IPackage, PackageManager>("Zendenia.SystemEnvironment.Windows.Package, Zendenia.SystemEnvironment.Windows", o => new PackageManager(o)));
+		private Lazy<PrincipalManager> _PrincipalManager = new Lazy<PrincipalManager>(() => new PrincipalManager(ClassManager.CreateInstance<IPrincipalProvider>(new[] { "Zendenia.Security.PrincipalProvider, Zendenia.Security" })));
 		private Lazy<ProxyStrategyManager> _ProxyStrategyManager = new Lazy<ProxyStrategyManager>(() => new ProxyStrategyManager(new ProxyStrategy()));
 		private Lazy<ResourceManager> _ResourceManager = new Lazy<ResourceManager>(() => new ResourceManager(new ResourceProvider()));
 		private Lazy<ISerializer> _Serializer = new Lazy<ISerializer>(() => SerializerManager.Current.Serializer);
@@ -223,6 +292,8 @@ namespace Zendenia
 		private Lazy<StorageManager> _SystemStorageManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage(AppDomain.CurrentDomain.BaseDirectory)));
 		private Lazy<ITransactionScopeFactory> _TransactionScopeFactory;
 		private Lazy<ExceptionManager> _UserExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new UserExceptionProvider()));
+		private Lazy<UserManager> _UserManager;
+		private Lazy<UserResponseStrategyManager> _UserResponseStrategyManager = new Lazy<UserResponseStrategyManager>(() => new UserResponseStrategyManager(new UserResponseStrategy()));
 		private Lazy<StorageManager> _UserStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.RoamingApplicationData));
 	}
 }

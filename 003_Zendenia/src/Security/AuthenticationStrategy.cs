@@ -5,8 +5,9 @@ using System.Security.Principal;
 
 namespace Zendenia.Security
 {
-	/// <summary>Represents a IAuthenticationStrategy implementation.</summary>
-	public class AuthenticationStrategy : IAuthenticationStrategy, IDisposable
+	/// <summary>Represents a IAuthenticationStrategy implementation. A derived class supplies the
+	/// token endpoint and the client; without them the strategy only keeps the token.</summary>
+	public class AuthenticationStrategyBase : IAuthenticationStrategy, IDisposable
 	{
 		#region Declarations
 
@@ -32,17 +33,17 @@ namespace Zendenia.Security
 		/// <summary>
 		/// Gets or sets the oauth authority token endpoint URL.
 		/// </summary>
-		public string AuthorityTokenEndpoint { get; set; }
+		protected virtual string AuthorityTokenEndpoint { get; set; }
 
 		/// <summary>
 		/// Gets or sets the client id.
 		/// </summary>
-		public string ClientId { get; set; }
+		protected virtual string ClientId { get; set; }
 
 		/// <summary>
 		/// Gets or sets the client sercret.
 		/// </summary>
-		public string ClientSecret { get; set; }
+		protected virtual string ClientSecret { get; set; }
 
 		/// <summary>
 		/// Gets or sets a value indicating whether the token item is loaded.
@@ -77,20 +78,20 @@ namespace Zendenia.Security
 		/// <summary>
 		/// Creates a new instance.
 		/// </summary>
-		public AuthenticationStrategy() : this(true)
+		public AuthenticationStrategyBase() : this(true)
 		{
-		} //AuthenticationStrategy
+		} //AuthenticationStrategyBase
 
 		/// <summary>
 		/// Creates a new instance.
 		/// </summary>
 		/// <param name="useTokenFile">Value indicating whether to use a token file.</param>
-		public AuthenticationStrategy(bool useTokenFile)
+		public AuthenticationStrategyBase(bool useTokenFile)
 		{
 			this.UseTokenFile = useTokenFile;
 
 			SecurityManager.AuthenticationHeaderChanged += OnAuthenticationHeaderChanged;
-		} //AuthenticationStrategy
+		} //AuthenticationStrategyBase
 
 		#endregion
 		#region Methods
@@ -266,6 +267,26 @@ namespace Zendenia.Security
 		} //LoadTokenItemAsync
 
 		/// <summary>
+		/// Logs on silently with the refresh token of the token file.
+		/// </summary>
+		/// <returns>true, if a new authentication header was obtained; otherwise false.</returns>
+		public virtual async Task<bool> LogOnAsync()
+		{
+			await LoadTokenItemAsync(false).ConfigureAwait(false);
+			return await NewAuthenticationHeaderFromRefreshTokenAsync().ConfigureAwait(false);
+		} //LogOnAsync
+
+		/// <summary>
+		/// Loads the authentication header from a token response and keeps the token in the token
+		/// file; null clears the header and deletes the file.
+		/// </summary>
+		/// <param name="tokenResponse">Contains the token response.</param>
+		public async Task SaveTokenResponseAsync(TokenResponse tokenResponse)
+		{
+			await LoadAuthenticationHeaderAsync(tokenResponse, tokenResponse != null).ConfigureAwait(false);
+		} //SaveTokenResponseAsync
+
+		/// <summary>
 		/// Indicates whether new authentication header is available from refresh token.
 		/// </summary>
 		public virtual async Task<bool> NewAuthenticationHeaderFromRefreshTokenAsync()
@@ -276,7 +297,7 @@ namespace Zendenia.Security
 			try
 			{
 				tokenResponse = await SecurityManager.GetTokenResponseFromRefreshTokenAsync(
-					this.AuthorityTokenEndpoint, this.ClientId, this.ClientSecret, this.TokenItem.RefreshToken, null).ConfigureAwait(false);
+					this.AuthorityTokenEndpoint, this.ClientId, this.ClientSecret, this.TokenItem.RefreshToken, null, System.Threading.CancellationToken.None).ConfigureAwait(false);
 			}
 			catch
 			{
@@ -303,7 +324,7 @@ namespace Zendenia.Security
 			try
 			{
 				tokenResponse = await SecurityManager.GetTokenResponseFromResourceOwnerPasswordAsync(
-					this.AuthorityTokenEndpoint, this.ClientId, this.ClientSecret, userName, password, scope, null).ConfigureAwait(false);
+					this.AuthorityTokenEndpoint, this.ClientId, this.ClientSecret, userName, password, scope, null, System.Threading.CancellationToken.None).ConfigureAwait(false);
 			}
 			catch
 			{
