@@ -212,13 +212,10 @@ namespace Zendenia.Security
 			var claimsIdentity = identity as System.Security.Claims.ClaimsIdentity;
 			if (claimsIdentity != null)
 			{
-				// Only the first claim of the matching type is compared. If an identity holds two
-				// claims of that type and only the second one matches the value, nothing is
-				// removed.
-				var item = claimsIdentity.FindFirst(claim.ClaimType);
-				// The value comparison ignores case, while the type lookup follows the matching
-				// rules of ClaimsIdentity.FindFirst.
-				if (item != null && Zendenia.Serialization.StringExtension.Equals(item.Value, claim.Value, true, System.StringComparison.OrdinalIgnoreCase))
+				// The first claim of the type whose value matches is removed. Type and value
+				// compare ignoring case.
+				var item = FindFirst(claimsIdentity, claim);
+				if (item != null)
 				{
 					return claimsIdentity.TryRemoveClaim(item);
 				}
@@ -249,10 +246,10 @@ namespace Zendenia.Security
 			{
 				foreach (var claim in claims)
 				{
-					// The lookup has the same first-of-type limitation as RemoveClaim. A null
-					// element in claims throws here because of the member access.
-					var item = claimsIdentity.FindFirst(claim.ClaimType);
-					if (item != null && Zendenia.Serialization.StringExtension.Equals(item.Value, claim.Value, true, System.StringComparison.OrdinalIgnoreCase))
+					// The lookup is the one of RemoveClaim. A null element in claims throws here
+					// because of the member access.
+					var item = FindFirst(claimsIdentity, claim);
+					if (item != null)
 					{
 						// The result is ignored, so claims that are not found or cannot be removed
 						// are skipped silently.
@@ -288,6 +285,11 @@ namespace Zendenia.Security
 			// Each call copies the type, value and value type into a new framework claim; the
 			// issuer is not carried over.
 			return new System.Security.Claims.Claim(item.ClaimType, item.Value, item.ValueType);
+		}
+		private static System.Security.Claims.Claim FindFirst(System.Security.Claims.ClaimsIdentity identity, Claim claim)
+		{
+			return identity.FindFirst(o => string.Equals(o.Type, claim.ClaimType, System.StringComparison.OrdinalIgnoreCase)
+				&& Zendenia.Serialization.StringExtension.Equals(o.Value, claim.Value, true, System.StringComparison.OrdinalIgnoreCase));
 		}
 		private static Claim Convert(System.Security.Claims.Claim item)
 		{

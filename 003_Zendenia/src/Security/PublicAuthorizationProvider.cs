@@ -60,8 +60,8 @@ namespace Zendenia.Security
 			var validationResult = await this.Validators.GetValidationResultAsync(principal);
 			this.AddClaimsToPrincipal(principal, validationResult.Claims);
 			var items = new ResourceItemCollection();
-			// Protected items are granted only when both checks pass; a failed or applied
-			// validation result keeps protected items out of the list.
+			// Protected items are granted only when both checks pass; a failed validation result
+			// keeps protected items out of the list.
 			var authorizeProtected = this.AuthorizeProtected(validationResult) && this.AuthorizeProtected(principal);
 			this.AddResourceItems(items, authorizeProtected);
 			return items;
@@ -151,15 +151,15 @@ namespace Zendenia.Security
 			}
 		}
 		/// <summary>
-		/// Only a missing result or a NotApplied status grants protected items; any other status,
-		/// Valid included, returns false here.
+		/// A missing result, a Valid or a NotApplied status grants protected items; any failed
+		/// status returns false here.
 		/// </summary>
 		protected virtual bool AuthorizeProtected(IdentityValidationResult item)
 		{
 			if (item == null)
 				return true;
 
-			if (item.IdentityStatus == IdentityStatus.NotApplied)
+			if (item.IdentityStatus == IdentityStatus.Valid || item.IdentityStatus == IdentityStatus.NotApplied)
 				return true;
 
 			return false;
