@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Zendenia.Business;
 using Zendenia.Data;
 using Zendenia.Logging;
-using Zendenia.LogManager.Configuration;
 
 namespace Zendenia.LogManager.Data
 {

@@ -38,11 +38,11 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			// LogScopeItem parent is accepted only when this row was dirty.
 			if (value == null)
 				return;
-			if (value.IsDeleted)
+			if (value.DataRowStateIsDeleted)
 			{
 				value.SetDataRowContext(null, DataRowState.Deleted);
 			}
-			else if (value.IsDirty)
+			else if (value.DataRowStateIsDirty)
 			{
 				value.SetDataRowContext(null, DataRowState.Unchanged);
 				if (value.LogScopeItem != null)
@@ -57,10 +57,10 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		{
 			if (value == null)
 				return;
-			// Rows tracked as deleted are cleared from the resource manager before the remaining
-			// rows are accepted.
-			if (value is IListContextProvider<ILogScopeItemCategory> cp)
-				this.EntityFacadeManager.ResourceManager.Clear(cp.DeletedItems);
+			// The keys of the rows tracked as deleted are cleared before the remaining rows are
+			// accepted.
+			if (value is IListContextProvider cp)
+				cp.DeletedItemKeys.Clear();
 			foreach (var item in value)
 				this.AcceptChanges(item);
 		}
@@ -123,7 +123,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 					{
 						ou = item as IOnPropertyChanged;
 						if (ou != null)
-							ou.OnPropertyChanged("Category", updateState);
+							ou.OnPropertyChanged("Category", raisePropertyChanged, updateState);
 					}
 					break;
 				case "LOGSCOPEITEMID":
@@ -137,7 +137,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 					{
 						ou = item as IOnPropertyChanged;
 						if (ou != null)
-							ou.OnPropertyChanged("LogScopeItemId", updateState);
+							ou.OnPropertyChanged("LogScopeItemId", raisePropertyChanged, updateState);
 					}
 					if (cascade)
 					{
@@ -157,7 +157,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 					{
 						ou = item as IOnPropertyChanged;
 						if (ou != null)
-							ou.OnPropertyChanged("LogScopeItem", updateState);
+							ou.OnPropertyChanged("LogScopeItem", raisePropertyChanged, updateState);
 					}
 					if (cascade)
 					{
@@ -202,7 +202,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 				copySettings = new CopySettings();
 			if (DataRowContextManager.IsValid(value, copySettings.RowFilter) == false)
 				return default(TEntity);
-			TEntity result = (TEntity)(object)this.EntityFacadeManager.ResourceManager.CreateLogScopeItemCategory();
+			TEntity result = (TEntity)(object)this.EntityFacadeManager.ResourceManager.CreateLogScopeItemCategory(null);
 			if (result == null)
 				return default(TEntity);
 			else
@@ -245,20 +245,20 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		{
 			if (item == null)
 				return null;
-			else if (item.IsNew == false)
+			else if (item.DataRowStateIsNew == false)
 			{
-				// DataRowKey is cleared for saved rows, so a temporary key left over from before
-				// the first save is dropped.
-				item.DataRowKey = null;
+				// DataRowContextKey is cleared for saved rows, so a temporary key left over from
+				// before the first save is dropped.
+				item.DataRowContextKey = null;
 				return item.Category + @"." + item.LogScopeItemId.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 			else
 			{
 				// The GUID is created only once per new row. Regenerating it would break matching
 				// between source and destination during merges.
-				if (String.IsNullOrWhiteSpace(item.DataRowKey))
-					item.DataRowKey = @"New:" + Guid.NewGuid().ToString();
-				return item.DataRowKey;
+				if (String.IsNullOrWhiteSpace(item.DataRowContextKey))
+					item.DataRowContextKey = @"New:" + Guid.NewGuid().ToString();
+				return item.DataRowContextKey;
 			}
 		}
 		/// <summary>
@@ -298,7 +298,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 				return;
 			if (copySettings == null)
 				copySettings = new CopySettings();
-			if ((copySettings.FieldOption & FieldOption.Fields) == FieldOption.Fields)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.PrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.Category = source.Category;
 				destination.LogScopeItemId = source.LogScopeItemId;
@@ -307,16 +307,11 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			{
 				case MergeOption.None:
 					break;
-				case MergeOption.Replace:
-					break;
 			}
 			switch (copySettings.ParentOption)
 			{
 				case MergeOption.None:
 					break;
-				case MergeOption.Replace:
-					break;
-				case MergeOption.Default:
 				default:
 					// If the destination already has a LogScopeItem, it is updated in place;
 					// otherwise a copy of the source's LogScopeItem is attached. The parent name
@@ -333,7 +328,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			{
 				// Calling GetKey here makes sure a new source row has its DataRowKey before its
 				// context is copied to the destination.
-				if (source.IsNew)
+				if (source.DataRowStateIsNew)
 					this.GetKey(source);
 				destination.SetDataRowContext(source, copySettings.DataRowState);
 			}
@@ -400,8 +395,8 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 				return;
 
 			Dictionary<string, ILogScopeItemCategory> dic;
-			IListContextProvider<ILogScopeItemCategory> sourceListContext;
-			IListContextProvider<ILogScopeItemCategory> destinationListContext;
+			IListContextProvider sourceListContext;
+			IListContextProvider destinationListContext;
 			ITotalRowCount destinationTotalRowCount;
 			ITotalRowCount sourceTotalRowCount;
 			List<ILogScopeItemCategory> remove;
@@ -411,27 +406,12 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 
 			// The event manager wraps the whole merge, so its disposal marks the end of all
 			// collection changes made inside the using block.
-			using (var ee = new BusinessCollectionEventManager(destination as IBusinessCollectionEventProvider))
+			using (var ee = new BusinessCollectionSettingsManager(destination as IBusinessCollectionSettingsProvider))
 			{
 				switch (copySettings.MergeOption)
 				{
-					case MergeOption.MergeChanges:
-						// MergeChanges only updates destination rows whose key matches a source
-						// row; unmatched source rows are ignored and nothing is added or removed.
-						dic = ((IEnumerable<ILogScopeItemCategory>)destination).ToDictionary<string, ILogScopeItemCategory>(GetKey, true);
-						foreach (var sc in source)
-						{
-							add = sc;
-							key = GetKey(add);
-							if (dic.ContainsKey(key))
-							{
-								child = dic[key];
-								this.Import((TEntity)child, add, copySettings, parent);
-							}
-						}
-						break;
-					case MergeOption.MergeData:
-						// MergeData updates matching rows in place and appends copies of source
+					case MergeOption.Merge:
+						// Merge updates matching rows in place and appends copies of source
 						// rows whose key is not yet in the destination.
 						dic = ((IEnumerable<ILogScopeItemCategory>)destination).ToDictionary(GetKey, true);
 						foreach (var sc in source)
@@ -451,40 +431,11 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 									// The copy is given the source row's key, so a new row keeps
 									// the same identity in both lists.
 									if (copySettings.IncludeDataRowContext)
-										child.DataRowKey = this.GetKey(add);
+										child.DataRowContextKey = this.GetKey(add);
 									this.EntityFacadeManager.ResourceManager.Add((IEnumerable<ILogScopeItemCategory>)destination, child);
 								}
 							}
 						}
-						break;
-					case MergeOption.SetChanges:
-						// SetChanges makes the destination follow the source: matching rows are
-						// updated, and rows absent from the source are removed. The dictionary is
-						// built from the source here, the reverse of the two merge cases.
-						dic = source.ToDictionary<string, ILogScopeItemCategory>(GetKey, true);
-						remove = new List<ILogScopeItemCategory>();
-						foreach (var dc in destination)
-						{
-							// Rows excluded by the row filter are neither updated nor removed.
-							if (DataRowContextManager.IsValid(dc, copySettings.RowFilter) == false)
-								continue;
-							key = GetKey(dc);
-							if (dic.ContainsKey(key))
-							{
-								child = dic[key];
-								this.Import((TEntity)dc, child, copySettings, parent);
-							}
-							else
-							{
-								// Removal is deferred to a second pass so the destination is not
-								// changed while it is being enumerated.
-								remove.Add(dc);
-							}
-						}
-						foreach (var dc in remove)
-							this.EntityFacadeManager.ResourceManager.Remove((IEnumerable<ILogScopeItemCategory>)destination, dc);
-						break;
-					case MergeOption.Replace:
 						break;
 					// The default branch appends a copy of every source row without matching keys,
 					// so repeated imports add duplicates.
@@ -496,28 +447,20 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 							if (child != null)
 							{
 								if (copySettings.IncludeDataRowContext)
-									child.DataRowKey = GetKey(add);
+									child.DataRowContextKey = GetKey(add);
 								this.EntityFacadeManager.ResourceManager.Add((IEnumerable<ILogScopeItemCategory>)destination, child);
 							}
 						}
-						// Deleted source rows are carried over only when the row filter asks for
-						// them. They go into the destination's deleted list when it has one;
-						// otherwise they are added to the visible list.
-						if ((copySettings.RowFilter & DataRowFilter.Deleted) == DataRowFilter.Deleted)
+						// The keys of deleted source rows are carried over only when the row filter
+						// asks for them and both lists keep deleted keys.
+						if ((copySettings.RowFilter & DataRowFilters.Deleted) == DataRowFilters.Deleted)
 						{
-							sourceListContext = source as IListContextProvider<ILogScopeItemCategory>;
-							if (sourceListContext != null)
+							sourceListContext = source as IListContextProvider;
+							destinationListContext = destination as IListContextProvider;
+							if (sourceListContext != null && destinationListContext != null)
 							{
-								destinationListContext = destination as IListContextProvider<ILogScopeItemCategory>;
-								foreach (var sc in sourceListContext.DeletedItems)
-								{
-									add = sc;
-									child = (ILogScopeItemCategory)Copy(add, copySettings, parent);
-									if (destinationListContext != null)
-										this.EntityFacadeManager.ResourceManager.Add(destinationListContext.DeletedItems, child);
-									else
-										this.EntityFacadeManager.ResourceManager.Add((IEnumerable<ILogScopeItemCategory>)destination, child);
-								}
+								foreach (var deletedKey in sourceListContext.DeletedItemKeys)
+									destinationListContext.DeletedItemKeys.Add(deletedKey);
 							}
 						}
 						break;
@@ -567,18 +510,6 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 				if (this.IsBusy(item) == true)
 					return true;
 			}
-			// Deleted rows are checked as well, since they may still have operations pending.
-			if (value is IListContextProvider<ILogScopeItemCategory> provider)
-			{
-				if (provider.DeletedItems != null)
-				{
-					foreach (var item in provider.DeletedItems)
-					{
-						if (this.IsBusy(item) == true)
-							return true;
-					}
-				}
-			}
 			return false;
 		}
 		/// <summary>
@@ -590,7 +521,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		{
 			if (value == null)
 				return false;
-			if (value.IsSelfDirty)
+			if (value.DataRowStateIsSelfDirty)
 				return true;
 			if (value.LogScopeItem != null)
 			{
@@ -608,11 +539,11 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		{
 			if (value == null)
 				return false;
-			if (value is IListContextProvider<ILogScopeItemCategory> provider)
+			if (value is IListContextProvider provider)
 			{
 				// Any pending deletion makes the list dirty, even when every remaining row is
 				// clean.
-				if (provider.DeletedItems.Any())
+				if (provider.DeletedItemKeys.Any())
 					return true;
 			}
 			foreach (var item in value)

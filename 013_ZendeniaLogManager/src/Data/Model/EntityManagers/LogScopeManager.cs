@@ -28,12 +28,12 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		public void AcceptChanges(ILogScope value)
 		{
 			if (value == null) return;
-			if (value.IsDeleted)
+			if (value.DataRowStateIsDeleted)
 			{
-				value.SetDataRowContext(null, DataRowState.Detached);
+				value.SetDataRowContext(null, DataRowState.Deleted);
 				return;
 			}
-			if (!value.IsDirty) return;
+			if (!value.DataRowStateIsDirty) return;
 			value.SetDataRowContext(null, DataRowState.Unchanged);
 			if (value.LogScopeItems != null) EntityFacadeManager.GenericEntityFacade.LogScopeItemManager.AcceptChanges(value.LogScopeItems);
 		}
@@ -44,8 +44,8 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		public void AcceptChanges(System.Collections.Generic.IEnumerable<ILogScope> value)
 		{
 			if (value == null) return;
-			var listContextProvider = value as Zendenia.Data.IListContextProvider<ILogScope>;
-			if (listContextProvider != null) EntityFacadeManager.ResourceManager.Clear(listContextProvider.DeletedItems);
+			var listContextProvider = value as Zendenia.Data.IListContextProvider;
+			if (listContextProvider != null) listContextProvider.DeletedItemKeys.Clear();
 			foreach(var item in value)
 			{
 				AcceptChanges(item);
@@ -102,7 +102,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var businessEntity = item as IOnPropertyChanged;
-						businessEntity?.OnPropertyChanged(nameof(ILogScope.LogScopeId), updateState);
+						businessEntity?.OnPropertyChanged(nameof(ILogScope.LogScopeId), raisePropertyChanged, updateState);
 					}
 					if (cascade)
 					{
@@ -118,7 +118,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var businessEntity = item as IOnPropertyChanged;
-						businessEntity?.OnPropertyChanged(nameof(ILogScope.Name), updateState);
+						businessEntity?.OnPropertyChanged(nameof(ILogScope.Name), raisePropertyChanged, updateState);
 					}
 					break;
 				case "SERVERCONNECTIONID":
@@ -127,7 +127,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var businessEntity = item as IOnPropertyChanged;
-						businessEntity?.OnPropertyChanged(nameof(ILogScope.ServerConnectionId), updateState);
+						businessEntity?.OnPropertyChanged(nameof(ILogScope.ServerConnectionId), raisePropertyChanged, updateState);
 					}
 					break;
 				case "LOGSCOPEITEMS":
@@ -135,7 +135,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 					if (raisePropertyChanged)
 					{
 						var businessEntity = item as IOnPropertyChanged;
-						businessEntity?.OnPropertyChanged(nameof(ILogScope.LogScopeItems), updateState);
+						businessEntity?.OnPropertyChanged(nameof(ILogScope.LogScopeItems), raisePropertyChanged, updateState);
 					}
 					if (cascade)
 					{
@@ -227,13 +227,13 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		public string GetKey(ILogScope item)
 		{
 			if (item == null) return null;
-			if (!item.IsNew)
+			if (!item.DataRowStateIsNew)
 			{
-				item.DataRowKey = null;
+				item.DataRowContextKey = null;
 				return item.LogScopeId.ToString();
 			}
-			if (string.IsNullOrWhiteSpace(item.DataRowKey)) item.DataRowKey = "New:" + Guid.NewGuid().ToString();
-			return item.DataRowKey;
+			if (string.IsNullOrWhiteSpace(item.DataRowContextKey)) item.DataRowContextKey = "New:" + Guid.NewGuid().ToString();
+			return item.DataRowContextKey;
 		}
 		/// <summary>
 		/// Determine the unique identifier based on entity characteristics.
@@ -283,11 +283,11 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			if (source == null) return;
 			if (copySettings == null) copySettings = new CopySettings();
 			//Properties
-			if ((copySettings.FieldOption & CopyFieldOption.KeyFields) == CopyFieldOption.KeyFields)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.PrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.LogScopeId = source.LogScopeId;
 			}
-			if ((copySettings.FieldOption & CopyFieldOption.Values) == CopyFieldOption.Values)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.NonPrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.Name = source.Name;
 				destination.ServerConnectionId = source.ServerConnectionId;
@@ -295,8 +295,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			//Child relations
 			switch (copySettings.ChildrenOption)
 			{
-				case MergeOption.Untouched:
-				case MergeOption.Copy:
+				case MergeOption.None:
 					//Do nothing
 					break;
 				default:
@@ -310,15 +309,14 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			//Parent relations
 			switch (copySettings.ParentOption)
 			{
-				case MergeOption.Untouched:
-				case MergeOption.Copy:
+				case MergeOption.None:
 					//Do nothing
 					break;
 			}
 			//Data row context
 			if (copySettings.IncludeDataRowContext)
 			{
-				if (source.IsNew) GetKey(source);
+				if (source.DataRowStateIsNew) GetKey(source);
 				destination.SetDataRowContext(source, copySettings.DataRowState);
 			}
 			else if (copySettings.DataRowState != null) destination.SetDataRowContext(null, copySettings.DataRowState);
@@ -376,27 +374,12 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			if (source == null) return;
 			if (!source.Any()) return;
 			if (copySettings == null) copySettings = new CopySettings();
-			else if (copySettings.MergeOption == MergeOption.Untouched) return;
-			using(var steward = new BusinessCollectionEventManager(destination as IBusinessCollectionEventProvider, BusinessCollectionEvents.None))
+			else if (copySettings.MergeOption == MergeOption.None) return;
+			using(var steward = new BusinessCollectionSettingsManager(destination as IBusinessCollectionSettingsProvider, BusinessCollectionEvents.None))
 			{
 				switch (copySettings.MergeOption)
 				{
-					case MergeOption.MatchInactivateAdditionally:
-						{
-							var destinationDictionary = destination.ToDictionary(GetKey, true);
-							foreach (var item in source)
-							{
-								var draftItem = item;
-								var key = GetKey(draftItem);
-								if (destinationDictionary.ContainsKey(key))
-								{
-									var entity = destinationDictionary[key];
-									Import((TEntity)entity, draftItem, copySettings, parent);
-								}
-							}
-						}
-						break;
-					case MergeOption.MatchAdditionally:
+					case MergeOption.Merge:
 						{
 							var destinationDictionary = destination.ToDictionary(GetKey, true);
 							foreach (var item in source)
@@ -413,37 +396,12 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 									var entity = (ILogScope)Copy(draftItem, copySettings, parent);
 									if (entity != null)
 									{
-										if (copySettings.IncludeDataRowContext) entity.DataRowKey = GetKey(draftItem);
+										if (copySettings.IncludeDataRowContext) entity.DataRowContextKey = GetKey(draftItem);
 										EntityFacadeManager.ResourceManager.Add(destination, entity);
 									}
 								}
 							}
 						}
-						break;
-					case MergeOption.Synchronize:
-						{
-							var sourceDictionary = source.ToDictionary(GetKey, true);
-							var removedItems = new List<ILogScope>();
-							foreach (var item in destination)
-							{
-								if (!DataRowContextManager.IsValid(item, copySettings.RowFilter)) continue;
-								var key = GetKey(item);
-								if (sourceDictionary.ContainsKey(key))
-								{
-									var entity = sourceDictionary[key];
-									Import((TEntity)item, entity, copySettings, parent);
-								}
-								else
-								{
-									removedItems.Add(item);
-								}
-							}
-							foreach (var item in removedItems)
-								EntityFacadeManager.ResourceManager.Remove(destination, item);
-						}
-						break;
-					case MergeOption.Copy:
-						//Do nothing
 						break;
 					default:
 						foreach (var item in source)
@@ -452,22 +410,16 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 							var entity = (ILogScope)Copy(draftItem, copySettings, parent);
 							if (entity != null)
 							{
-								if (copySettings.IncludeDataRowContext) entity.DataRowKey = GetKey(draftItem);
+								if (copySettings.IncludeDataRowContext) entity.DataRowContextKey = GetKey(draftItem);
 								EntityFacadeManager.ResourceManager.Add(destination, entity);
 							}
 						}
-						if ((copySettings.RowFilter & DataRowFilter.Deleted) == DataRowFilter.Deleted)
+						if ((copySettings.RowFilter & DataRowFilters.Deleted) == DataRowFilters.Deleted)
 						{
-							if (source is IListContextProvider<ILogScope> sourceListContextProvider)
+							if (source is IListContextProvider sourceListContextProvider && destination is IListContextProvider deletedItemsDestination)
 							{
-								var deletedItemsDestination = destination as IListContextProvider<ILogScope>;
-								foreach (var item in sourceListContextProvider.DeletedItems)
-								{
-									var draftItem = item;
-									var entity = (ILogScope)Copy(draftItem, copySettings, parent);
-									if (deletedItemsDestination != null) EntityFacadeManager.ResourceManager.Add(deletedItemsDestination.DeletedItems, entity);
-										else EntityFacadeManager.ResourceManager.Add(destination, entity);
-								}
+								foreach (var key in sourceListContextProvider.DeletedItemKeys)
+									deletedItemsDestination.DeletedItemKeys.Add(key);
 							}
 						}
 						break;
@@ -500,13 +452,6 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			{
 				if (this.IsBusy(item)) return true;
 			}
-			if (value is Zendenia.Data.IListContextProvider<ILogScope> listContextProvider && listContextProvider.DeletedItems != null)
-			{
-				foreach (var item in listContextProvider.DeletedItems)
-				{
-					if (this.IsBusy(item)) return true;
-				}
-			}
 			return false;
 		}
 		/// <summary>
@@ -517,7 +462,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		public bool IsDirty(ILogScope value)
 		{
 			if (value == null) return false;
-			if (value.IsSelfDirty) return true;
+			if (value.DataRowStateIsSelfDirty) return true;
 			if (value.LogScopeItems != null && EntityFacadeManager.GenericEntityFacade.LogScopeItemManager.IsDirty(value.LogScopeItems)) return true;
 			return false;
 		}
@@ -529,7 +474,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 		public bool IsDirty(System.Collections.Generic.IEnumerable<ILogScope> value)
 		{
 			if (value == null) return false;
-			if (value is IListContextProvider<ILogScope> listContextProvider && listContextProvider.DeletedItems.Any()) return true;
+			if (value is IListContextProvider listContextProvider && listContextProvider.DeletedItemKeys.Any()) return true;
 			foreach (var item in value)
 			{
 				if (this.IsDirty(item)) return true;
