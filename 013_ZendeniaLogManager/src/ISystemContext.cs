@@ -20,7 +20,7 @@ namespace Zendenia.LogManager
 		/// </summary>
 		IConfigurationContext ConfigurationContext { get; }
 		DataPortal DataPortal { get; }
-		IStorageManagerFactory StorageManagerFactory { get; }
+		Data.Model.IStorageManagerFactory StorageManagerFactory { get; }
 		IDataPortalFactory LocalDataPortalFactory { get; }
 		/// <summary>
 		/// Local and remote factories exist side by side, so a request can be served in-process or

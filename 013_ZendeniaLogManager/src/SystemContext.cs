@@ -30,7 +30,7 @@ namespace Zendenia.LogManager
 
 		public IConfigurationContext ConfigurationContext { get { return _ConfigurationContext.Value; } }
 		public DataPortal DataPortal { get { return _DataPortal.Value; } }
-		public IStorageManagerFactory StorageManagerFactory { get { return _StorageManagerFactory.Value; } }
+		public Data.Model.IStorageManagerFactory StorageManagerFactory { get { return _StorageManagerFactory.Value; } }
 		public IDataPortalFactory LocalDataPortalFactory { get { return _LocalDataPortalFactory.Value; } }
 		public IDataPortalFactory RemoteDataPortalFactory { get { return _RemoteDataPortalFactory.Value; } }
 		public EntityCache EntityCache { get { return _EntityCache.Value; } }
@@ -215,7 +215,7 @@ namespace Zendenia.LogManager
 			// Passes a factory for the default ConfigurationContext along with the null argument.
 			return Zendenia.SystemContext.Current.CodeManager.CreateInstance<IConfigurationContext>((IEnumerable<string>)null, () => new ConfigurationContext());
 		}
-		private static IStorageManagerFactory GetStorageManagerFactory()
+		private static Data.Model.IStorageManagerFactory GetStorageManagerFactory()
 		{
 			return new StorageManagerFactory();
 		}
@@ -270,7 +270,7 @@ namespace Zendenia.LogManager
 
 		private Lazy<IConfigurationContext> _ConfigurationContext = new Lazy<IConfigurationContext>(GetConfigurationContext);
 		private Lazy<DataPortal> _DataPortal = new Lazy<DataPortal>();
-		private Lazy<IStorageManagerFactory> _StorageManagerFactory = new Lazy<IStorageManagerFactory>(GetStorageManagerFactory);
+		private Lazy<Data.Model.IStorageManagerFactory> _StorageManagerFactory = new Lazy<Data.Model.IStorageManagerFactory>(GetStorageManagerFactory);
 		private Lazy<IDataPortalFactory> _LocalDataPortalFactory = new Lazy<IDataPortalFactory>(GetLocalDataPortalFactory);
 		private Lazy<IDataPortalFactory> _RemoteDataPortalFactory = new Lazy<IDataPortalFactory>(GetRemoteDataPortalFactory);
 		private Lazy<EntityCache> _EntityCache = new Lazy<EntityCache>();

@@ -1,5 +1,4 @@
 using Zendenia.Business;
-using Zendenia.Container;
 using Zendenia.Data;
 using Zendenia.LogManager.Configuration;
 using Zendenia.LogManager.Data;
@@ -23,7 +22,7 @@ namespace Zendenia.LogManager.Configuration
 		TransactionSettings TransactionSettings { get; }
 
 		IHttpClient GetHttpClient(IDataPortalContext context);
-		IStorageManagerFactory GetStorageManagerFactory(IDataPortalContext context);
+		Data.Model.IStorageManagerFactory GetStorageManagerFactory(IDataPortalContext context);
 		string GetNameOrConnectionString(string modelName, IDataPortalContext context);
 		string GetWebAddress(string path, IDataPortalContext context);
 		/// <summary>

@@ -1,5 +1,4 @@
 using Zendenia.Business;
-using Zendenia.Business.Configuration;
 
 namespace Zendenia.LogManager.Data.ConfigModel
 {

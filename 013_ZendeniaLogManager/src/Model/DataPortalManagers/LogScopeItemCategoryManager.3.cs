@@ -7,7 +7,6 @@ using Zendenia;
 using Zendenia.Business;
 using Zendenia.Data;
 using Zendenia.LogManager.Data;
-using Zendenia.LogManager.Data.Entities;
 using Zendenia.LogManager.Data.Fields;
 using Zendenia.LogManager.Data.Keys;
 using Zendenia.LogManager.Data.Relations;
@@ -18,7 +17,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		where TEntity : ILogScopeItemCategory
 		where TList : IEnumerable<ILogScopeItemCategory>
 	{
-		public async Task<int> DeleteAllAsync()
+		public async Task<int> DeleteAsync()
 		{
 			// A fresh delete criteria with no filters, so every category row is removed through
 			// the non-local path unless configuration says otherwise.
@@ -38,7 +37,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 			// The trailing zero is the default result returned if nothing sets ResultValue.
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<int, DeleteCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "Delete", criteria, 0);
+			var context = Zendenia.Business.DataPortalManager.NewContext<int, DeleteCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "Delete", null, criteria, 0);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -51,7 +50,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 						context.ResultValue = await this.DataPortalManager.LocalDataPortal.LogScopeItemCategoryManager.DeleteAsync(criteria).ConfigureAwait(false);
 					else
 						context.ResultValue = await this.DataPortalManager.RemoteDataPortal.LogScopeItemCategoryManager.DeleteAsync(criteria).ConfigureAwait(false);
-					context.Result = DataPortalResult.Success;
+					context.Result = DataPortalResult.Ok;
 				}
 				DataPortalEventManager.DataPortalInvokeComplete(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
@@ -81,9 +80,9 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				criteria = CriteriaManager.NewFetchCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>();
 			// Any filters already on a passed-in criteria are replaced, so only the two key fields
 			// are used for the lookup.
-			criteria.FilterItems = new FilterItemCollection<LogScopeItemCategoryField>();
-			criteria.FilterItems.AddFilter(LogScopeItemCategoryField.Category, ComparisonOperator.Equal, category);
-			criteria.FilterItems.AddFilter(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemId);
+			criteria.Filter = new Filter<LogScopeItemCategoryField>();
+			criteria.Filter.AddFilterItem(LogScopeItemCategoryField.Category, ComparisonOperator.Equal, category);
+			criteria.Filter.AddFilterItem(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemId);
 			TEntity returnValue = await this.GetItemAsync(criteria, false).ConfigureAwait(false);
 			return returnValue;
 		}
@@ -102,34 +101,15 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				return (TList)(object)this.DataPortalManager.ResourceManager.CreateLogScopeItemCategoryCollection();
 			if (criteria == null)
 				criteria = CriteriaManager.NewFetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>();
-			criteria.FilterItems = new FilterItemCollection<LogScopeItemCategoryField>();
-			criteria.FilterItems.LogicalOperator = LogicalOperator.Or;
+			criteria.Filter = new Filter<LogScopeItemCategoryField>();
+			criteria.Filter.LogicalOperator = LogicalOperator.Or;
 			foreach (LogScopeItemCategoryKey key in keys)
 			{
-				FilterItemCollection<LogScopeItemCategoryField> filterItem = criteria.FilterItems.AddFilterCollection(LogicalOperator.And);
-				filterItem.AddFilter(LogScopeItemCategoryField.Category, ComparisonOperator.Equal, key.Category);
-				filterItem.AddFilter(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, key.LogScopeItemId);
+				Filter<LogScopeItemCategoryField> filterItem = criteria.Filter.AddChildFilter(LogicalOperator.And);
+				filterItem.AddFilterItem(LogScopeItemCategoryField.Category, ComparisonOperator.Equal, key.Category);
+				filterItem.AddFilterItem(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, key.LogScopeItemId);
 			}
 			TList returnValue = await this.GetItemsAsync(criteria, false).ConfigureAwait(false);
-			return returnValue;
-		}
-
-		public async Task<TList> GetItemsByLogScopeItemIdsAsync(IEnumerable<long> logScopeItemIds)
-		{
-			FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation> criteria = null;
-			if (criteria == null)
-				criteria = CriteriaManager.NewFetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>();
-			if (logScopeItemIds == null)
-			{
-				criteria.FilterItems = new FilterItemCollection<LogScopeItemCategoryField>();
-			}
-			else
-			{
-				// With a null id list the filter collection is left empty, so the fetch is not
-				// narrowed by id.
-				criteria.FilterItems = new FilterItemCollection<LogScopeItemCategoryField>(logScopeItemIds, LogScopeItemCategoryField.LogScopeItemId);
-			}
-			TList returnValue = await this.GetItemsAsync(criteria).ConfigureAwait(false);
 			return returnValue;
 		}
 

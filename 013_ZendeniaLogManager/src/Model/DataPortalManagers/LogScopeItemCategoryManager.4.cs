@@ -27,8 +27,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null) criteria = CriteriaManager.NewFetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>();
 			// Any filters already on a caller's criteria are discarded, so only the log scope item
 			// id filter applies.
-			criteria.FilterItems = new FilterItemCollection<LogScopeItemCategoryField>();
-			criteria.FilterItems.AddFilter(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.EqualTo, logScopeItemIds);
+			criteria.Filter = new Filter<LogScopeItemCategoryField>();
+			criteria.Filter.AddFilterItem(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemIds);
 			return await GetItemsAsync(criteria, false).ConfigureAwait(false);
 		}
 		public async Task<TList> GetItemsByLogScopeItemsAsync(IEnumerable<ILogScopeItem> items)
@@ -41,7 +41,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (items == null) return (TList)DataPortalManager.ResourceManager.CreateLogScopeItemCategoryCollection();
 			// Null items are skipped. The query is deferred, so Any and the later fetch each
 			// enumerate the source again.
-			var logScopeItemIds = items.Where(x => x != null).Select(x => x.LogScopeItemId);
+			var logScopeItemIds = items.Where(x => x != null && x.LogScopeItemId.HasValue).Select(x => x.LogScopeItemId.Value);
 			// When no usable ids are left, an empty collection is returned and no fetch is made.
 			if (!logScopeItemIds.Any()) return (TList)DataPortalManager.ResourceManager.CreateLogScopeItemCategoryCollection();
 			return await GetItemsByLogScopeItemsAsync(logScopeItemIds, criteria).ConfigureAwait(false);
@@ -55,8 +55,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null) criteria = CriteriaManager.NewFetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>();
 			// Replaces any existing filters, so the result is limited to this one log scope item
 			// id.
-			criteria.FilterItems = new FilterItemCollection<LogScopeItemCategoryField>();
-			criteria.FilterItems.AddFilter(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.EqualTo, logScopeItemId);
+			criteria.Filter = new Filter<LogScopeItemCategoryField>();
+			criteria.Filter.AddFilterItem(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemId);
 			return await GetItemsAsync(criteria, false).ConfigureAwait(false);
 		}
 		public async Task<TEntity> GetItemAsync(FetchCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation> criteria)

@@ -31,7 +31,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 			// The entity and operation names identify this request to the event handlers. The
 			// result starts as default(TEntity) until a portal or a handler sets it.
-			context = DataPortalContextManager.NewContext<TEntity, CreateCriteria>("LogScopeItemCategory", "NewItem", criteria, default(TEntity));
+			context = Zendenia.Business.DataPortalManager.NewContext<TEntity, CreateCriteria>("LogScopeItemCategory", "NewItem", null, criteria, default(TEntity));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -42,7 +42,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				// A before-invoke handler can set a result other than Default, for example to
 				// supply its own value. In that case neither data portal is called, and the
 				// completion hooks still run.
-				if (context.Result == DataPortalResult.Default)
+				if (context.Result == DataPortalResult.None)
 				{
 					// Passing runLocal as true forces the local portal. Otherwise the
 					// configuration decides per context, and the remote portal is the fallback.
@@ -95,7 +95,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			context = DataPortalContextManager.NewContext<TList, CreateCriteria>("LogScopeItemCategory", "NewItems", criteria, default(TList));
+			context = Zendenia.Business.DataPortalManager.NewContext<TList, CreateCriteria>("LogScopeItemCategory", "NewItems", null, criteria, default(TList));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -103,7 +103,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 				// The same rule applies as for single items: a non-Default result from a handler
 				// skips the portal call.
-				if (context.Result == DataPortalResult.Default)
+				if (context.Result == DataPortalResult.None)
 				{
 					if (runLocal || SystemContext.Current.ConfigurationContext.RunLocal(context))
 						context.ResultValue = (TList)await DataPortalManager.LocalDataPortal.LogScopeItemCategoryManager.NewItemsAsync(criteria).ConfigureAwait(false);
@@ -134,8 +134,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			var criteria = default(FetchCountCriteria<LogScopeItemCategoryField>);
 
 			criteria = CriteriaManager.NewFetchCountCriteria<LogScopeItemCategoryField>();
-			criteria.FilterItems = new FilterItemCollection<LogScopeItemCategoryField>();
-			criteria.FilterItems.AddFilter(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemId);
+			criteria.Filter = new Filter<LogScopeItemCategoryField>();
+			criteria.Filter.AddFilterItem(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemId);
 
 			return await GetItemCountAsync(criteria, false).ConfigureAwait(false);
 		}
@@ -149,10 +149,10 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			var criteria = default(FetchCountCriteria<LogScopeItemCategoryField>);
 
 			criteria = CriteriaManager.NewFetchCountCriteria<LogScopeItemCategoryField>();
-			criteria.FilterItems = new FilterItemCollection<LogScopeItemCategoryField>();
+			criteria.Filter = new Filter<LogScopeItemCategoryField>();
 			// The whole id collection is passed as a single Equal filter value, and the count
 			// covers entries for any of these scopes.
-			criteria.FilterItems.AddFilter(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemIds);
+			criteria.Filter.AddFilterItem(LogScopeItemCategoryField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemIds);
 
 			return await GetItemCountAsync(criteria, false).ConfigureAwait(false);
 		}

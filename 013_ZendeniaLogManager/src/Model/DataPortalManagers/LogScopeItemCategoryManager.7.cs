@@ -32,14 +32,14 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		{
 			// A null criteria fails before any portal event is raised.
 			if (criteria == null) throw new ArgumentNullException("criteria");
-			var context = DataPortalContextManager.NewContext<long, FetchCountCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "GetCount", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<long, FetchCountCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "GetCount", null, criteria, 0L);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
 				// The remote or local portal is only called when no event handler has already
 				// produced a result; a handler that sets Result skips the fetch.
-				if (context.Result == DataPortalResult.NoAction)
+				if (context.Result == DataPortalResult.None)
 				{
 					// runLocal forces the local portal; otherwise the configuration decides per
 					// call.
@@ -68,9 +68,9 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 		#endregion
 
-		private async Task LoadUnloadedLogScopeItemAsync(ILogScopeItemCategory item, bool refresh = false, bool raisePropertyChanged = false, FetchCriteria<LogScopeItemField, LogScopeItemRelation> criteria = null)
+		public async Task LoadLogScopeItemAsync(ILogScopeItemCategory item, bool refresh = false, bool raisePropertyChanged = false, FetchCriteria<LogScopeItemField, LogScopeItemRelation> criteria = null)
 		{
-			if (item.IsNew)
+			if (item.DataRowStateIsNew)
 			{
 				// Loading happens only when the relation is empty or refresh is requested; an
 				// already loaded item is otherwise left as is.
@@ -83,7 +83,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 					item.LogScopeItem = logScopeItem;
 					if (raisePropertyChanged)
 					{
-						(item as IOnPropertyChanged)?.OnPropertyChanged("LogScopeItem", false);
+						(item as IOnPropertyChanged)?.OnPropertyChanged("LogScopeItem", true, false);
 					}
 				}
 			}
@@ -98,13 +98,13 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 					item.LogScopeItem = logScopeItem;
 					if (raisePropertyChanged)
 					{
-						(item as IOnPropertyChanged)?.OnPropertyChanged("LogScopeItem", false);
+						(item as IOnPropertyChanged)?.OnPropertyChanged("LogScopeItem", true, false);
 					}
 				}
 			}
 		}
 
-		private async Task LoadUnloadedLogScopeItemAsync(IEnumerable<ILogScopeItemCategory> items, bool refresh = false, bool raisePropertyChanged = false, FetchListCriteria<LogScopeItemField, LogScopeItemRelation> criteria = null)
+		public async Task LoadLogScopeItemsAsync(IEnumerable<ILogScopeItemCategory> items, bool refresh = false, bool raisePropertyChanged = false, FetchListCriteria<LogScopeItemField, LogScopeItemRelation> criteria = null)
 		{
 			if (items == null)
 				return;
@@ -120,12 +120,12 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				if (values.TryGetValue(item.LogScopeItemId, out ILogScopeItem value))
 				{
 					if (value != null)
-						item.LogScopeItem = DataPortalManager.GenericEntityFacade.LogScopeItemManager.Copy(value, new CopySettings(FieldCopyOptions.Default | FieldCopyOptions.SetMetadata, true, null));
+						item.LogScopeItem = DataPortalManager.GenericEntityFacade.LogScopeItemManager.Copy(value, new CopySettings(FieldCopyOptions.All | FieldCopyOptions.AutomaticFields, true, null));
 					else
 						item.LogScopeItem = null;
 					if (raisePropertyChanged)
 					{
-						(item as IOnPropertyChanged)?.OnPropertyChanged("LogScopeItem", false);
+						(item as IOnPropertyChanged)?.OnPropertyChanged("LogScopeItem", true, false);
 					}
 				}
 			}

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace Zendenia.LogManager.Model.DataPortalManagers
 {
-    public class LogScopeItemCategoryManager<TEntity, TList> : Zendenia.Business.BusinessManagerBase
+    public partial class LogScopeItemCategoryManager<TEntity, TList> : Zendenia.Business.BusinessManagerBase
         where TEntity : ILogScopeItemCategory
         where TList : IEnumerable<ILogScopeItemCategory>
     {
@@ -34,7 +34,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
             // The same saveContext is given to both the event context and the portal, so settings
             // changed by handlers reach the save.
             var saveContext = new SaveContext<ILogScopeItemCategory> { Item = item, Settings = settings };
-            var context = Business.DataPortalContextManager.NewSaveItemContext<TEntity, ILogScopeItemCategory>("LogScopeItemCategory", "SaveItem", saveContext, item);
+            var context = Business.DataPortalManager.NewContext<TEntity, SaveContext<ILogScopeItemCategory>>("LogScopeItemCategory", "SaveItem", null, saveContext, item);
 
             try
             {
@@ -43,7 +43,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
                 // The save runs only while Result is still Pending. If a DataPortalInvoke handler
                 // changes Result, the save is skipped and ResultValue comes from that handler.
-                if (context.Result == DataPortalResult.Pending)
+                if (context.Result == DataPortalResult.None)
                 {
                     // Passing runLocal as true forces the local portal. Otherwise the
                     // configuration decides per context, and the remote portal is the fallback.
@@ -52,7 +52,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                     else
                         context.ResultValue = (TEntity)(await this.DataPortalManager.RemoteDataPortal.LogScopeItemCategoryManager.SaveItemAsync(saveContext).ConfigureAwait(false));
                     // Result is marked Complete only after the portal returns without throwing.
-                    context.Result = DataPortalResult.Complete;
+                    context.Result = DataPortalResult.Ok;
                 }
                 DataPortalEventManager.DataPortalInvokeComplete(context);
                 await context.DoTaskAsync().ConfigureAwait(false);
@@ -84,41 +84,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
         {
             return await this.SaveItemsAsync(items, settings, false).ConfigureAwait(false);
         }
-        public async Task<TList> SaveItemsAsync(TList items, SaveSettings settings, bool runLocal)
-        {
-            var saveContext = new SaveContext<IEnumerable<ILogScopeItemCategory>> { Items = items, Settings = settings };
-            var context = Business.DataPortalContextManager.NewSaveItemsContext<TList, ILogScopeItemCategory>("LogScopeItemCategory", "SaveItems", saveContext, items);
-
-            try
-            {
-                DataPortalEventManager.DataPortalInvoke(context);
-                await context.DoTaskAsync().ConfigureAwait(false);
-
-                // This follows the same rules as the single save: only a Pending result leads to
-                // the save, and a handler can supply the list instead.
-                if (context.Result == DataPortalResult.Pending)
-                {
-                    if (runLocal || SystemContext.Current.ConfigurationContext.RunLocal(context))
-                        context.ResultValue = (TList)(await this.DataPortalManager.LocalDataPortal.LogScopeItemCategoryManager.SaveItemsAsync(saveContext).ConfigureAwait(false));
-                    else
-                        context.ResultValue = (TList)(await this.DataPortalManager.RemoteDataPortal.LogScopeItemCategoryManager.SaveItemsAsync(saveContext).ConfigureAwait(false));
-                    context.Result = DataPortalResult.Complete;
-                }
-                DataPortalEventManager.DataPortalInvokeComplete(context);
-                await context.DoTaskAsync().ConfigureAwait(false);
-            }
-            catch(Exception ex)
-            {
-                context.Exception = ex;
-                DataPortalEventManager.DataPortalException(context);
-            }
-
-            // Failures are swallowed here as well, so the returned list may be the default of
-            // TList.
-            await context.DoTaskAsync().ConfigureAwait(false);
-            return context.ResultValue;
-        }
-
         #endregion
     }
 }

@@ -20,7 +20,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                 Item = items,
                 Settings = settings
             };
-            var context = DataPortalContextManager.NewSaveContext<TList, System.Collections.Generic.IEnumerable<ILogScopeItemCategory>>("LogScopeItemCategory", "SaveItems", saveContext, items);
+            var context = Zendenia.Business.DataPortalManager.NewContext<TList, SaveContext<System.Collections.Generic.IEnumerable<ILogScopeItemCategory>>>("LogScopeItemCategory", "SaveItems", null, saveContext, items);
             try
             {
                 DataPortalEventManager.DataPortalInvoke(context);
@@ -35,7 +35,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                     else
                         context.ResultValue = (TList)(object)await this.DataPortalManager.RemoteDataPortal.LogScopeItemCategoryManager.SaveItemsAsync(saveContext).ConfigureAwait(false);
                     // Marks that the portal, not a handler, produced the value.
-                    context.Result = DataPortalResult.Success;
+                    context.Result = DataPortalResult.Ok;
                 }
                 DataPortalEventManager.DataPortalInvokeComplete(context);
                 await context.DoTaskAsync().ConfigureAwait(false);
@@ -66,8 +66,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
             // Fails before any event is raised, so handlers never see a null criteria.
             if (criteria == null) throw new ArgumentNullException("criteria");
 
-            var context = DataPortalContextManager.NewContext<CommandCriteria>(
-                "LogScopeItemCategory", "Execute", criteria);
+            var context = Zendenia.Business.DataPortalManager.NewContext<CommandCriteria>(
+                "LogScopeItemCategory", "Execute", null, criteria);
 
             try
             {

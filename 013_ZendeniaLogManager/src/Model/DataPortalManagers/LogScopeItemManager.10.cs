@@ -1,5 +1,4 @@
 using Zendenia.Data;
-using Zendenia.Collections.Generic;
 using Zendenia.LogManager.Data;
 using Zendenia.LogManager.Data.Fields;
 using Zendenia.LogManager.Data.Relations;

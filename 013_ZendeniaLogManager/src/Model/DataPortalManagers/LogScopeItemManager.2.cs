@@ -14,13 +14,13 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		{
 			return await this.GetItemByPrimaryKeyAsync(logScopeItemId, null).ConfigureAwait(false);
 		}
-		public async System.Threading.Tasks.Task<TEntity> GetItemByPrimaryKeyAsync(long logScopeItemId, Data.FetchCriteria<Data.Fields.LogScopeItemField, Data.Relations.LogScopeItemRelation> criteria)
+		public async System.Threading.Tasks.Task<TEntity> GetItemByPrimaryKeyAsync(long logScopeItemId, Zendenia.Data.FetchCriteria<Data.Fields.LogScopeItemField, Data.Relations.LogScopeItemRelation> criteria)
 		{
-			if (criteria == null) criteria = Data.CriteriaManager.NewFetchCriteria<Data.Fields.LogScopeItemField, Data.Relations.LogScopeItemRelation>();
+			if (criteria == null) criteria = Zendenia.Data.CriteriaManager.NewFetchCriteria<Data.Fields.LogScopeItemField, Data.Relations.LogScopeItemRelation>();
 			// Any filters already on the passed criteria are replaced, so only the primary key
 			// filter applies.
-			criteria.FilterItems = new Data.FilterItemCollection<Data.Fields.LogScopeItemField>();
-			criteria.FilterItems.AddFilter(Data.Fields.LogScopeItemField.LogScopeItemId, Data.ComparisonOperator.Equal, logScopeItemId);
+			criteria.Filter = new Zendenia.Data.Filter<Data.Fields.LogScopeItemField>();
+			criteria.Filter.AddFilterItem(Data.Fields.LogScopeItemField.LogScopeItemId, Zendenia.Data.ComparisonOperator.Equal, logScopeItemId);
 			var businessObject = await this.GetItemAsync(criteria, false).ConfigureAwait(false);
 
 			return businessObject;
@@ -33,23 +33,23 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		public async System.Threading.Tasks.Task<int> DeleteItemsAsync()
 		{
 			// Criteria with no filters, so every log scope item is deleted.
-			var criteria = Data.CriteriaManager.NewDeleteCriteria<Data.Fields.LogScopeItemField>();
+			var criteria = Zendenia.Data.CriteriaManager.NewDeleteCriteria<Data.Fields.LogScopeItemField>();
 			var businessObject = await this.DeleteAsync(criteria, false).ConfigureAwait(false);
 
 			return businessObject;
 		}
-		public async System.Threading.Tasks.Task<int> DeleteItemsAsync(Data.DeleteCriteria<Data.Fields.LogScopeItemField> criteria)
+		public async System.Threading.Tasks.Task<int> DeleteItemsAsync(Zendenia.Data.DeleteCriteria<Data.Fields.LogScopeItemField> criteria)
 		{
 			var businessObject = await this.DeleteAsync(criteria, false).ConfigureAwait(false);
 
 			return businessObject;
 		}
-		public async System.Threading.Tasks.Task<int> DeleteItemsByLogScopeAsync(long logScopeId, Data.DeleteCriteria<Data.Fields.LogScopeItemField> criteria)
+		public async System.Threading.Tasks.Task<int> DeleteItemsByLogScopeAsync(long logScopeId, Zendenia.Data.DeleteCriteria<Data.Fields.LogScopeItemField> criteria)
 		{
-			if (criteria == null) criteria = Data.CriteriaManager.NewDeleteCriteria<Data.Fields.LogScopeItemField>();
+			if (criteria == null) criteria = Zendenia.Data.CriteriaManager.NewDeleteCriteria<Data.Fields.LogScopeItemField>();
 			// Replaces caller filters; only rows of this log scope are deleted.
-			criteria.FilterItems = new Data.FilterItemCollection<Data.Fields.LogScopeItemField>();
-			criteria.FilterItems.AddFilter(Data.Fields.LogScopeItemField.LogScopeId, Data.ComparisonOperator.Equal, logScopeId);
+			criteria.Filter = new Zendenia.Data.Filter<Data.Fields.LogScopeItemField>();
+			criteria.Filter.AddFilterItem(Data.Fields.LogScopeItemField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, logScopeId);
 			var businessObject = await this.DeleteAsync(criteria, false).ConfigureAwait(false);
 
 			return businessObject;
@@ -58,12 +58,12 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		{
 			return await this.DeleteItemsByLogScopeAsync(logScopeIds, null).ConfigureAwait(false);
 		}
-		public async System.Threading.Tasks.Task<int> DeleteItemsByLogScopeAsync(System.Collections.Generic.IEnumerable<long> logScopeIds, Data.DeleteCriteria<Data.Fields.LogScopeItemField> criteria)
+		public async System.Threading.Tasks.Task<int> DeleteItemsByLogScopeAsync(System.Collections.Generic.IEnumerable<long> logScopeIds, Zendenia.Data.DeleteCriteria<Data.Fields.LogScopeItemField> criteria)
 		{
-			if (criteria == null) criteria = Data.CriteriaManager.NewDeleteCriteria<Data.Fields.LogScopeItemField>();
-			criteria.FilterItems = new Data.FilterItemCollection<Data.Fields.LogScopeItemField>();
+			if (criteria == null) criteria = Zendenia.Data.CriteriaManager.NewDeleteCriteria<Data.Fields.LogScopeItemField>();
+			criteria.Filter = new Zendenia.Data.Filter<Data.Fields.LogScopeItemField>();
 			// The whole id collection is passed with Equal, so rows of any listed scope match.
-			criteria.FilterItems.AddFilter(Data.Fields.LogScopeItemField.LogScopeId, Data.ComparisonOperator.Equal, logScopeIds);
+			criteria.Filter.AddFilterItem(Data.Fields.LogScopeItemField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, logScopeIds);
 			var businessObject = await this.DeleteAsync(criteria, false).ConfigureAwait(false);
 
 			return businessObject;
@@ -78,13 +78,13 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		/// delete must pass one. Deletion runs through the portal context so subscribers can handle
 		/// it first.
 		/// </summary>
-		public async new System.Threading.Tasks.Task<int> DeleteAsync(Data.DeleteCriteria<Data.Fields.LogScopeItemField> criteria = null, bool runLocal = false)
+		public async new System.Threading.Tasks.Task<int> DeleteAsync(Zendenia.Data.DeleteCriteria<Data.Fields.LogScopeItemField> criteria = null, bool runLocal = false)
 		{
 			int result;
 
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
-			var context = Business.DataPortalContextManager.NewContext<int, Data.DeleteCriteria<Data.Fields.LogScopeItemField>>("LogScopeItem", "Delete", criteria);
+			var context = Business.DataPortalManager.NewContext<int, Zendenia.Data.DeleteCriteria<Data.Fields.LogScopeItemField>>("LogScopeItem", "Delete", null, criteria, default(int));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);

@@ -22,9 +22,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (items == null)
 				return (TList)(object)this.DataPortalManager.ResourceManager.CreateLogScopeItemCollection();
 			// The ids are taken from each category's LogScopeItemId. The projection is lazy, so
-			// the source is enumerated by Any and again when the filter reads it. A category whose
-			// LogScopeItemId has no value throws InvalidOperationException.
-			var logScopeItemIds = items.Select(x => x.LogScopeItemId.Value);
+			// the source is enumerated by Any and again when the filter reads it.
+			var logScopeItemIds = items.Select(x => x.LogScopeItemId);
 			// An empty input yields an empty collection without querying.
 			if (!logScopeItemIds.Any())
 				return (TList)(object)this.DataPortalManager.ResourceManager.CreateLogScopeItemCollection();
@@ -43,10 +42,10 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null)
 				criteria = global::Zendenia.Data.CriteriaManager.NewFetchListCriteria<global::Zendenia.LogManager.Data.Fields.LogScopeItemField, global::Zendenia.LogManager.Data.Relations.LogScopeItemRelation>();
 
-			criteria.FilterItems = new Zendenia.Data.FilterItemCollection<Zendenia.LogManager.Data.Fields.LogScopeItemField>();
+			criteria.Filter = new Zendenia.Data.Filter<Zendenia.LogManager.Data.Fields.LogScopeItemField>();
 			// Any filters already on the caller's criteria are replaced, so only this key filter
 			// applies; the other settings the criteria carries still apply.
-			criteria.FilterItems.AddFilter(Zendenia.LogManager.Data.Fields.LogScopeItemField.LogScopeItemId, Zendenia.Data.ComparisonOperator.Equal, logScopeItemIds);
+			criteria.Filter.AddFilterItem(Zendenia.LogManager.Data.Fields.LogScopeItemField.LogScopeItemId, Zendenia.Data.ComparisonOperator.Equal, logScopeItemIds);
 			var items = await this.GetItemsAsync(criteria, false).ConfigureAwait(false);
 			return items;
 		}
@@ -54,19 +53,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		public virtual async Task<TList> GetItemsByLogScopesAsync(IEnumerable<Zendenia.LogManager.Data.ILogScope> items)
 		{
 			var items2 = await this.GetItemsByLogScopesAsync(items, null).ConfigureAwait(false);
-			return items2;
-		}
-
-		public virtual async Task<TList> GetItemsByLogScopesAsync(IEnumerable<Zendenia.LogManager.Data.ILogScope> items, C criteria)
-		{
-			if (items == null)
-				return (TList)(object)this.DataPortalManager.ResourceManager.CreateLogScopeItemCollection();
-			// Each scope must have a LogScopeId value, or Value throws. Two scopes with the same
-			// id add the same id to the filter twice.
-			var logScopeItemIds = items.Select(x => x.LogScopeId.Value);
-			if (!logScopeItemIds.Any())
-				return (TList)(object)this.DataPortalManager.ResourceManager.CreateLogScopeItemCollection();
-			var items2 = await this.GetItemsByLogScopesAsync(logScopeItemIds, criteria).ConfigureAwait(false);
 			return items2;
 		}
 
@@ -81,10 +67,10 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null)
 				criteria = global::Zendenia.Data.CriteriaManager.NewFetchListCriteria<global::Zendenia.LogManager.Data.Fields.LogScopeItemField, global::Zendenia.LogManager.Data.Relations.LogScopeItemRelation>();
 
-			criteria.FilterItems = new Zendenia.Data.FilterItemCollection<Zendenia.LogManager.Data.Fields.LogScopeItemField>();
+			criteria.Filter = new Zendenia.Data.Filter<Zendenia.LogManager.Data.Fields.LogScopeItemField>();
 			// As with the category lookup, this overwrites any filters already on the criteria and
 			// keeps only the LogScopeId filter.
-			criteria.FilterItems.AddFilter(Zendenia.LogManager.Data.Fields.LogScopeItemField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, logScopeIds);
+			criteria.Filter.AddFilterItem(Zendenia.LogManager.Data.Fields.LogScopeItemField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, logScopeIds);
 			var items = await this.GetItemsAsync(criteria, false).ConfigureAwait(false);
 			return items;
 		}
@@ -104,10 +90,10 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null)
 				criteria = global::Zendenia.Data.CriteriaManager.NewFetchListCriteria<global::Zendenia.LogManager.Data.Fields.LogScopeItemField, global::Zendenia.LogManager.Data.Relations.LogScopeItemRelation>();
 
-			criteria.FilterItems = new Zendenia.Data.FilterItemCollection<Zendenia.LogManager.Data.Fields.LogScopeItemField>();
+			criteria.Filter = new Zendenia.Data.Filter<Zendenia.LogManager.Data.Fields.LogScopeItemField>();
 			// The whole key list goes into one Equal filter on LogScopeItemId, so a single query
 			// fetches every key.
-			criteria.FilterItems.AddFilter(Zendenia.LogManager.Data.Fields.LogScopeItemField.LogScopeItemId, Zendenia.Data.ComparisonOperator.Equal, keys);
+			criteria.Filter.AddFilterItem(Zendenia.LogManager.Data.Fields.LogScopeItemField.LogScopeItemId, Zendenia.Data.ComparisonOperator.Equal, keys);
 			var items = await this.GetItemsAsync(criteria, false).ConfigureAwait(false);
 			return items;
 		}

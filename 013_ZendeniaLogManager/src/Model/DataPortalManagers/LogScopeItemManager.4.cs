@@ -21,7 +21,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new System.ArgumentNullException("criteria");
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<TEntity, Zendenia.Data.FetchCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>>("LogScopeItem", "GetItem", criteria, default(TEntity));
+			var context = Zendenia.Business.DataPortalManager.NewContext<TEntity, Zendenia.Data.FetchCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>>("LogScopeItem", "GetItem", null, criteria, default(TEntity));
 
 			try
 			{
@@ -30,11 +30,11 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
 
-				if (context.Result == Zendenia.Business.DataPortalResult.Success)
+				if (context.Result == Zendenia.Business.DataPortalResult.None)
 				{
 					// The explicit flag forces the local portal; otherwise the configuration
 					// decides per context. Both branches fetch only when the invoke step left
-					// Result at Success.
+					// Result at None.
 					if (runLocal || SystemContext.Current.ConfigurationContext.RunLocal(context))
 						context.ResultValue = (TEntity)await this.DataPortalManager.LocalDataPortal.LogScopeItemManager.GetItemAsync(criteria).ConfigureAwait(false);
 					else
@@ -93,8 +93,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				criteria = Zendenia.Data.CriteriaManager.NewFetchListCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>();
 			// Any caller-supplied filters are replaced, not merged, so the result is always
 			// limited to this one scope id.
-			criteria.FilterItems = new Zendenia.Data.FilterItemCollection<Zendenia.LogManager.Data.Fields.LogScopeItemField>();
-			criteria.FilterItems.AddFilter(Zendenia.LogManager.Data.Fields.LogScopeItemField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, logScopeId);
+			criteria.Filter = new Zendenia.Data.Filter<Zendenia.LogManager.Data.Fields.LogScopeItemField>();
+			criteria.Filter.AddFilterItem(Zendenia.LogManager.Data.Fields.LogScopeItemField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, logScopeId);
 
 			TList result;
 			result = await this.GetItemsAsync(criteria, false).ConfigureAwait(false);

@@ -24,7 +24,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (ReferenceEquals(criteria, null))
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager.NewContext<TList, FetchListCriteria<LogScopeItemField, LogScopeItemRelation>>("LogScopeItem", "GetItems", criteria, default(TList));
+			var context = Zendenia.Business.DataPortalManager.NewContext<TList, FetchListCriteria<LogScopeItemField, LogScopeItemRelation>>("LogScopeItem", "GetItems", null, criteria, default(TList));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -34,7 +34,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 				// Invoke handlers can veto the call by changing the result, in which case no
 				// portal is contacted but the complete events still fire.
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					// The caller's runLocal flag forces the local portal; otherwise the
 					// configuration decides per context, so passing false does not guarantee a
@@ -89,13 +89,13 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (ReferenceEquals(criteria, null))
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager.NewContext<TEntity, CreateCriteria>("LogScopeItem", "NewItem", criteria, default(TEntity));
+			var context = Zendenia.Business.DataPortalManager.NewContext<TEntity, CreateCriteria>("LogScopeItem", "NewItem", null, criteria, default(TEntity));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
 
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					if (runLocal || SystemContext.Current.ConfigurationContext.RunLocal(context))
 					{
@@ -150,13 +150,13 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (ReferenceEquals(criteria, null))
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager.NewContext<TList, CreateCriteria>("LogScopeItem", "NewItems", criteria, default(TList));
+			var context = Zendenia.Business.DataPortalManager.NewContext<TList, CreateCriteria>("LogScopeItem", "NewItems", null, criteria, default(TList));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
 
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					if (runLocal || SystemContext.Current.ConfigurationContext.RunLocal(context))
 					{

@@ -31,11 +31,11 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		/// <param name="refresh">Specifies if existing data should be refreshed.</param>
 		/// <param name="raisePropertyChanged">Specifies if the IOnPropertyChanged.OnPropertyChanged method should be called for each property that was filled.</param>
 		/// <param name="criteria">The criteria to select LogScopeItemCategories for the item.</param>
-		public virtual async System.Threading.Tasks.Task FillLogScopeItemCategoriesAsync(ILogScopeItem item, bool refresh, bool raisePropertyChanged , FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation> criteria)
+		public virtual async System.Threading.Tasks.Task LoadLogScopeItemCategoriesAsync(ILogScopeItem item, bool refresh, bool raisePropertyChanged , FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation> criteria)
 		{
 			// A new entry has nothing stored yet, so it gets an empty collection instead of a data
 			// source call.
-			if (item.IsNew)
+			if (item.DataRowStateIsNew)
 			{
 				if (item.LogScopeItemCategories == null || refresh)
 				{
@@ -44,7 +44,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 					// change events until the end.
 					if (raisePropertyChanged)
 					{
-						if (item is IOnPropertyChanged c1) c1.OnPropertyChanged("LogScopeItemCategories");
+						if (item is IOnPropertyChanged c1) c1.OnPropertyChanged("LogScopeItemCategories", true, false);
 					}
 				}
 			}
@@ -59,7 +59,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 						item.LogScopeItemCategories = await this.DataPortalManager.GenericDataPortal.LogScopeItemCategoryManager.GetItemsByLogScopeItemAsync(item.LogScopeItemId.Value, criteria).ConfigureAwait(false);
 						if (raisePropertyChanged)
 						{
-							if (item is IOnPropertyChanged c3) c3.OnPropertyChanged("LogScopeItemCategories");
+							if (item is IOnPropertyChanged c3) c3.OnPropertyChanged("LogScopeItemCategories", true, false);
 						}
 					}
 				}
@@ -73,7 +73,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		/// <param name="refresh">Specifies if existing data should be refreshed.</param>
 		/// <param name="raisePropertyChanged">Specifies if the IOnPropertyChanged.OnPropertyChanged method should be called for each property that was filled.</param>
 		/// <param name="criteria">The criteria to select LogScopeItemCategories for the items.</param>
-		public virtual async System.Threading.Tasks.Task FillLogScopeItemCategoriesAsync(IEnumerable<ILogScopeItem> items, bool refresh, bool raisePropertyChanged , FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation> criteria)
+		public virtual async System.Threading.Tasks.Task LoadLogScopeItemCategoriesAsync(IEnumerable<ILogScopeItem> items, bool refresh, bool raisePropertyChanged , FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation> criteria)
 		{
 			if (items == null)
 				return;
@@ -84,21 +84,20 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 			var newValues = await this.DataPortalManager.GenericDataPortal.LogScopeItemCategoryManager.GetItemsByLogScopeItemsAsync(filteredItems, criteria).ConfigureAwait(false);
 			// Batch results are grouped by owning entry id, so each entry can take its own
-			// categories from a single round trip; a missing id falls under the default key rather
-			// than being dropped.
-			var dictionary = newValues.ToDictionaryCollection(item => item.LogScopeItemId ?? default(long));
+			// categories from a single round trip.
+			var dictionary = newValues.ToDictionaryCollection(item => item.LogScopeItemId);
 			foreach (var item in filteredItems)
 			{
 				Collection<ILogScopeItemCategory> value;
 				// An entry with no matching group still gets an empty collection, so after this
 				// call every filtered entry has a non-null LogScopeItemCategories.
 				if (dictionary.TryGetValue(item.LogScopeItemId.Value, out value) && value != null)
-					item.LogScopeItemCategories = this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Copy(value, new CopySettings(FieldCopyOptions.Remote, true));
+					item.LogScopeItemCategories = this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Copy(value, new CopySettings(FieldCopyOptions.All, true));
 				else
 					item.LogScopeItemCategories = this.DataPortalManager.ResourceManager.CreateLogScopeItemCategoryCollection();
 				if (raisePropertyChanged)
 				{
-					if (item is IOnPropertyChanged c6) c6.OnPropertyChanged("LogScopeItemCategories");
+					if (item is IOnPropertyChanged c6) c6.OnPropertyChanged("LogScopeItemCategories", true, false);
 				}
 			}
 		}
@@ -110,11 +109,11 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		/// <param name="refresh">Specifies if existing data should be refreshed.</param>
 		/// <param name="raisePropertyChanged">Specifies if the IOnPropertyChanged.OnPropertyChanged method should be called for each property that was filled.</param>
 		/// <param name="criteria">The criteria to select LogScope for the item.</param>
-		public virtual async System.Threading.Tasks.Task FillLogScopeAsync(ILogScopeItem item, bool refresh, bool raisePropertyChanged , FetchCriteria<LogScopeField, LogScopeRelation> criteria)
+		public virtual async System.Threading.Tasks.Task LoadLogScopeAsync(ILogScopeItem item, bool refresh, bool raisePropertyChanged , FetchCriteria<LogScopeField, LogScopeRelation> criteria)
 		{
 			// Both branches load the scope the same way, because LogScopeId can point to an
 			// existing scope even when the entry itself is new.
-			if (item.IsNew)
+			if (item.DataRowStateIsNew)
 			{
 				if (item.LogScope == null || refresh)
 				{
@@ -122,7 +121,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 					item.LogScope = value;
 					if (raisePropertyChanged)
 					{
-						if (item is IOnPropertyChanged c9) c9.OnPropertyChanged("LogScope");
+						if (item is IOnPropertyChanged c9) c9.OnPropertyChanged("LogScope", true, false);
 					}
 				}
 			}
@@ -134,7 +133,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 					item.LogScope = value;
 					if (raisePropertyChanged)
 					{
-						if (item is IOnPropertyChanged c11) c11.OnPropertyChanged("LogScope");
+						if (item is IOnPropertyChanged c11) c11.OnPropertyChanged("LogScope", true, false);
 					}
 				}
 			}
@@ -147,7 +146,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		/// <param name="refresh">Specifies if existing data should be refreshed.</param>
 		/// <param name="raisePropertyChanged">Specifies if the IOnPropertyChanged.OnPropertyChanged method should be called for each property that was filled.</param>
 		/// <param name="criteria">The criteria to select LogScope for the items.</param>
-		public virtual async System.Threading.Tasks.Task FillLogScopeAsync(IEnumerable<ILogScopeItem> items, bool refresh, bool raisePropertyChanged , FetchListCriteria<LogScopeField, LogScopeRelation> criteria)
+		public virtual async System.Threading.Tasks.Task LoadLogScopesAsync(IEnumerable<ILogScopeItem> items, bool refresh, bool raisePropertyChanged , FetchListCriteria<LogScopeField, LogScopeRelation> criteria)
 		{
 			if (items == null)
 				return;
@@ -166,27 +165,17 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				if (dictionary.TryGetValue(item.LogScopeId, out value))
 				{
 					if (value != null)
-						item.LogScope = this.DataPortalManager.GenericEntityFacade.LogScopeManager.Copy(value, new CopySettings(FieldCopyOptions.Remote, true));
+						item.LogScope = this.DataPortalManager.GenericEntityFacade.LogScopeManager.Copy(value, new CopySettings(FieldCopyOptions.All, true));
 					else
 						item.LogScope = null;
 					if (raisePropertyChanged)
 					{
-						if (item is IOnPropertyChanged c14) c14.OnPropertyChanged("LogScope");
+						if (item is IOnPropertyChanged c14) c14.OnPropertyChanged("LogScope", true, false);
 					}
 				}
 			}
 		}
 
-		/// <summary>
-		/// Saves the specified business object to the data source.
-		/// </summary>
-		/// <param name="item">The business object.</param>
-		public virtual async System.Threading.Tasks.Task<TEntity> SaveItemAsync(TEntity item)
-		{
-			// Shorthand for the three-argument overload, with null and false as its last two
-			// arguments.
-			return await this.SaveItemAsync(item, null, false).ConfigureAwait(false);
-		}
 		#endregion
 	}
 }

@@ -15,17 +15,15 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
     /// Saves log scope items through the local or remote data portal, raising events around each
     /// save and recording failures on the portal context instead of throwing.
     /// </summary>
-    public class LogScopeItemManager<TEntity, TList> : BusinessManagerBase where TEntity : ILogScopeItem where TList : IEnumerable<ILogScopeItem>
+    public partial class LogScopeItemManager<TEntity, TList> : BusinessManagerBase where TEntity : ILogScopeItem where TList : IEnumerable<ILogScopeItem>
     {
         #region SaveItemAsync
-        public async Task<TEntity> SaveItemAsync(TEntity item, SaveMode mode) { return await SaveItemAsync(item, new SaveSettings() { Mode = mode }); }
-        public async Task<TEntity> SaveItemAsync(TEntity item, SaveSettings settings) { return await SaveItemAsync(item, settings, false); }
         public async Task<TEntity> SaveItemAsync(TEntity item, SaveSettings settings, Boolean runLocal)
         {
             var context = new SaveContext<ILogScopeItem>();
             context.Item = item;
             context.Settings = settings;
-            var dataPortalContext = DataPortalContextManager.NewSaveItemContext<TEntity, ILogScopeItem>("LogScopeItem", "SaveItem", context, item);
+            var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<TEntity, SaveContext<ILogScopeItem>>("LogScopeItem", "SaveItem", null, context, item);
 
             try
             {
@@ -35,9 +33,9 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                 // Waits for tasks queued by the before handlers, so they can still veto the save.
                 await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-                // Handlers raised above can change Result; unless it is still Success, the save is
+                // Handlers raised above can change Result; unless it is still None, the save is
                 // skipped but the after events still run.
-                if (dataPortalContext.Result == DataPortalResult.Success)
+                if (dataPortalContext.Result == DataPortalResult.None)
                 {
                     // An explicit runLocal of true always wins; false only defers to configuration
                     // and never forces the remote portal.
@@ -45,9 +43,9 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                         dataPortalContext.ResultValue = (TEntity)(Object)(await DataPortalManager.LocalDataPortal.LogScopeItemManager.SaveItemAsync(context).ConfigureAwait(false));
                     else
                         dataPortalContext.ResultValue = (TEntity)(Object)(await DataPortalManager.RemoteDataPortal.LogScopeItemManager.SaveItemAsync(context).ConfigureAwait(false));
-                    // Complete marks that the portal call returned, so later handlers can tell a
+                    // Ok marks that the portal call returned, so later handlers can tell a
                     // finished save from one that never ran.
-                    dataPortalContext.Result = DataPortalResult.Complete;
+                    dataPortalContext.Result = DataPortalResult.Ok;
                 }
 
                 OnAfterSaveItem(dataPortalContext);
@@ -69,52 +67,5 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
         #endregion SaveItemAsync
 
 
-        #region SaveItemsAsync
-        /// <summary>
-        /// Passes null settings, so the portal context and downstream managers must accept a save
-        /// with no mode.
-        /// </summary>
-        public async Task<TList> SaveItemsAsync(TList items) { return await SaveItemsAsync(items, (SaveSettings)null, false); }
-        public async Task<TList> SaveItemsAsync(TList items, SaveMode mode) { return await SaveItemsAsync(items, new SaveSettings() { Mode = mode }); }
-        public async Task<TList> SaveItemsAsync(TList items, SaveSettings settings) { return await SaveItemsAsync(items, settings, false); }
-        public async Task<TList> SaveItemsAsync(TList items, SaveSettings settings, Boolean runLocal)
-        {
-            var context = new SaveContext<IEnumerable<ILogScopeItem>>();
-            context.Item = items;
-            context.Settings = settings;
-            var dataPortalContext = DataPortalContextManager.NewSaveItemsContext<TList, IEnumerable<ILogScopeItem>>("LogScopeItem", "SaveItems", context, items);
-
-            try
-            {
-                DataPortalEventManager.DataPortalInvoke(dataPortalContext);
-                // The list save raises the same before and after hooks as the single save;
-                // handlers tell them apart by context.
-                OnBeforeSaveItem(dataPortalContext);
-
-                await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-
-                if (dataPortalContext.Result == DataPortalResult.Success)
-                {
-                    if (runLocal || SystemContext.Current.ConfigurationContext.RunLocal(dataPortalContext))
-                        dataPortalContext.ResultValue = (TList)(Object)(await DataPortalManager.LocalDataPortal.LogScopeItemManager.SaveItemsAsync(context).ConfigureAwait(false));
-                    else
-                        dataPortalContext.ResultValue = (TList)(Object)(await DataPortalManager.RemoteDataPortal.LogScopeItemManager.SaveItemsAsync(context).ConfigureAwait(false));
-                    dataPortalContext.Result = DataPortalResult.Complete;
-                }
-
-                OnAfterSaveItem(dataPortalContext);
-                DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
-                await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-            }
-            catch (Exception ex)
-            {
-                dataPortalContext.Exception = ex;
-                DataPortalEventManager.DataPortalException(dataPortalContext);
-            }
-
-            await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-            return dataPortalContext.ResultValue;
-        }
-        #endregion SaveItemsAsync
     }
 }

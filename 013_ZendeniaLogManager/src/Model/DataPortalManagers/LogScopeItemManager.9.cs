@@ -39,7 +39,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		public async Task<CommandCriteria> ExecuteAsync(CommandCriteria criteria, bool runLocal)
 		{
 			if (criteria == null) throw new ArgumentNullException("criteria");
-			var context = DataPortalContextManager.NewContext<CommandCriteria>("LogScopeItem", "Execute", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<CommandCriteria>("LogScopeItem", "Execute", null, criteria);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -69,88 +69,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		}
 
 		#endregion
-		#region FetchList
-
-		/// <summary>
-		/// Create a new collection populated with list items from the data source.
-		/// </summary>
-		/// <param name="logScopeId">Primary key column value from the current entity.</param>
-		/// <returns>
-		/// A List of LogScopeItem objects loaded from the database.
-		/// </returns>
-		public async Task<TList> FetchListAsync(System.Nullable<int> serverConnectionId, long logScopeId, System.Nullable<EventType> eventType, string category, string message, System.Nullable<int> rowCount)
-		{
-			// Every argument except logScopeId is optional. A null number or a null or empty
-			// string adds no filter for that field, so passing only logScopeId returns every entry
-			// in the scope.
-			var criteria = CriteriaManager.NewFetchListCriteria<LogScopeItemField, LogScopeItemRelation>();
-			if (serverConnectionId != null)
-			{
-			criteria.Filter.Add(LogScopeItemField.ServerConnectionId, serverConnectionId.Value);
-			};
-			criteria.Filter.Add(LogScopeItemField.LogScopeId, logScopeId);
-			if (eventType != null)
-			{
-			criteria.Filter.Add(LogScopeItemField.EventType, eventType.Value);
-			};
-			if (!(String.IsNullOrEmpty(category)))
-			{
-			criteria.Filter.Add(LogScopeItemField.Category, category);
-			};
-			if (!(String.IsNullOrEmpty(message)))
-			{
-			criteria.Filter.Add(LogScopeItemField.Message, message);
-			};
-			// With rowCount null, the criteria keep their default row count.
-			if (rowCount != null)
-			{
-			criteria.RowCount = rowCount.Value;
-			};
-			var list = await FetchListAsync(criteria).ConfigureAwait(false);
-			return list;
-		}
-		
-		/// <summary>
-		/// Create a new collection populated with list items from the data source.
-		/// </summary>
-		/// <param name="criteria">Defines the filter and the parent and child relations that need to be fetched with the primary entity.</param>
-		/// <returns>
-		/// A List of LogScopeItem objects loaded from the database.
-		/// </returns>
-		public async Task<TList> FetchListAsync(FetchListCriteria<LogScopeItemField, LogScopeItemRelation> criteria)
-		{
-			if (criteria == null) throw new ArgumentNullException("criteria");
-			var list = await InternalFetchList(criteria).ConfigureAwait(false);
-			// The fetch-done notification runs before OnListFetched, and each may replace the
-			// list. The list returned is the one after both steps.
-			list = NotifyFetchListDone(list);
-			list = OnListFetched(list, criteria);
-			return list;
-		}
-
-		/// <summary>
-		/// Unlike ExecuteAsync and SaveItemsAsync, this has no catch block, so an exception from
-		/// the handlers or the data service reaches the caller of FetchListAsync.
-		/// </summary>
-		internal async Task<TList> InternalFetchList(FetchListCriteria<LogScopeItemField, LogScopeItemRelation> criteria)
-		{
-			var context = DataPortalContextManager.NewFetchListContext("LogScopeItem", "FetchList", criteria);
-			DataPortalEventManager.DataPortalInvoke(context);
-			await context.DoTaskAsync().ConfigureAwait(false);
-			if (context.Result == Business.DataPortalResult.None)
-			{
-				// The criteria carry their own RunLocal flag here, in place of a method argument.
-				if (criteria.RunLocal || SystemContext.Current.ConfigurationContext.RunLocal(context))
-					context.ResultValue = await DataPortalManager.LocalDataPortal.LogScopeItemManager.FetchListAsync(criteria).ConfigureAwait(false);
-				else
-					context.ResultValue = await DataPortalManager.RemoteDataPortal.LogScopeItemManager.FetchListAsync(criteria).ConfigureAwait(false);
-			};
-			DataPortalEventManager.DataPortalInvokeComplete(context);
-			await context.DoTaskAsync().ConfigureAwait(false);
-			return context.ResultValue;
-		}
-
-		#endregion
 		#region SaveItems
 
 		/// <summary>
@@ -159,50 +77,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		/// <returns>
 		/// A List of LogScopeItem including updated values.
 		/// </returns>
-		public async Task<TList> SaveItemsAsync(TList items)
-		{
-			// Passing null settings here leaves the choice of save behavior to the data service.
-			return await SaveItemsAsync(items, null);
-		}
-
-		/// <summary>
-		/// Synchronizes all changed object in the list with the data source.
-		/// </summary>
-		/// <param name="settings">
-		/// The SaveSettings to be used when updating the collection.
-		/// </param>
-		/// <returns>
-		/// A List of LogScopeItem including updated values.
-		/// </returns>
-		/// <remarks>
-		/// Normally, this overload of the SaveItems method relies on entities instead of the 
-		/// same named method defined in the entities collection class to save all changes.
-		/// This approach provides better performance, when left out, 
-		/// the SaveItems method defined for the individual entities will save the changes.
-		/// </remarks>
-		public async Task<TList> SaveItemsAsync(TList items, SaveSettings settings)
-		{
-			return await SaveItemsAsync(items, settings, false);
-		}
-
-		/// <summary>
-		/// Synchronizes all changed object in the list with the data source.
-		/// </summary>
-		/// <param name="settings">
-		/// The SaveSettings to be used when updating the collection.
-		/// </param>
-		/// <param name="runLocal">
-		/// Indicates if the code will be run locally instead of invoking run-time configuration.
-		/// </param>
-		/// <returns>
-		/// A List of LogScopeItem including updated values.
-		/// </returns>
-		/// <remarks>
-		/// Normally, this overload of the SaveItems method relies on entities instead of the 
-		/// same named method defined in the entities collection class to save all changes.
-		/// This approach provides better performance, when left out, 
-		/// the SaveItems method defined for the individual entities will save the changes.
-		/// </remarks>
 		public async Task<TList> SaveItemsAsync(TList items, SaveSettings settings, bool runLocal)
 		{
 			// The save context holds the items and settings that go to the data service. The
@@ -210,7 +84,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			var saveContext = new SaveContext<IEnumerable<ILogScopeItem>>();
 			saveContext.Item = items;
 			saveContext.Settings = settings;
-			var context = DataPortalContextManager.NewSaveContext<TList, IEnumerable<ILogScopeItem>>("LogScopeItem", "SaveItems", saveContext, items);
+			var context = Zendenia.Business.DataPortalManager.NewContext<TList, SaveContext<IEnumerable<ILogScopeItem>>>("LogScopeItem", "SaveItems", null, saveContext, items);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -226,7 +100,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 						context.ResultValue = (TList)await DataPortalManager.RemoteDataPortal.LogScopeItemManager.SaveItemsAsync(saveContext).ConfigureAwait(false);
 					// Success is set only when the data service was called. A result that handlers
 					// set beforehand is kept as it is.
-					context.Result = Business.DataPortalResult.Success;
+					context.Result = Business.DataPortalResult.Ok;
 				};
 				// OnAfterSaveItems runs whether the save went to a data service or was handled by
 				// event handlers. It is skipped when an exception is thrown.

@@ -24,39 +24,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 		#region Public Methods
 
-		public async Task<long> GetItemCountAsync(FetchCountCriteria<LogScopeItemField> criteria)
-		{
-			return await GetItemCountAsync(criteria, false);
-		}
-
-		public async Task<long> GetItemCountAsync(FetchCountCriteria<LogScopeItemField> criteria, bool runLocal)
-		{
-			// The true argument is passed through to the underlying count call; only the count
-			// value of the portal result is returned.
-			var result = await GetItemCountAsync(criteria, true, runLocal);
-			return result.ResultValue;
-		}
-
-		public async Task LoadLogScopeItemCategoriesAsync(ILogScopeItem item, bool refresh, bool raisePropertyChanged, FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation> criteria)
-		{
-			await LoadLogScopeItemCategoriesAsync(item, refresh, raisePropertyChanged, criteria, false);
-		}
-
-		public async Task LoadLogScopeItemCategoriesAsync(IEnumerable<ILogScopeItem> items, bool refresh, bool raisePropertyChanged, FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation> criteria)
-		{
-			await LoadLogScopeItemCategoriesAsync(items, refresh, raisePropertyChanged, criteria, false);
-		}
-
-		public async Task LoadLogScopeAsync(ILogScopeItem item, bool refresh, bool raisePropertyChanged, FetchCriteria<LogScopeField, LogScopeRelation> criteria)
-		{
-			await LoadLogScopeAsync(item, refresh, raisePropertyChanged, criteria, false);
-		}
-
-		public async Task LoadLogScopesAsync(IEnumerable<ILogScopeItem> items, bool refresh, bool raisePropertyChanged, FetchListCriteria<LogScopeField, LogScopeRelation> criteria)
-		{
-			await LoadLogScopesAsync(items, refresh, raisePropertyChanged, criteria, false);
-		}
-
 		public async Task<TEntity> SaveItemAsync(TEntity item)
 		{
 			// A null settings value is passed on as is; the overloads that take a SaveMode build
@@ -74,16 +41,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			return await SaveItemAsync(item, settings, false);
 		}
 
-		public async Task<TEntity> SaveItemAsync(TEntity item, SaveSettings settings, bool runLocal)
-		{
-			// The before hook must run before the portal call, as it fills the settings'
-			// parameters that the after hook later reads.
-			OnBeforeSaveItem(GetDataPortalContext(item, new SaveContext<ILogScopeItem>(item, settings), DataPortalOperationType.Save));
-			var result = await DataPortalManager.SaveItemAsync(item, settings, runLocal);
-			OnAfterSaveItem(result);
-			return result.ResultValue;
-		}
-
 		public async Task<TList> SaveItemsAsync(TList items)
 		{
 			return await SaveItemsAsync(items, (SaveSettings)null, false);
@@ -97,30 +54,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		public async Task<TList> SaveItemsAsync(TList items, SaveSettings settings)
 		{
 			return await SaveItemsAsync(items, settings, false);
-		}
-
-		public async Task<TList> SaveItemsAsync(TList items, SaveSettings settings, bool runLocal)
-		{
-			OnBeforeSaveItems(GetDataPortalContext(items, new SaveContext<IEnumerable<ILogScopeItem>>(items, settings), DataPortalOperationType.Save));
-			var result = await DataPortalManager.SaveItemsAsync(items, settings, runLocal);
-			OnAfterSaveItems(result);
-			return result.ResultValue;
-		}
-
-		public async Task<CommandCriteria> ExecuteAsync(string commandId, ParameterCollection parameters)
-		{
-			return await ExecuteAsync(commandId, parameters, false);
-		}
-
-		public async Task<CommandCriteria> ExecuteAsync(CommandCriteria criteria)
-		{
-			return await ExecuteAsync(criteria, false);
-		}
-
-		public async Task<CommandCriteria> ExecuteAsync(CommandCriteria criteria, bool runLocal)
-		{
-			var result = await DataPortalManager.ExecuteAsync(criteria, runLocal);
-			return result.ResultValue;
 		}
 
 		#endregion
@@ -148,10 +81,10 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 					// already loaded and is skipped unless refresh is set.
 					return items.Where(o => refresh || o.LogScopeItemCategories == null);
 				case LogScopeItemRelation.LogScope:
-					// An item counts as unloaded when refresh is set, it has no scope id, its
-					// scope is not loaded, or the loaded scope carries a different id than
-					// LogScopeId; a stale scope is therefore reloaded.
-					return items.Where(o => refresh || !o.LogScopeId.HasValue || o.LogScope == null || o.LogScope.LogScopeId != o.LogScopeId.Value);
+					// An item counts as unloaded when refresh is set, its scope is not loaded, or
+					// the loaded scope carries a different id than LogScopeId; a stale scope is
+					// therefore reloaded.
+					return items.Where(o => refresh || o.LogScope == null || o.LogScope.LogScopeId != o.LogScopeId);
 			}
 			// Relations other than categories and scope are not handled and give null.
 			return null;
@@ -161,34 +94,11 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 		#region Public Legacy Methods
 
-		public async Task<TList> GetItemsAsync(int? serverConnectionId, long logScopeId, EventType? eventType, string category, string message, int? rowCount)
-		{
-			var criteria = CriteriaManager.NewFetchListCriteria<LogScopeItemField, LogScopeItemRelation>();
-			criteria.FilterItems = new FilterItemCollection<LogScopeItemField>();
-			criteria.FilterItems.AddFilter(LogScopeItemField.LogScopeId, ComparisonOperator.Equals, logScopeId);
-			if (eventType.HasValue)
-				criteria.FilterItems.AddFilter(LogScopeItemField.EventType, ComparisonOperator.Equals, (int)eventType.Value);
-			// A null category or message adds no filter, while an empty string still filters on an
-			// exact match.
-			if (category != null)
-				criteria.FilterItems.AddFilter(LogScopeItemField.Category, ComparisonOperator.Equals, category);
-			if (message != null)
-				criteria.FilterItems.AddFilter(LogScopeItemField.Message, ComparisonOperator.Equals, message);
-			// Parameters are set after the filters; a null serverConnectionId is passed through
-			// unchanged.
-			ParameterManager.InitializeParameters(criteria, serverConnectionId);
-			// The list is fetched with the parent LogScope relation loaded.
-			criteria.RelationKey = (int)LogScopeItemRelation.LogScope;
-			// A null rowCount is assigned as is, with no limit applied here.
-			criteria.RowCount = rowCount;
-			return await GetListAsync(criteria, true);
-		}
-
 		public async Task<int> DeleteItemAsync(long logScopeItemId)
 		{
 			var criteria = CriteriaManager.NewDeleteCriteria<LogScopeItemField>();
-			criteria.FilterItems = new FilterItemCollection<LogScopeItemField>();
-			criteria.FilterItems.AddFilter(LogScopeItemField.LogScopeItemId, ComparisonOperator.Equals, logScopeItemId);
+			criteria.Filter = new Filter<LogScopeItemField>();
+			criteria.Filter.AddFilterItem(LogScopeItemField.LogScopeItemId, ComparisonOperator.Equal, logScopeItemId);
 			// The delete returns the integer result of DeleteAsync for a single item id.
 			return await DeleteAsync(criteria, false).ConfigureAwait(false);
 		}
@@ -196,19 +106,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		public async Task<int> DeleteItemsByLogScopeAsync(long logScopeId)
 		{
 			return await DeleteItemsByLogScopeAsync(logScopeId, null).ConfigureAwait(false);
-		}
-
-		public async Task<int> DeleteItemsByLogScopeAsync(long logScopeId, DeleteCriteria<LogScopeItemField> criteria)
-		{
-			// A caller's criteria is extended in place, so its existing filters are combined with
-			// the scope filter, and a reused criteria object gains one more scope filter on each
-			// call.
-			if (criteria == null)
-				criteria = CriteriaManager.NewDeleteCriteria<LogScopeItemField>();
-			if (criteria.FilterItems == null)
-				criteria.FilterItems = new FilterItemCollection<LogScopeItemField>();
-			criteria.FilterItems.AddFilter(LogScopeItemField.LogScopeId, ComparisonOperator.Equals, logScopeId);
-			return await DeleteAsync(criteria, false);
 		}
 
 		#endregion
@@ -262,7 +159,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			// The connection is read back from the save settings' parameters, so results are
 			// tagged with the connection the save actually used. If the connection cannot be
 			// resolved, ServerConnectionId is left unchanged.
-			var serverConnection = ParameterManager.GetServerConnection(dataPortalContext.OperationContext.Settings.Parameters);
+			var serverConnection = ParameterManager.GetServerConnection(dataPortalContext.OperationContext.Settings?.Parameters);
 			if (dataPortalContext.ResultValue != null && serverConnection != null)
 			{
 				TEntity item = dataPortalContext.ResultValue;
@@ -272,7 +169,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 		private void OnAfterSaveItems(DataPortalContext<TList, SaveContext<IEnumerable<ILogScopeItem>>> dataPortalContext)
 		{
-			var serverConnection = ParameterManager.GetServerConnection(dataPortalContext.OperationContext.Settings.Parameters);
+			var serverConnection = ParameterManager.GetServerConnection(dataPortalContext.OperationContext.Settings?.Parameters);
 			if (dataPortalContext.ResultValue != null && serverConnection != null)
 			{
 				foreach (ILogScopeItem item in dataPortalContext.ResultValue)

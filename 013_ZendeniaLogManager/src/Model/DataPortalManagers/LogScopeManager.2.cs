@@ -45,8 +45,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				criteria = CriteriaManager.NewFetchCriteria<LogScopeField, LogScopeRelation>();
 			// Any filter items already on a caller-supplied criteria object are replaced, not
 			// merged, so only the key filter applies; the caller's object is changed in place.
-			criteria.FilterItems = new FilterItemCollection<LogScopeField>();
-			criteria.FilterItems.AddFilter(LogScopeField.LogScopeId, ComparisonOperator.Equal, logScopeId);
+			criteria.Filter = new Filter<LogScopeField>();
+			criteria.Filter.AddFilterItem(LogScopeField.LogScopeId, ComparisonOperator.Equal, logScopeId);
 			// The second argument is always false in these fetches.
 			return await GetItemAsync(criteria, false).ConfigureAwait(false);
 		}
@@ -77,10 +77,10 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			}
 			if (criteria == null)
 				criteria = CriteriaManager.NewFetchListCriteria<LogScopeField, LogScopeRelation>();
-			criteria.FilterItems = new FilterItemCollection<LogScopeField>();
+			criteria.Filter = new Filter<LogScopeField>();
 			// The whole key sequence is passed as the filter value with Equal, so one filter
 			// matches every listed id rather than a single value.
-			criteria.FilterItems.AddFilter(LogScopeField.LogScopeId, ComparisonOperator.Equal, keys);
+			criteria.Filter.AddFilterItem(LogScopeField.LogScopeId, ComparisonOperator.Equal, keys);
 			return await GetItemsAsync(criteria, false).ConfigureAwait(false);
 		}
 
@@ -108,8 +108,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				criteria = CriteriaManager.NewFetchListCriteria<LogScopeField, LogScopeRelation>();
 			// As with the single-item fetch, this discards any filter items already set on the
 			// supplied criteria.
-			criteria.FilterItems = new FilterItemCollection<LogScopeField>();
-			criteria.FilterItems.AddFilter(LogScopeField.LogScopeId, ComparisonOperator.Equal, logScopeIds);
+			criteria.Filter = new Filter<LogScopeField>();
+			criteria.Filter.AddFilterItem(LogScopeField.LogScopeId, ComparisonOperator.Equal, logScopeIds);
 			return await GetItemsAsync(criteria, false).ConfigureAwait(false);
 		}
 

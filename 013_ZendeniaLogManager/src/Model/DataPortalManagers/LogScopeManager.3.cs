@@ -33,16 +33,16 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var ctx = DataPortalContextManager.NewContext<TEntity, FetchCriteria<LogScopeField, LogScopeRelation>>("LogScope", "GetItem", criteria, default(TEntity));
+			var ctx = Zendenia.Business.DataPortalManager.NewContext<TEntity, FetchCriteria<LogScopeField, LogScopeRelation>>("LogScope", "GetItem", null, criteria, default(TEntity));
 			try
 			{ 
 				DataPortalEventManager.DataPortalInvoke(ctx);
 				// Awaits any tasks queued on the context by invoke handlers before the result is
 				// checked.
 				await ctx.DoTaskAsync().ConfigureAwait(false);
-				// The fetch runs only if the invoke handlers left the result as Success; otherwise
+				// The fetch runs only if the invoke handlers left the result as None; otherwise
 				// the result value stays default(TEntity).
-				if (ctx.Result == DataPortalResult.Success)
+				if (ctx.Result == DataPortalResult.None)
 				{ 
 					// Local portal when the caller asks for it or configuration says so for this
 					// context; otherwise the remote portal serves the call.
@@ -110,14 +110,14 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var ctx = DataPortalContextManager.NewContext<TList, FetchListCriteria<LogScopeField, LogScopeRelation>>("LogScope", "GetItems", criteria, default(TList));
+			var ctx = Zendenia.Business.DataPortalManager.NewContext<TList, FetchListCriteria<LogScopeField, LogScopeRelation>>("LogScope", "GetItems", null, criteria, default(TList));
 			try
 			{ 
 				DataPortalEventManager.DataPortalInvoke(ctx);
 				await ctx.DoTaskAsync().ConfigureAwait(false);
-				// When the invoke handlers do not report Success, the list is not fetched and
+				// When the invoke handlers set a result, the list is not fetched and
 				// default(TList) is returned.
-				if (ctx.Result == DataPortalResult.Success)
+				if (ctx.Result == DataPortalResult.None)
 				{ 
 					// Same routing as the single-item fetch: a true runLocal always forces the
 					// local portal.

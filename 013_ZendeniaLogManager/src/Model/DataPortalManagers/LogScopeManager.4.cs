@@ -31,22 +31,22 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 			// The entity type and operation name identify this request to the event handlers; the
 			// initial result is default(TEntity).
-			loContext = Zendenia.Business.DataPortalContextManager.NewContext<TEntity, Zendenia.Data.CreateCriteria>(
-				"LogScope", "NewItem", criteria, default(TEntity));
+			loContext = Zendenia.Business.DataPortalManager.NewContext<TEntity, Zendenia.Data.CreateCriteria>(
+				"LogScope", "NewItem", null, criteria, default(TEntity));
 			try
 			{
 				Zendenia.LogManager.Model.DataPortalEventManager.DataPortalInvoke(loContext);
 				// Awaits work that the before-invoke handlers may have queued on the context, so
 				// their Result is settled before it is checked.
 				await loContext.DoTaskAsync().ConfigureAwait(false);
-				// Only a Success result from the before-invoke handlers lets the data portal call
+				// Only a None result from the before-invoke handlers lets the data portal call
 				// run; otherwise the complete event still fires and the default value is returned.
-				if (loContext.Result == Zendenia.Business.DataPortalResult.Success)
+				if (loContext.Result == Zendenia.Business.DataPortalResult.None)
 				{
 					// The caller's runLocal flag forces the local portal; when false, the
 					// configuration decides per context, and the remote portal is used only if
 					// both are false.
-					if (runLocal || Zendenia.LogManager.Model.SystemContext.Current.ConfigurationContext.RunLocal(loContext))
+					if (runLocal || SystemContext.Current.ConfigurationContext.RunLocal(loContext))
 					{
 						// The double cast through object is needed because TEntity is generic and
 						// cannot be converted directly from the portal's return type; a mismatched
@@ -113,15 +113,15 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 			Zendenia.Business.DataPortalContext<TList, Zendenia.Data.CreateCriteria> loContext = null;
 
-			loContext = Zendenia.Business.DataPortalContextManager.NewContext<TList, Zendenia.Data.CreateCriteria>(
-				"LogScope", "NewItems", criteria, default(TList));
+			loContext = Zendenia.Business.DataPortalManager.NewContext<TList, Zendenia.Data.CreateCriteria>(
+				"LogScope", "NewItems", null, criteria, default(TList));
 			try
 			{
 				Zendenia.LogManager.Model.DataPortalEventManager.DataPortalInvoke(loContext);
 				await loContext.DoTaskAsync().ConfigureAwait(false);
-				if (loContext.Result == Zendenia.Business.DataPortalResult.Success)
+				if (loContext.Result == Zendenia.Business.DataPortalResult.None)
 				{
-					if (runLocal || Zendenia.LogManager.Model.SystemContext.Current.ConfigurationContext.RunLocal(loContext))
+					if (runLocal || SystemContext.Current.ConfigurationContext.RunLocal(loContext))
 					{
 						loContext.ResultValue = (TList)(object) await this.DataPortalManager.LocalDataPortal.LogScopeManager.NewItemsAsync(criteria).ConfigureAwait(false);
 					}
@@ -168,52 +168,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		public async Task<long> GetItemCountAsync(Zendenia.Data.FetchCountCriteria<Zendenia.LogManager.Data.Fields.LogScopeField> criteria)
 		{
 			return await this.GetItemCountAsync(criteria, false).ConfigureAwait(false);
-		}
-
-		/// <summary>
-		/// Gets the count number of business entities.
-		/// </summary>
-		/// <param name="criteria">The criteria to be used by the operation.</param>
-		/// <param name="runLocal">Specifies whether the operation runs on the local data portal.</param>
-		/// <returns></returns>
-		public async Task<long> GetItemCountAsync(Zendenia.Data.FetchCountCriteria<Zendenia.LogManager.Data.Fields.LogScopeField> criteria, bool runLocal)
-		{
-			if (criteria == null) throw new ArgumentNullException("criteria");
-
-			Zendenia.Business.DataPortalContext<long, Zendenia.Data.FetchCountCriteria<Zendenia.LogManager.Data.Fields.LogScopeField>> loContext = null;
-
-			loContext = Zendenia.Business.DataPortalContextManager.NewContext<long, Zendenia.Data.FetchCountCriteria<Zendenia.LogManager.Data.Fields.LogScopeField>>(
-				"LogScope", "GetItemCount", criteria, default(long));
-			try
-			{
-				Zendenia.LogManager.Model.DataPortalEventManager.DataPortalInvoke(loContext);
-				await loContext.DoTaskAsync().ConfigureAwait(false);
-				if (loContext.Result == Zendenia.Business.DataPortalResult.Success)
-				{
-					if (runLocal || Zendenia.LogManager.Model.SystemContext.Current.ConfigurationContext.RunLocal(loContext))
-					{
-						// The cast assumes the portal returns a value convertible to long.
-						loContext.ResultValue = (long) await this.DataPortalManager.LocalDataPortal.LogScopeManager.GetItemCountAsync(criteria).ConfigureAwait(false);
-					}
-					else
-					{
-						loContext.ResultValue = (long) await this.DataPortalManager.RemoteDataPortal.LogScopeManager.GetItemCountAsync(criteria).ConfigureAwait(false);
-					}
-				}
-				Zendenia.LogManager.Model.DataPortalEventManager.DataPortalInvokeComplete(loContext);
-				await loContext.DoTaskAsync().ConfigureAwait(false);
-			}
-			catch (Exception loEx)
-			{
-				// A failed count returns 0, the default of long, unless a handler changes
-				// ResultValue; callers cannot tell this apart from an empty store by the return
-				// value alone.
-				loContext.Exception = loEx;
-				Zendenia.LogManager.Model.DataPortalEventManager.DataPortalException(loContext);
-			}
-
-			await loContext.DoTaskAsync().ConfigureAwait(false);
-			return loContext.ResultValue;
 		}
 
 		#endregion

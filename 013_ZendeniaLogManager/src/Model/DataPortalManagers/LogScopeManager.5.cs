@@ -30,7 +30,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var _args = Business.DataPortalContextManager.NewContext<long, Zendenia.Data.FetchCountCriteria<Data.Fields.LogScopeField>>("LogScope", "GetCount", criteria, 0);
+			var _args = Business.DataPortalManager.NewContext<long, Zendenia.Data.FetchCountCriteria<Data.Fields.LogScopeField>>("LogScope", "GetCount", null, criteria, 0);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(_args);
@@ -69,17 +69,17 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		}
 
 		#endregion
-		#region RefreshLogScopeItems
+		#region LoadLogScopeItems
 
 		/// <summary>
-		/// Refreshes the LogScopeItems property.
+		/// Loads the LogScopeItems property.
 		/// </summary>
-		/// <param name="item">The item from which to refresh the LogScopeItems property.</param>
-		public async Task RefreshLogScopeItemsAsync(Data.ILogScope item, bool refresh = false, bool raisePropertyChanged = true, Zendenia.Data.FetchListCriteria<Data.Fields.LogScopeItemField, Data.Relations.LogScopeItemRelation> criteria = null)
+		/// <param name="item">The item whose LogScopeItems property is loaded.</param>
+		public async Task LoadLogScopeItemsAsync(Data.ILogScope item, bool refresh = false, bool raisePropertyChanged = true, Zendenia.Data.FetchListCriteria<Data.Fields.LogScopeItemField, Data.Relations.LogScopeItemRelation> criteria = null)
 		{
 			// A new scope has nothing stored yet, so it gets an empty collection and no portal
 			// call is made.
-			if (item.IsNew)
+			if (item.DataRowStateIsNew)
 			{
 				if (item.LogScopeItems == null || refresh)
 				{
@@ -89,7 +89,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 						{
 							var _item = item as Business.IOnPropertyChanged;
 							if (_item != null)
-								_item.OnPropertyChanged("LogScopeItems", false);
+								_item.OnPropertyChanged("LogScopeItems", true, false);
 						}
 				}
 				return;
@@ -107,15 +107,15 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			{
 				var _item = item as Business.IOnPropertyChanged;
 				if (_item != null)
-					_item.OnPropertyChanged("LogScopeItems", false);
+					_item.OnPropertyChanged("LogScopeItems", true, false);
 			}
 		}
 
 		/// <summary>
-		/// Refreshes the LogScopeItems property.
+		/// Loads the LogScopeItems property.
 		/// </summary>
-		/// <param name="items">A collection containing items from which to refresh the LogScopeItems property.</param>
-		public async Task RefreshLogScopeItemsAsync(IEnumerable<Data.ILogScope> items, bool refresh = false, bool raisePropertyChanged = true, Zendenia.Data.FetchListCriteria<Data.Fields.LogScopeItemField, Data.Relations.LogScopeItemRelation> criteria = null)
+		/// <param name="items">A collection containing items whose LogScopeItems property is loaded.</param>
+		public async Task LoadLogScopeItemsAsync(IEnumerable<Data.ILogScope> items, bool refresh = false, bool raisePropertyChanged = true, Zendenia.Data.FetchListCriteria<Data.Fields.LogScopeItemField, Data.Relations.LogScopeItemRelation> criteria = null)
 		{
 			IEnumerable<Data.ILogScopeItem> _items;
 			if (items == null)
@@ -124,9 +124,9 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			// true, go into the single bulk query.
 			var _loadedItems = GetItemsWithUnloadedRelation(items, Data.Relations.LogScopeRelation.LogScopeItems, refresh, criteria);
 			_items = await this.DataPortalManager.GenericDataPortal.LogScopeItemManager.GetItemsByLogScopesAsync(_loadedItems, criteria).ConfigureAwait(false);
-			// Results are grouped by LogScopeId, so each item's LogScopeId must have a value; with
+			// Results are grouped by LogScopeId; with
 			// scopes 1 and 2 and items A(1), B(1), C(2), scope 1 receives {A, B}.
-			var _dictionary = Zendenia.Collections.EnumerableExtension.ToDictionaryCollection(_items, x => x.LogScopeId.Value);
+			var _dictionary = Zendenia.Collections.EnumerableExtension.ToDictionaryCollection(_items, x => x.LogScopeId);
 			foreach (var _item in _loadedItems)
 			{
 				Collection<Data.ILogScopeItem> _value;
@@ -134,14 +134,14 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				// a scope with no matches gets a new empty collection, so after the loop none is
 				// left null.
 				if (_dictionary.TryGetValue(_item.LogScopeId.Value, out _value) && _value != null)
-					_item.LogScopeItems = this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Copy(_value, new Zendenia.Data.CopySettings(Business.FieldCopyOptions.CopyAvailable));
+					_item.LogScopeItems = this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Copy(_value, new Zendenia.Data.CopySettings(Business.FieldCopyOptions.All, false));
 				else
 					_item.LogScopeItems = this.DataPortalManager.ResourceManager.CreateLogScopeItemCollection();
 				if (raisePropertyChanged)
 				{
 					var _itemInterface = _item as Business.IOnPropertyChanged;
 					if (_itemInterface != null)
-						_itemInterface.OnPropertyChanged("LogScopeItems", false);
+						_itemInterface.OnPropertyChanged("LogScopeItems", true, false);
 				}
 			}
 		}
@@ -181,46 +181,6 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			return await this.SaveItemAsync(item, settings, false).ConfigureAwait(false);
 		}
 
-		/// <summary>
-		/// Saves item.
-		/// </summary>
-		/// <param name="item">The item to be saved.</param>
-		/// <param name="settings">Save settings.</param>
-		/// <param name="runLocal">Forces a local call to the manager.</param>
-		public async Task<TEntity> SaveItemAsync(TEntity item, Zendenia.Data.SaveSettings settings, bool runLocal)
-		{
-			var _saveContext = new Zendenia.Data.SaveContext<Data.ILogScope>()
-			{
-				Item = item,
-				Settings = settings,
-			};
-			var _args = Business.DataPortalContextManager.NewContext<TEntity, Zendenia.Data.SaveContext<Data.ILogScope>>("LogScope", "Save", _saveContext, default(TEntity));
-			try
-			{
-				DataPortalEventManager.DataPortalInvoke(_args);
-				await _args.DoTaskAsync().ConfigureAwait(false);
-				if (_args.Result == Business.DataPortalResult.None)
-				{
-#pragma warning disable 162
-					if (!runLocal && !SystemContext.Current.ConfigurationContext.RunLocal(_args))
-						_args.ResultValue = (TEntity)await this.DataPortalManager.RemoteDataPortal.LogScopeManager.SaveItemAsync(_saveContext).ConfigureAwait(false);
-					else
-						_args.ResultValue = (TEntity)await this.DataPortalManager.LocalDataPortal.LogScopeManager.SaveItemAsync(_saveContext).ConfigureAwait(false);
-#pragma warning restore 162
-				}
-				DataPortalEventManager.DataPortalInvokeComplete(_args);
-				await _args.DoTaskAsync().ConfigureAwait(false);
-			}
-			catch (Exception ex)
-			{
-				_args.Exception = ex;
-				DataPortalEventManager.DataPortalException(_args);
-			}
-			// Same rule as in GetItemCountAsync: after a failure the caller gets default(TEntity)
-			// unless a handler set ResultValue.
-			await _args.DoTaskAsync().ConfigureAwait(false);
-			return _args.ResultValue;
-		}
 		#endregion
 		#endregion
 	}

@@ -27,13 +27,13 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
         public async Task<TEntity> SaveItemAsync(TEntity item, SaveSettings settings, bool runLocal)
         {
             var saveContext = new SaveContext<ILogScope>() { Item = item, Settings = settings };
-            var dataPortalContext = DataPortalContextManager.NewSaveItemContext<TEntity, ILogScope>("LogScope", "SaveItem", saveContext, item);
+            var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<TEntity, SaveContext<ILogScope>>("LogScope", "SaveItem", null, saveContext, item);
 
             try
             {
                 // The invoke event fires before the before-hook, so listeners see the context
                 // before hooks change it.
-                DataPortal.DataPortalEventManager.DataPortalInvoke(dataPortalContext);
+                DataPortalEventManager.DataPortalInvoke(dataPortalContext);
                 OnBeforeSaveItem(dataPortalContext);
 
                 await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
@@ -49,11 +49,11 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                     else
                         dataPortalContext.ResultValue = (TEntity)await DataPortalManager.RemoteDataPortal.LogScopeManager.SaveItemAsync(saveContext).ConfigureAwait(false);
 
-                    dataPortalContext.Result = DataPortalResult.Success;
+                    dataPortalContext.Result = DataPortalResult.Ok;
                 }
 
                 OnAfterSaveItem(dataPortalContext);
-                DataPortal.DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
+                DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
                 await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
             }
             catch (Exception e)
@@ -61,7 +61,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                 // Errors are recorded on the context and raised as an event rather than rethrown;
                 // callers get ResultValue, which may still be unset after a failure.
                 dataPortalContext.Exception = e;
-                DataPortal.DataPortalEventManager.DataPortalException(dataPortalContext);
+                DataPortalEventManager.DataPortalException(dataPortalContext);
             }
 
             // Runs on both the success and the exception path, so tasks queued by the exception
@@ -87,11 +87,11 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
         public async Task<TList> SaveItemsAsync(TList items, SaveSettings settings, bool runLocal)
         {
             var saveContext = new SaveContext<IEnumerable<ILogScope>>() { Item = items, Settings = settings };
-            var dataPortalContext = DataPortalContextManager.NewSaveContext<TList, IEnumerable<ILogScope>>("LogScope", "SaveItems", saveContext, items);
+            var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<TList, SaveContext<IEnumerable<ILogScope>>>("LogScope", "SaveItems", null, saveContext, items);
 
             try
             {
-                DataPortal.DataPortalEventManager.DataPortalInvoke(dataPortalContext);
+                DataPortalEventManager.DataPortalInvoke(dataPortalContext);
                 OnBeforeSaveItems(dataPortalContext);
 
                 await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
@@ -104,11 +104,11 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                     else
                         dataPortalContext.ResultValue = (TList)await DataPortalManager.RemoteDataPortal.LogScopeManager.SaveItemsAsync(saveContext).ConfigureAwait(false);
 
-                    dataPortalContext.Result = DataPortalResult.Success;
+                    dataPortalContext.Result = DataPortalResult.Ok;
                 }
 
                 OnAfterSaveItems(dataPortalContext);
-                DataPortal.DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
+                DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
                 await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
             }
             catch (Exception e)
@@ -116,7 +116,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
                 // The exception is not rethrown; a failed batch returns whatever ResultValue
                 // holds.
                 dataPortalContext.Exception = e;
-                DataPortal.DataPortalEventManager.DataPortalException(dataPortalContext);
+                DataPortalEventManager.DataPortalException(dataPortalContext);
             }
 
             // Awaited after the catch as well, so exception handlers' tasks finish before the list

@@ -17,8 +17,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		public virtual async Task<int> DeleteAsync(int serverConnectionId, long applicationId)
 		{
 			var criteria = CriteriaManager.NewDeleteCriteria<LogScopeField>();
-			criteria.FilterItems = new FilterItemCollection<LogScopeField>();
-			criteria.FilterItems.AddFilter(LogScopeField.LogScopeId, ComparisonOperator.Equal, applicationId);
+			criteria.Filter = new Filter<LogScopeField>();
+			criteria.Filter.AddFilterItem(LogScopeField.LogScopeId, ComparisonOperator.Equal, applicationId);
 			ParameterManager.InitializeParameters(criteria, serverConnectionId);
 			return await DeleteAsync(criteria, false).ConfigureAwait(false);
 		}
@@ -31,9 +31,10 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		}
 		public virtual async Task<TEntity> GetItemByPrimaryKeyAsync(int? serverConnectionId, long logScopeId, IEnumerable<LogScopeRelation> includedEntities)
 		{
-			var criteria = CriteriaManager.NewFetchCriteria<LogScopeField, LogScopeRelation>(null, null, includedEntities, null, null);
-			criteria.FilterItems = new FilterItemCollection<LogScopeField>();
-			criteria.FilterItems.AddFilter(LogScopeField.LogScopeId, ComparisonOperator.Equal, logScopeId);
+			var criteria = CriteriaManager.NewFetchCriteria<LogScopeField, LogScopeRelation>();
+			criteria.IncludedEntities.AddRange(includedEntities);
+			criteria.Filter = new Filter<LogScopeField>();
+			criteria.Filter.AddFilterItem(LogScopeField.LogScopeId, ComparisonOperator.Equal, logScopeId);
 			ParameterManager.InitializeParameters(criteria, serverConnectionId);
 			return await GetItemAsync(criteria, false).ConfigureAwait(false);
 		}
@@ -59,7 +60,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 			// The context carries the criteria, result and exception through every event hook. The
 			// caller receives whatever ResultValue holds at the end.
-			var dataPortalContext = DataPortalContextManager.NewContext("LogScope", "Execute", criteria);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "Execute", null, criteria);
 			try
 			{
 				// Each hook may queue async work on the context, so DoTaskAsync is awaited right

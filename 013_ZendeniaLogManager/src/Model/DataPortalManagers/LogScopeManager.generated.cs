@@ -13,8 +13,8 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		#region Properties
 
 		/// <summary>Gets a data portal manager.</summary>
-		/// <value>An <see cref="Zendenia.LogManager.Model.DataPortalManagers.IDataPortalManager"/> object.</value>
-		private Zendenia.LogManager.Model.DataPortalManagers.IDataPortalManager DataPortalManager { get; set; }
+		/// <value>An <see cref="Zendenia.LogManager.Model.IDataPortalManager"/> object.</value>
+		private Zendenia.LogManager.Model.IDataPortalManager DataPortalManager { get; set; }
 
 		/// <param name="refresh">true if the child data objects should be refreshed; otherwise false.</param>
 		internal static System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScope> GetItemsWithUnloadedRelation(System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScope> items, Zendenia.LogManager.Data.Relations.LogScopeRelation relation, bool refresh, Zendenia.Data.ICriteria criteria)
@@ -59,45 +59,10 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		{
 			var lvResult = default(int);
 			var lvCriteria = Zendenia.Data.CriteriaManager.NewDeleteCriteria<Zendenia.LogManager.Data.Fields.LogScopeField>();
-			lvCriteria.FilterItems = new Zendenia.Data.FilterItemCollection<Zendenia.LogManager.Data.Fields.LogScopeField>();
-			lvCriteria.FilterItems.AddFilter(Zendenia.LogManager.Data.Fields.LogScopeField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, applicationId);
+			lvCriteria.Filter = new Zendenia.Data.Filter<Zendenia.LogManager.Data.Fields.LogScopeField>();
+			lvCriteria.Filter.AddFilterItem(Zendenia.LogManager.Data.Fields.LogScopeField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, applicationId);
+			Zendenia.LogManager.ParameterManager.InitializeParameters(lvCriteria, serverConnectionId);
 			lvResult = await DeleteAsync(lvCriteria, false).ConfigureAwait(false);
-			return lvResult;
-		}
-
-		/// <summary>Gets a data item using the specified identity property.</summary>
-		/// <returns>A log scope object.</returns>
-		public virtual async System.Threading.Tasks.Task<TEntity> GetItemByPrimaryKeyAsync(int? serverConnectionId, long logScopeId)
-		{
-			return await GetItemByPrimaryKeyAsync(serverConnectionId, logScopeId, null).ConfigureAwait(false);
-		}
-
-		/// <summary>Gets a data item using the specified identity property.</summary>
-		/// <returns>A log scope object.</returns>
-		public virtual async System.Threading.Tasks.Task<TEntity> GetItemByPrimaryKeyAsync(int? serverConnectionId, long logScopeId, System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.Relations.LogScopeRelation> includedEntities)
-		{
-			var lvResult = default(TEntity);
-			var lvCriteria = Zendenia.Data.CriteriaManager.NewFetchCriteria<Zendenia.LogManager.Data.Fields.LogScopeField, Zendenia.LogManager.Data.Relations.LogScopeRelation>();
-			var lvFilterExpression = (Zendenia.Data.IFilterExpressionBase<Zendenia.LogManager.Data.Fields.LogScopeField>)lvCriteria.FilterExpression;
-			lvFilterExpression.AddFilter(Zendenia.LogManager.Data.Fields.LogScopeField.LogScopeId, Zendenia.Data.ComparisonOperator.Equal, logScopeId);
-			// The server connection travels as a criteria parameter. OnAfterGetItem later reads it
-			// back to stamp ServerConnectionId on the fetched record, because the stored record
-			// does not carry it.
-			lvCriteria.AddParameter(Zendenia.LogManager.Model.DataPortalManagers.ParameterManager.CreateServerConnection(serverConnectionId));
-			// A null value leaves all relations unloaded. This is the path taken by the
-			// two-argument overload.
-			lvCriteria.IncludedEntities = includedEntities;
-			lvResult = await GetAsync(lvCriteria).ConfigureAwait(false);
-			return lvResult;
-		}
-
-		/// <summary>Gets a data item with all child objects.</summary>
-		/// <returns>A log scope object.</returns>
-		public virtual async System.Threading.Tasks.Task<TEntity> GetItemAllIncludedAsync(int? serverConnectionId, long logScopeId)
-		{
-			// Every relation listed by GetAllIncluded is requested in the same fetch, for example
-			// LogScopeItems.
-			var lvResult = await GetItemByPrimaryKeyAsync(serverConnectionId, logScopeId, Zendenia.LogManager.Data.Relations.LogScopeRelation.GetAllIncluded()).ConfigureAwait(false);
 			return lvResult;
 		}
 
@@ -110,18 +75,18 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		{
 			if (criteria == null) throw new ArgumentNullException(nameof(criteria));
 
-			var lvOperationContext = Zendenia.Business.DataPortalContextManager.NewContext<int, Zendenia.Data.DeleteCriteria<Zendenia.LogManager.Data.Fields.LogScopeField>>("LogScope", "Delete", criteria);
+			var lvOperationContext = Zendenia.Business.DataPortalManager.NewContext<int, Zendenia.Data.DeleteCriteria<Zendenia.LogManager.Data.Fields.LogScopeField>>("LogScope", "Delete", null, criteria, default(int));
 			try
 			{
 				// The invoke event is raised before the first DoTaskAsync, so tasks that handlers
-				// attach to the context are awaited before the Pending check below.
+				// attach to the context are awaited before the None check below.
 				DataPortalEventManager.DataPortalInvoke(lvOperationContext);
 				await lvOperationContext.DoTaskAsync().ConfigureAwait(false);
 
-				// Only a Pending result reaches the data portal. A handler of DataPortalInvoke
+				// Only a None result reaches the data portal. A handler of DataPortalInvoke
 				// that sets the result beforehand, or supplies a value, skips both the local and
 				// the remote call.
-				if (lvOperationContext.Result == Zendenia.Business.DataPortalResult.Pending)
+				if (lvOperationContext.Result == Zendenia.Business.DataPortalResult.None)
 				{
 					// The runLocal argument forces local access. Otherwise the system
 					// configuration decides per context whether this tier handles the delete or a
@@ -130,7 +95,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 						lvOperationContext.ResultValue = await DataPortalManager.LocalDataPortal.LogScopeManager.DeleteAsync(criteria).ConfigureAwait(false);
 					else
 						lvOperationContext.ResultValue = await DataPortalManager.RemoteDataPortal.LogScopeManager.DeleteAsync(criteria).ConfigureAwait(false);
-					lvOperationContext.Result = Zendenia.Business.DataPortalResult.Success;
+					lvOperationContext.Result = Zendenia.Business.DataPortalResult.Ok;
 				}
 
 				// The completion event is raised only when everything above succeeded. A failure
@@ -161,7 +126,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		{
 			// Parameters for a single-item save are built from the item's own ServerConnectionId,
 			// so the after-save handler can copy the same ID back onto the result.
-			Zendenia.LogManager.Model.DataPortalManagers.ParameterManager.InitializeParameters(dataPortalContext.OperationContext, dataPortalContext.OperationContext.Item.ServerConnectionId);
+			Zendenia.LogManager.ParameterManager.InitializeParameters(dataPortalContext.OperationContext, dataPortalContext.OperationContext.Item.ServerConnectionId);
 		}
 
 		private void OnBeforeSaveItems(Zendenia.Business.DataPortalContext<TList, Zendenia.Data.SaveContext<System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScope>>> dataPortalContext)
@@ -171,12 +136,12 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			// later the after-save handler finds no connection and leaves the results unchanged.
 			var lvFirstItem = dataPortalContext.OperationContext.Item.FirstOrDefault();
 			if (lvFirstItem == null) return;
-			Zendenia.LogManager.Model.DataPortalManagers.ParameterManager.InitializeParameters(dataPortalContext.OperationContext, lvFirstItem.ServerConnectionId);
+			Zendenia.LogManager.ParameterManager.InitializeParameters(dataPortalContext.OperationContext, lvFirstItem.ServerConnectionId);
 		}
 
 		private void OnAfterGetItem(Zendenia.Business.DataPortalContext<TEntity, Zendenia.Data.FetchCriteria<Zendenia.LogManager.Data.Fields.LogScopeField, Zendenia.LogManager.Data.Relations.LogScopeRelation>> dataPortalContext)
 		{
-			var lvServerConnection = Zendenia.LogManager.Model.DataPortalManagers.ParameterManager.GetServerConnection(dataPortalContext.OperationContext.Parameters);
+			var lvServerConnection = Zendenia.LogManager.ParameterManager.GetServerConnection(dataPortalContext.OperationContext.Parameters);
 			// The ID is assigned only when a record came back and a connection parameter is
 			// present. Otherwise the result keeps whatever ServerConnectionId it already had.
 			if ((dataPortalContext.ResultValue != null) && (lvServerConnection != null))
@@ -188,7 +153,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 
 		private void OnAfterGetItems(Zendenia.Business.DataPortalContext<TList, Zendenia.Data.FetchListCriteria<Zendenia.LogManager.Data.Fields.LogScopeField, Zendenia.LogManager.Data.Relations.LogScopeRelation>> dataPortalContext)
 		{
-			var lvServerConnection = Zendenia.LogManager.Model.DataPortalManagers.ParameterManager.GetServerConnection(dataPortalContext.OperationContext.Parameters);
+			var lvServerConnection = Zendenia.LogManager.ParameterManager.GetServerConnection(dataPortalContext.OperationContext.Parameters);
 			if ((dataPortalContext.ResultValue != null) && (lvServerConnection != null))
 			{
 				var lvResult = dataPortalContext.ResultValue;
@@ -204,7 +169,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 			var lvSaveSettings = dataPortalContext.OperationContext.Settings;
 			// On save, the connection comes from the settings parameters set up in
 			// OnBeforeSaveItem(s), not from the fetch parameters.
-			var lvServerConnection = Zendenia.LogManager.Model.DataPortalManagers.ParameterManager.GetServerConnection(lvSaveSettings.Parameters);
+			var lvServerConnection = Zendenia.LogManager.ParameterManager.GetServerConnection(lvSaveSettings?.Parameters);
 			if ((dataPortalContext.ResultValue != null) && (lvServerConnection != null))
 			{
 				var lvResult = dataPortalContext.ResultValue;
@@ -215,7 +180,7 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 		private void OnAfterSaveItems(Zendenia.Business.DataPortalContext<TList, Zendenia.Data.SaveContext<System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScope>>> dataPortalContext)
 		{
 			var lvSaveSettings = dataPortalContext.OperationContext.Settings;
-			var lvServerConnection = Zendenia.LogManager.Model.DataPortalManagers.ParameterManager.GetServerConnection(lvSaveSettings.Parameters);
+			var lvServerConnection = Zendenia.LogManager.ParameterManager.GetServerConnection(lvSaveSettings?.Parameters);
 			if ((dataPortalContext.ResultValue != null) && (lvServerConnection != null))
 			{
 				var lvResult = dataPortalContext.ResultValue;

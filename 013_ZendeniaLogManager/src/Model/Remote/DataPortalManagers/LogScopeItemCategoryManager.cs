@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Zendenia.Business;
-using Zendenia.Business.Security;
 using Zendenia.Data;
 using Zendenia.LogManager.Data;
 using Zendenia.LogManager.Data.Fields;

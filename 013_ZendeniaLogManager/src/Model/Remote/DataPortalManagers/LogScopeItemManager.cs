@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Zendenia.Business;
-using Zendenia.Business.Model;
-using Zendenia.Business.Seedwork;
 using Zendenia.Data;
 using Zendenia.LogManager.Data;
 using Zendenia.LogManager.Data.Fields;
 using Zendenia.LogManager.Data.Relations;
-using Zendenia.LogManager.Business.Model;
 using Zendenia.LogManager.Net.Clients.V1.Model;
 using DataRowState = Zendenia.Data.DataRowState;
 

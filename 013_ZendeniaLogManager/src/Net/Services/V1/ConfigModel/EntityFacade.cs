@@ -77,7 +77,7 @@ namespace Zendenia.LogManager.Net.Services.V1.ConfigModel
 		#endregion
 
 		#region Constructors
-		public EntityFacade() : base(ResourceManager.Current)
+		public EntityFacade() : base(Zendenia.LogManager.Net.Services.V1.ConfigModel.ResourceManager.Current)
 		{
 		}
 		#endregion

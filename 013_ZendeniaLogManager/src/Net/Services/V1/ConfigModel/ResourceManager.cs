@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Zendenia.Collections;
 using Zendenia.Data;
-using Zendenia.Data.Serialization;
 using Zendenia.IO;
 using Zendenia.LogManager.Net.Services.V1.ConfigModel;
 using Zendenia.LogManager.Data.ConfigModel;

@@ -70,7 +70,7 @@ namespace Zendenia.LogManager.Net.Services.V1.Model
 		///	<summary>
 		///	Initializes a new instance of the Zendenia.LogManager.Net.Services.V1.Model.DataPortal class.
 		///	</summary>
-		public DataPortal() : base(ResourceManager.Current)
+		public DataPortal() : base(Zendenia.LogManager.Net.Services.V1.Model.ResourceManager.Current)
 		{
 		}
 	}
