@@ -6,9 +6,15 @@ namespace Zendenia.UI
 	public enum ApplicationStatus
 	{
 		NotInitialized = 0,
+		BeforeWindowSetup = NotInitialized,
 		Initializing,
+		BeforeInitialize,
+		AfterInitialize,
 		Starting,
+		CreateView,
+		ViewCreated,
 		Started,
+		Running = Started,
 		Closing,
 	}
 }

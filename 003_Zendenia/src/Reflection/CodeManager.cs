@@ -80,6 +80,44 @@ namespace Zendenia.Reflection
 			return Task.FromResult<IEnumerable<Assembly>>(AppDomain.CurrentDomain.GetAssemblies());
 		}
 		/// <summary>
+		/// The full names of the types of the assembly that are of the kinds asked for and, with
+		/// derivedFrom, can be assigned to it. A null assembly gives null.
+		/// </summary>
+		public string[] GetAssemblyTypeNames(Assembly assembly, bool includeClasses, bool includeStructures, bool includeInterfaces, TypeInfo derivedFrom)
+		{
+			if (assembly == null)
+				return null;
+			return assembly.DefinedTypes
+				.Where(o => (includeClasses && o.IsClass) || (includeStructures && o.IsValueType && !o.IsEnum) || (includeInterfaces && o.IsInterface))
+				.Where(o => derivedFrom == null || derivedFrom.IsAssignableFrom(o))
+				.Select(o => o.FullName)
+				.ToArray();
+		}
+		/// <summary>
+		/// The instance properties, inherited ones included; public ones unless includePublic is
+		/// false, non-public and protected ones when asked for, and with a name only those of that name.
+		/// </summary>
+		public IEnumerable<PropertyInfo> GetProperties(Type type, bool? includePublic, bool? includeNonPublic, bool? includeProtected, string propertyName)
+		{
+			if (type == null)
+				return new PropertyInfo[0];
+			return type.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(o =>
+			{
+				var getter = o.GetMethod ?? o.SetMethod;
+				var isIncluded = getter.IsPublic ? includePublic != false : getter.IsFamily || getter.IsFamilyOrAssembly ? includeProtected == true : includeNonPublic == true;
+				return isIncluded && (propertyName == null || o.Name == propertyName);
+			}).ToList();
+		}
+		/// <summary>
+		/// A type of the assembly by its full name; a null assembly or an unknown name gives null.
+		/// </summary>
+		public Type GetType(string typeName, Assembly assembly)
+		{
+			if (assembly == null || string.IsNullOrWhiteSpace(typeName))
+				return null;
+			return assembly.GetType(typeName);
+		}
+		/// <summary>
 		/// Finds a public property, inherited ones included. A null type or a blank name gives null.
 		/// </summary>
 		public PropertyInfo GetProperty(Type type, string propertyName)

@@ -218,9 +218,9 @@ namespace Zendenia.UI.Entities
 		{
 			// A CollectionChanging handler may cancel the clear, which then leaves every item and
 			// every hook in place.
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.CollectionChanging))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyCollectionChanging))
 			{
-				var args = OnCollectionChanging(CollectionChangedAction.Clear);
+				var args = OnCollectionChanging(CollectionChangedAction.ClearItems);
 				if (args.Cancel)
 					return;
 			}
@@ -247,9 +247,9 @@ namespace Zendenia.UI.Entities
 		/// <param name="item">Specifies the object to insert.</param>
 		protected override void InsertItem(int index, TEntity item)
 		{
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.CollectionChanging))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyCollectionChanging))
 			{
-				var args = OnCollectionChanging(CollectionChangedAction.Add, item, index);
+				var args = OnCollectionChanging(CollectionChangedAction.InsertItem, item, index);
 				if (args.Cancel)
 					return;
 			}
@@ -265,11 +265,11 @@ namespace Zendenia.UI.Entities
 		/// <param name="newIndex">Specifies the zero-based index specifying the new location of the item.</param>
 		protected override void MoveItem(int oldIndex, int newIndex)
 		{
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.CollectionChanging))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyCollectionChanging))
 			{
 				// The item is read at its old index before the move, because afterwards that index
 				// may hold a different item.
-				var args = OnCollectionChanging(CollectionChangedAction.Move, this[oldIndex], oldIndex, newIndex);
+				var args = OnCollectionChanging(CollectionChangedAction.MoveItem, this[oldIndex], oldIndex, newIndex);
 				if (args.Cancel)
 					return;
 			}
@@ -280,9 +280,9 @@ namespace Zendenia.UI.Entities
 		/// <param name="index">Specifies the zero-based index of the element to remove.</param>
 		protected override void RemoveItem(int index)
 		{
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.CollectionChanging))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyCollectionChanging))
 			{
-				var args = OnCollectionChanging(CollectionChangedAction.Remove, this[index], index);
+				var args = OnCollectionChanging(CollectionChangedAction.RemoveItem, this[index], index);
 				if (args.Cancel)
 					return;
 			}
@@ -307,9 +307,9 @@ namespace Zendenia.UI.Entities
 		/// <param name="item">Specifies the new value for the element at the specified index.</param>
 		protected override void SetItem(int index, TEntity item)
 		{
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.CollectionChanging))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyCollectionChanging))
 			{
-				var args = OnCollectionChanging(CollectionChangedAction.ReplaceItem, item, index);
+				var args = OnCollectionChanging(CollectionChangedAction.SetItem, item, index);
 				if (args.Cancel)
 					return;
 			}
@@ -338,7 +338,7 @@ namespace Zendenia.UI.Entities
 		/// <param name="childArgs">Specifies the property change of the child.</param>
 		protected void OnChildChanged(object child, PropertyChangedEventArgs childArgs)
 		{
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.ChildChanged))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyChildChanged))
 			{
 				var args = new ChildChangedEventArgs(child, childArgs);
 				OnChildChanged(args);
@@ -350,7 +350,7 @@ namespace Zendenia.UI.Entities
 		/// <param name="childArgs">Specifies the collection change of the child.</param>
 		protected void OnChildChanged(object child, NotifyCollectionChangedEventArgs childArgs)
 		{
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.ChildChanged))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyChildChanged))
 			{
 				var args = new ChildChangedEventArgs(child, childArgs);
 				OnChildChanged(args);
@@ -362,7 +362,7 @@ namespace Zendenia.UI.Entities
 		/// <param name="e">A ChildChangedEventArgs object that contains the event data.</param>
 		protected void OnChildChanged(object child, ChildChangedEventArgs e)
 		{
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.ChildChanged))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyChildChanged))
 				OnChildChanged(e);
 		}
 
@@ -418,7 +418,7 @@ namespace Zendenia.UI.Entities
 		{
 			// All CollectionChanged notifications, including those from the base list, are dropped
 			// while that event is disabled in the settings.
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.CollectionChanged))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyCollectionChanged))
 				base.OnCollectionChanged(e);
 		}
 
@@ -433,7 +433,7 @@ namespace Zendenia.UI.Entities
 		/// <param name="e">A PropertyChangedEventArgs object that contains the event data.</param>
 		protected override void OnPropertyChanged(PropertyChangedEventArgs e)
 		{
-			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.PropertyChanged))
+			if (BusinessSettings.EnabledBusinessCollectionEvents.HasFlag(BusinessCollectionEvents.NotifyPropertyChanged))
 				base.OnPropertyChanged(e);
 		}
 
@@ -464,7 +464,7 @@ namespace Zendenia.UI.Entities
 		#endregion
 		#region IListContextProvider
 
-		IEnumerable<string> IListContextProvider.DeletedItemKeys
+		ICollection<string> IListContextProvider.DeletedItemKeys
 		{
 			get { return DeletedItemKeys; }
 			set
@@ -499,8 +499,9 @@ namespace Zendenia.UI.Entities
 			// not throws InvalidCastException here.
 			var dataRow = (IDataRowContextProvider)item;
 			// An item whose key was queued for deletion is being re-added, so its key leaves the
-			// deletion list. A new item also gets its state reset to Added.
-			if (dataRow.DataRowContextStorageKey != null && DeletedItemKeys.Contains(dataRow.DataRowContextStorageKey))
+			// deletion list. A new item also gets its state reset to Added. A null entry (the
+			// placeholder of an unloaded TreeItem) has no key.
+			if (dataRow?.DataRowContextStorageKey != null && DeletedItemKeys.Contains(dataRow.DataRowContextStorageKey))
 			{
 				if (dataRow.DataRowStateIsNew)
 					dataRow.SetDataRowContext(null, DataRowState.Added);

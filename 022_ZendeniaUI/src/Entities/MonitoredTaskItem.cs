@@ -420,7 +420,7 @@ namespace Zendenia.UI.Entities
 					Description = "Canceled";
 					break;
 				case Zendenia.Tasks.TaskStatus.Faulted:
-					Description = SystemContext.Current.UserExceptionManager.GetMessage(Exception);
+					Description = Zendenia.SystemContext.Current.UserExceptionManager.GetMessage(Exception);
 					break;
 				default:
 					Description = "Done";

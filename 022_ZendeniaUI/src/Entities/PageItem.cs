@@ -711,7 +711,7 @@ public sealed class PageItem : BusinessBase
 			return null;
 		if (pageItem > PageItemPreviousCount)
 			return null;
-		var iMaxValue = new System.Collections.Generic.List<int>() { CurrentPage - 1, MinEnd.ToInt32(0) - 1 }.Min();
+		var iMaxValue = new System.Collections.Generic.List<int>() { CurrentPage - 1, MinEnd.ToInt32(PageCount + 1) - 1 }.Min();
 		return GetValidPage((CurrentPage - 1 - PageItemPreviousCount) + pageItem, MaxStart.ToInt32(0) + 1, iMaxValue);
 	}
 
@@ -726,7 +726,7 @@ public sealed class PageItem : BusinessBase
 			return null;
 		if (pageItem > PageItemNextCount)
 			return null;
-		var iMaxValue = new System.Collections.Generic.List<int>() { CurrentPage + PageItemNextCount, MinEnd.ToInt32(0) - 1 }.Min();
+		var iMaxValue = new System.Collections.Generic.List<int>() { CurrentPage + PageItemNextCount, MinEnd.ToInt32(PageCount + 1) - 1 }.Min();
 		return GetValidPage(CurrentPage + pageItem, MaxStartAndPrevious.ToInt32(0) + 1, iMaxValue);
 	}
 

@@ -2,6 +2,7 @@ using Zendenia.Data;
 using Zendenia.Serialization;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 

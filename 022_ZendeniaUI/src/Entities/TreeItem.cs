@@ -369,7 +369,7 @@ namespace Zendenia.UI.Entities
         /// The Id doubles as the key for this row's context storage, so changing Id changes the
         /// key.
         /// </summary>
-        protected override string DataRowContextStorageKey
+        protected override string DataRowStorageKey
         {
             get
             {
@@ -404,7 +404,7 @@ namespace Zendenia.UI.Entities
 
         public TreeItem Clone()
         {
-			var copySettings = CopySettings.Clone();
+			var copySettings = CopySettings.FullCopyAll();
             return this.Copy(copySettings);
         }
 
@@ -468,7 +468,7 @@ namespace Zendenia.UI.Entities
             }
             // Existing children are merged with the source's children. Without an existing
             // collection, a copy of the source's children is taken instead.
-            if (copySettings.IncludeChildren)
+            if (copySettings.ChildrenOption != MergeOption.None)
             {
                 if (this._ChildItems != null)
                     this._ChildItems.Import(item.ChildItems, copySettings);

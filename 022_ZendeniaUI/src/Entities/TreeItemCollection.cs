@@ -117,17 +117,16 @@ namespace Zendenia.UI.Entities
 					this.Add(item.Id, item.Name, parentId, displayPosition, true, item);
 					displayPosition = displayPosition + 1;
 				}
-				this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 			}
+			this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 		}
 		/// <summary>
 		/// Creates a copy of the collection.
 		/// </summary>
 		public TreeItemCollection Clone()
 		{
-			// Clone uses a copy of the shared default settings, so changes made during the copy do
-			// not alter the defaults.
-			var copySettings = CopySettings.Clone();
+			// Clone copies every row with its children, state and key.
+			var copySettings = CopySettings.FullCopyAll();
 			return Copy(copySettings);
 		}
 		/// <summary>
@@ -199,7 +198,7 @@ namespace Zendenia.UI.Entities
 							}
 						}
 						break;
-					case MergeOption.OverwriteChanges:
+					case MergeOption.Merge:
 						// Incoming items are keyed by Id; entries whose Id is null stay in the
 						// dictionary's values but can never match an existing entry, so they are
 						// always appended as copies below.

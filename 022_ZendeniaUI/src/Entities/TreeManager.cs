@@ -354,7 +354,7 @@ namespace Zendenia.UI.Entities
 				// Compared with object.Equals, so a null value matches items whose property reads
 				// as null, including items without a data item, as far as the property lookup
 				// allows.
-				if (object.Equals(SystemContext.Current.CodeManager.GetPropertyValue(item.DataItem, propertyName), value))
+				if (object.Equals(Zendenia.SystemContext.Current.CodeManager.GetPropertyValue(item.DataItem, propertyName), value))
 					return item;
 				var childItem = FindItemFromDataItemValue(item.ChildItems, value, propertyName);
 				if (childItem != null)
@@ -379,8 +379,7 @@ namespace Zendenia.UI.Entities
 				return null;
 
 			var dataItems = new List<TreeItem>();
-			// ids is used without a null check.
-			PrepareItems(dataItems, item, ids.ToHashSet(o => o, true));
+			PrepareItems(dataItems, item, ids?.ToHashSet(o => o, true));
 			return dataItems.ToArray();
 		}
 
@@ -396,7 +395,7 @@ namespace Zendenia.UI.Entities
 				return null;
 
 			var dataItems = new List<TreeItem>();
-			PrepareItems(dataItems, items, ids.ToHashSet(o => o, true));
+			PrepareItems(dataItems, items, ids?.ToHashSet(o => o, true));
 			return dataItems.ToArray();
 		}
 
@@ -1071,7 +1070,7 @@ namespace Zendenia.UI.Entities
 				return;
 			if (ids != null)
 			{
-				if (ids.Contains(item.Id, StringComparison.OrdinalIgnoreCase))
+				if (ids.Contains(item.Id, StringComparer.OrdinalIgnoreCase))
 					dataItems.Add(item);
 			}
 			PrepareItems(dataItems, item.ChildItems, ids);
@@ -1211,7 +1210,7 @@ namespace Zendenia.UI.Entities
 			if (item == null)
 				return false;
 			var found = PrepareParents(dataItems, item.ChildItems, childIds, includeAllParents);
-			if (item.ChildItems.Where(o => childIds.Contains(o.Id, StringComparison.OrdinalIgnoreCase)).FirstOrDefault() != null || (includeAllParents && found))
+			if (item.ChildItems.Where(o => childIds != null && childIds.Contains(o.Id, StringComparer.OrdinalIgnoreCase)).FirstOrDefault() != null || (includeAllParents && found))
 			{
 				dataItems.Add(item);
 				found = true;

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using MvvmCross.Core.ViewModels;
+using Zendenia.UI.ViewModels;
 
 namespace Zendenia.UI.Navigation
 {
@@ -71,7 +72,7 @@ namespace Zendenia.UI.Navigation
          if (Request.ParameterValues == null) Request.ParameterValues = new System.Collections.Generic.Dictionary<string, string>();
 
          var type = parameter.GetType();
-         var codeManager = SystemContext.Current.CodeManager;
+         var codeManager = Zendenia.SystemContext.Current.CodeManager;
 
          foreach (var propertyInfo in codeManager.GetProperties(type, null, null, true, null))
          {

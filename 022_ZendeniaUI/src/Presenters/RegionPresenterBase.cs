@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using Zendenia.Logging;
+using Zendenia.Serialization;
 using Zendenia.UI.Dialogs;
 using Zendenia.UI.Navigation;
 using Zendenia.UI.ViewModels;
@@ -31,7 +32,7 @@ namespace Zendenia.UI.Presenters
             // An explicitly assigned log manager takes precedence; otherwise the one from the
             // current system context is used on every read.
             if (_LogManager != null) return _LogManager;
-            return SystemContext.Current.LogManager;
+            return Zendenia.SystemContext.Current.LogManager;
          }
          set { _LogManager = value; }
       }

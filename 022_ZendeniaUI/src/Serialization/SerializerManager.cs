@@ -42,6 +42,14 @@ namespace Zendenia.UI.Serialization
 
 		#region Public Methods
 
+		/// <summary>
+		/// Leaves out the row state, the business rules and the DataItem property.
+		/// </summary>
+		public string SerializeBusinessObject(object value)
+		{
+			return this.SerializeBusinessObject(value, Formatting.None, true, true);
+		}
+
 		public string SerializeBusinessObject(object value, Formatting formatting, bool ignoreBusinessBaseState, bool ignoreDataItem)
 		{
 			return this.SerializeBusinessObject(value, formatting, ignoreBusinessBaseState, ignoreDataItem, null, default(DisplayPositionPolicy), null);

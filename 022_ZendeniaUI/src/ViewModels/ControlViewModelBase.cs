@@ -1,5 +1,4 @@
 using Zendenia.Data;
-using Zendenia.UI.ComponentModel;
 using Zendenia.UI.Messaging;
 using System;
 

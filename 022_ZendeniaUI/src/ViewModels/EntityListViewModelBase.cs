@@ -70,7 +70,7 @@ namespace Zendenia.UI.ViewModels
 				this.OnEntityChanged(this._ActiveEntity, value);
 				this._ActiveEntity = value;
 
-				this.OnActiveEntityChanged(BusinessObjectChangeMode.Other);
+				this.OnActiveEntityChanged(BusinessObjectChangeMode.NewBusinessObject);
 				this.RaisePropertyChanged(nameof(ActiveEntity));
 
 				if (this.ActiveEntity != null) { this.IsSavable = this.GetIsSavableResolved(this.ActiveEntity); }
@@ -127,7 +127,7 @@ namespace Zendenia.UI.ViewModels
 			{
 				exceptions = new List<Exception>();
 
-				var dataPortalContext = DataPortalManager.NewContext<TList>(this.ViewModelResource, "GetItems");
+				var dataPortalContext = DataPortalManager.NewContext<TList>(this.ViewModelResource, "GetItems", null, default(TList));
 
 				//Before load
 				try
@@ -147,17 +147,17 @@ namespace Zendenia.UI.ViewModels
 				//On load
 				try
 				{
-					if (dataPortalContext.Result == DataPortalResult.Pending)
+					if (dataPortalContext.Result == DataPortalResult.None)
 					{
 						var onLoadDataItemResult = await this.LoadItemAsync();
 						dataPortalContext.ResultValueItem = onLoadDataItemResult;
-						dataPortalContext.Result = DataPortalResult.Success;
+						dataPortalContext.Result = DataPortalResult.Ok;
 					}
 				}
 				catch (Exception ex)
 				{
 					exceptions.Add(ex);
-					dataPortalContext.Result = DataPortalResult.Failure;
+					dataPortalContext.Result = DataPortalResult.Failed;
 				}
 
 				//After load
@@ -169,7 +169,7 @@ namespace Zendenia.UI.ViewModels
 						this.OnAfterLoadItem(dataPortalContext);
 						await dataPortalContext.DoTaskAsync();
 					}
-					if (dataPortalContext.Result == DataPortalResult.Success)
+					if (dataPortalContext.Result == DataPortalResult.Ok)
 					{
 						this.ActiveEntity = dataPortalContext.ResultValueItem;
 					}
@@ -296,17 +296,17 @@ namespace Zendenia.UI.ViewModels
 				//On save
 				try
 				{
-					if (dataPortalContext.Result == DataPortalResult.Pending)
+					if (dataPortalContext.Result == DataPortalResult.None)
 					{
 						var onSaveDataItemResult = await this.SaveItemAsync(dataPortalContext.OperationContext);
 						dataPortalContext.ResultValueItem = onSaveDataItemResult;
-						dataPortalContext.Result = DataPortalResult.Success;
+						dataPortalContext.Result = DataPortalResult.Ok;
 					}
 				}
 				catch (Exception ex)
 				{
 					exceptions.Add(ex);
-					dataPortalContext.Result = DataPortalResult.Failure;
+					dataPortalContext.Result = DataPortalResult.Failed;
 				}
 
 				//After save
@@ -318,7 +318,7 @@ namespace Zendenia.UI.ViewModels
 						this.OnAfterSaveItem(dataPortalContext);
 						await dataPortalContext.DoTaskAsync();
 					}
-					if (dataPortalContext.Result == DataPortalResult.Success)
+					if (dataPortalContext.Result == DataPortalResult.Ok)
 					{
 						this.ActiveEntity = dataPortalContext.ResultValueItem;
 					}
@@ -519,7 +519,7 @@ namespace Zendenia.UI.ViewModels
 		
 		private LogManager LogManager
 		{
-			get { return SystemContext.Current.LogManager; }
+			get { return Zendenia.SystemContext.Current.LogManager; }
 		}
 
 		#endregion
@@ -543,7 +543,7 @@ namespace Zendenia.UI.ViewModels
 				this.IsSavable = this.GetIsSavableResolved(this.ActiveEntity);
 				if (e.CollectionChangedArgs != null)
 				{
-					this.OnActiveEntityChanged(BusinessObjectChangeMode.Child, childArgs: e);
+					this.OnActiveEntityChanged(BusinessObjectChangeMode.ChildCollectionChanged, childArgs: e);
 				}
 				else
 				{
@@ -555,10 +555,10 @@ namespace Zendenia.UI.ViewModels
 						case "DataRowStateIsSelfDirty":
 						case "DataRowStateIsNew":
 						case "TotalRowCount":
-							this.OnActiveEntityChanged(BusinessObjectChangeMode.CollectionChange, childArgs: e);
+							this.OnActiveEntityChanged(BusinessObjectChangeMode.ChildMetaPropertyChanged, childArgs: e);
 							break;
 						default:
-							this.OnActiveEntityChanged(BusinessObjectChangeMode.ChildChange, childArgs: e);
+							this.OnActiveEntityChanged(BusinessObjectChangeMode.ChildPropertyChanged, childArgs: e);
 							break;
 					}
 				}
@@ -574,10 +574,10 @@ namespace Zendenia.UI.ViewModels
 				{
 					case "DataRowStateIsDirty":
 					case "TotalRowCount":
-						this.OnActiveEntityChanged(BusinessObjectChangeMode.Collection, propertyArgs: e);
+						this.OnActiveEntityChanged(BusinessObjectChangeMode.MetaPropertyChanged, propertyArgs: e);
 						break;
 					default:
-						this.OnActiveEntityChanged(BusinessObjectChangeMode.Property, propertyArgs: e);
+						this.OnActiveEntityChanged(BusinessObjectChangeMode.PropertyChanged, propertyArgs: e);
 						break;
 				}
 			}

@@ -6,14 +6,10 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Zendenia.Business;
 using Zendenia.Data;
-using Zendenia.Diagnostics;
 using Zendenia.Logging;
-using Zendenia.UI.Data;
 using Zendenia.UI.Dialogs;
 using Zendenia.UI.Entities;
-using Zendenia.UI.Resources;
 using Zendenia.UI.Views;
-using Zendenia.UI.Views.Extensions;
 using MvvmCross.Core.ViewModels;
 using Zendenia.UI.Navigation;
 using Zendenia.Resources;
@@ -47,7 +43,7 @@ namespace Zendenia.UI.ViewModels
 			{
 				OnActiveEntityChanging(_ActiveEntity, value);
 				_ActiveEntity = value;
-				OnActiveEntityChanged(BusinessObjectChangeMode.SetProperties, null, null);
+				OnActiveEntityChanged(BusinessObjectChangeMode.NewBusinessObject, null, null);
 				this.RaisePropertyChanged("ActiveEntity");
 				if (ActiveEntity != null)
 					this.IsSavable = this.GetIsSavableResolved(this.ActiveEntity);
@@ -130,13 +126,13 @@ namespace Zendenia.UI.ViewModels
 						xItem = xTask;
 						xCustomLoadContext.ResultValueItem = xItem;
 						xCustomLoadContext = null;
-						xDataPortalContext.Result = DataPortalResult.Success;
+						xDataPortalContext.Result = DataPortalResult.Ok;
 					}
 				}
 				catch (Exception ex)
 				{
 					xExceptions.Add(ex);
-					xDataPortalContext.Result = DataPortalResult.Error;
+					xDataPortalContext.Result = DataPortalResult.Failed;
 				}
 
 				try
@@ -149,7 +145,7 @@ namespace Zendenia.UI.ViewModels
 						this.OnAfterLoadItem(xDataPortalContext);
 						await xDataPortalContext.DoTaskAsync();
 					}
-					if (xDataPortalContext.Result == DataPortalResult.Success)
+					if (xDataPortalContext.Result == DataPortalResult.Ok)
 						this.ActiveEntity = xDataPortalContext.ResultValueItem;
 				}
 				catch (Exception ex)
@@ -224,7 +220,7 @@ namespace Zendenia.UI.ViewModels
 
 			using (BusyManager xBusyManager = new BusyManager(this, "Saving...", "EntityViewModelBase.DoSaveAsync"))
 			{
-				var xDataPortalContext = DataPortalManager.NewSaveItemContext<TEntity>(this.ViewModelResource, null, this.ActiveEntity, SaveMode.Save);
+				var xDataPortalContext = DataPortalManager.NewSaveItemContext<TEntity>(this.ViewModelResource, null, this.ActiveEntity, SaveMode.Default);
 
 				try
 				{
@@ -251,13 +247,13 @@ namespace Zendenia.UI.ViewModels
 						var xItem = xTask;
 						xCustomLoadContext.ResultValueItem = xItem;
 						xCustomLoadContext = null;
-						xDataPortalContext.Result = DataPortalResult.Success;
+						xDataPortalContext.Result = DataPortalResult.Ok;
 					}
 				}
 				catch (Exception ex)
 				{
 					xExceptions.Add(ex);
-					xDataPortalContext.Result = DataPortalResult.Error;
+					xDataPortalContext.Result = DataPortalResult.Failed;
 				}
 
 				try
@@ -270,7 +266,7 @@ namespace Zendenia.UI.ViewModels
 						this.OnAfterSaveItem(xDataPortalContext);
 						await xDataPortalContext.DoTaskAsync();
 					}
-					if (xDataPortalContext.Result == DataPortalResult.Success)
+					if (xDataPortalContext.Result == DataPortalResult.Ok)
 						this.ActiveEntity = xDataPortalContext.ResultValueItem;
 				}
 				catch (Exception ex)
@@ -475,7 +471,7 @@ namespace Zendenia.UI.ViewModels
 					case "DataRowStateIsSelfDirty":
 					case "DataRowStateIsNew":
 					case "TotalRowCount":
-						this.OnActiveEntityChanged(BusinessObjectChangeMode.ChildRowChanged, e, null);
+						this.OnActiveEntityChanged(BusinessObjectChangeMode.ChildMetaPropertyChanged, e, null);
 						break;
 					default:
 						this.OnActiveEntityChanged(BusinessObjectChangeMode.ChildPropertyChanged, e, null);
@@ -495,7 +491,7 @@ namespace Zendenia.UI.ViewModels
 					case "DataRowStateIsDirty":
 					case "DataRowStateIsSelfDirty":
 					case "DataRowStateIsNew":
-						this.OnActiveEntityChanged(BusinessObjectChangeMode.RowChanged, null, e);
+						this.OnActiveEntityChanged(BusinessObjectChangeMode.MetaPropertyChanged, null, e);
 						break;
 					default:
 						this.OnActiveEntityChanged(BusinessObjectChangeMode.PropertyChanged, null, e);

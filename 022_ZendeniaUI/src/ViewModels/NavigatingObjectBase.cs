@@ -158,7 +158,7 @@ namespace Zendenia.UI.ViewModels
 		private Lazy<ViewModelResourceCollection> _ViewModelResources = new Lazy<ViewModelResourceCollection>(() => { return new ViewModelResourceCollection(); });
 		private LogManager LogManager
 		{
-			get { return SystemContext.Current.LogManager; }
+			get { return Zendenia.SystemContext.Current.LogManager; }
 		}
 		private async Task LogAsync(Exception exception)
 		{
@@ -181,7 +181,7 @@ namespace Zendenia.UI.ViewModels
 			if (error != null)
 			{
 				await this.LogAsync(error);
-				await Zendenia.SystemContext.Current.DialogManager.ShowDialogErrorMessageAsync(error);
+				await SystemContext.Current.DialogManager.ShowDialogErrorMessageAsync(error);
 			}
 		}
 

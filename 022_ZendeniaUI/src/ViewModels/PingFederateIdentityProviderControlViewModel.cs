@@ -69,7 +69,7 @@ namespace Zendenia.UI.ViewModels
 			}
 			catch (Exception ex)
 			{
-				var message = SystemContext.Current.SystemExceptionManager.GetMessage(ex);
+				var message = Zendenia.SystemContext.Current.SystemExceptionManager.GetMessage(ex);
 				message = "User name: " + this.UserName + Environment.NewLine + Environment.NewLine +
 					"startUrl: " + startUrl + Environment.NewLine + Environment.NewLine + message;
 				// Every failure ends in an error dialog and is not rethrown to the caller.

@@ -580,7 +580,7 @@ namespace Zendenia.UI.ViewModels
 								var contentAsString = await httpResponse.GetContentAsStringAsync();
 								// The sign-out page is recognised only by this English phrase,
 								// compared without regard to case.
-								if (contentAsString.Contains("you are now logged out", StringComparison.OrdinalIgnoreCase) == true)
+								if (contentAsString.IndexOf("you are now logged out", StringComparison.OrdinalIgnoreCase) >= 0)
 									this.LogOffDialogContext.Response = "logged out";
 								else
 									this.LogOffDialogContext.Response = "not logged out";

@@ -22,7 +22,7 @@ namespace Zendenia.UI.ViewModels
 		private bool _OnlyAllowChildSelection = false;
 		private bool _ExpandAllNodes = false;
 		private TreeItemSelectedBehavior _SelectedBehavior = TreeItemSelectedBehavior.None;
-		private TreeItemNameType _SelectedItemsTextType = TreeItemNameType.Title;
+		private TreeItemNameType _SelectedItemsTextType = TreeItemNameType.Name;
 		private TreeItemCollection _TreeItems = null;
 		private TreeItem[] _SelectedItems = null;
 		private IEnumerable<string> _SelectedItemIds = null;
@@ -161,7 +161,7 @@ namespace Zendenia.UI.ViewModels
 				if (this.SelectedItems?.FirstOrDefault() == null)
 					return null;
 				else
-					return SystemContext.Current.CodeManager.GetPropertyValue(this.SelectedItems.FirstOrDefault().DataItem, this.SelectedValuePath);
+					return Zendenia.SystemContext.Current.CodeManager.GetPropertyValue(this.SelectedItems.FirstOrDefault().DataItem, this.SelectedValuePath);
 			}
 			// A value that matches no item yields an empty ID list, which clears the selection
 			// rather than leaving it unchanged.
@@ -203,7 +203,7 @@ namespace Zendenia.UI.ViewModels
 			{
 				// In multiple mode the tree's own IsSelected flags are the source of truth, not
 				// ActiveTreeItem.
-				var selectedItems = TreeManager.FindItems(this.TreeItems, isSelected: true);
+				var selectedItems = TreeManager.FindItems(this.TreeItems, null, true, null, null, null);
 				this.SetSelectedItems(selectedItems, true);
 				return true;
 			}
@@ -218,7 +218,7 @@ namespace Zendenia.UI.ViewModels
 
 		public void ClearSelectItems()
 		{
-			TreeManager.SetValues(this.TreeItems, isSelected: false, raisePropertyChanging: true, raiseEvents: true);
+			TreeManager.SetValues(this.TreeItems, null, null, false, null, null);
 			this.RaisePropertyChanged("TreeItems");
 			if (this.AllowMultipleSelections == false)
 				this.ActiveTreeItem = null;
@@ -234,12 +234,12 @@ namespace Zendenia.UI.ViewModels
 			this.InitializeSelectedItems(true, true, false);
 			if (this.OnlyAllowChildSelection)
 			{
-				var parents = TreeManager.FindItems(this.TreeItems, hasChildren: true);
-				TreeManager.SetValues(parents, isSelectable: false);
+				var parents = TreeManager.FindItems(this.TreeItems, null, null, null, null, true);
+				TreeManager.SetValues(parents, null, null, null, false, null, false, true, true);
 			}
 			TreeManager.SetSelectedBehavior(this.TreeItems, this.SelectedBehavior);
 			if (this.AllowMultipleSelections == false)
-				TreeManager.SetFullNames(this.TreeItems, includeCode: true);
+				TreeManager.SetFullNames(this.TreeItems);
 			// Set last so SelectedItemIds assignments during setup do not re-run
 			// InitializeSelectedItems.
 			this._IsInitialized = true;
@@ -268,8 +268,8 @@ namespace Zendenia.UI.ViewModels
 		/// </summary>
 		private void InitializeSelectedItems(bool? isSelectable, bool? isVisible, bool raisePropertyChanged)
 		{
-			TreeManager.SetValues(this.TreeItems, isExpanded: true, isExpandedValue: this.ExpandAllNodes, isSelectable: isSelectable, isVisible: isVisible, raisePropertyChanging: true, raiseEvents: raisePropertyChanged);
-			TreeManager.SetValues(this.TreeItems, isSelected: true, raisePropertyChanging: true, raiseEvents: raisePropertyChanged, valueIds: this.SelectedItemIds);
+			TreeManager.SetValues(this.TreeItems, null, this.ExpandAllNodes, null, isSelectable, isVisible, true, raisePropertyChanged, true);
+			TreeManager.SetValues(this.TreeItems, null, null, true, null, null, true, raisePropertyChanged, true, this.SelectedItemIds);
 
 			// When not expanding everything, only ancestors of selected items are expanded so the
 			// selection is visible.
@@ -277,7 +277,7 @@ namespace Zendenia.UI.ViewModels
 			{
 				var parents = TreeManager.FindParents(this.TreeItems, this.SelectedItemIds, true);
 				if (parents.Any())
-					TreeManager.SetValues(parents, isExpandedValue: true, raiseEvents: raisePropertyChanged);
+					TreeManager.SetValues(parents, null, true, null, null, null, false, raisePropertyChanged, true);
 			}
 
 			this._SelectedItems = TreeManager.FindItems(this.TreeItems, this.SelectedItemIds);

@@ -374,7 +374,7 @@ namespace Zendenia.UI.ViewModels
 
 		private LogManager LogManager
 		{
-			get { return SystemContext.Current.LogManager; }
+			get { return Zendenia.SystemContext.Current.LogManager; }
 		}
 
 		private async void OnCultureChangedInternal(CultureMessage item)

@@ -20,14 +20,14 @@ namespace Zendenia.UI.Views
 
 			if (viewModelType == null)
 				return null;
-			viewType = SystemContext.Current.TypeCache.GetTypeFromCache(viewModelType.FullName);
+			viewType = Zendenia.SystemContext.Current.TypeCache.GetTypeFromCache(viewModelType.FullName);
 			if (viewType != null)
 				return viewType;
-			assemblies = SystemContext.Current.TypeCache.Assemblies;
+			assemblies = Zendenia.SystemContext.Current.TypeCache.Assemblies;
 			viewType = GetViewType(viewModelType, assemblies);
 			if (viewType != null)
 				return viewType;
-			assemblies = SystemContext.Current.CodeManager.GetAssembliesAsync().Result;
+			assemblies = Zendenia.SystemContext.Current.CodeManager.GetAssembliesAsync().Result;
 			viewType = GetViewType(viewModelType, assemblies);
 			if (viewType != null)
 				return viewType;
@@ -35,11 +35,11 @@ namespace Zendenia.UI.Views
 		}
 		public async Task SetFolderPathAsync(string folderPath)
 		{
-			await SystemContext.Current.TypeCache.AddAssembliesAsync(folderPath);
+			await Zendenia.SystemContext.Current.TypeCache.AddAssembliesAsync(folderPath);
 		}
 		public async Task SetFolderPathAsync(string folderPath, IEnumerable<string> searchPatterns, SearchOption searchOption)
 		{
-			await SystemContext.Current.TypeCache.AddAssembliesAsync(folderPath, searchPatterns, searchOption);
+			await Zendenia.SystemContext.Current.TypeCache.AddAssembliesAsync(folderPath, searchPatterns, searchOption);
 		}
 		private static Type GetViewType(Type viewModelType, IEnumerable<Assembly> assemblies)
 		{
@@ -51,19 +51,19 @@ namespace Zendenia.UI.Views
 				return null;
 			foreach (Assembly assembly in assemblies)
 			{
-				typeNames = SystemContext.Current.CodeManager.GetAssemblyTypeNames(assembly, includeClasses: true, includeStructures: false, includeInterfaces: true, derivedFrom: typeof(IMvxView).GetTypeInfo());
+				typeNames = Zendenia.SystemContext.Current.CodeManager.GetAssemblyTypeNames(assembly, includeClasses: true, includeStructures: false, includeInterfaces: true, derivedFrom: typeof(IMvxView).GetTypeInfo());
 				if (typeNames != null && typeNames.Length > 0)
 				{
 					foreach (string typeName in typeNames)
 					{
-						type = SystemContext.Current.CodeManager.GetType(typeName, assembly);
+						type = Zendenia.SystemContext.Current.CodeManager.GetType(typeName, assembly);
 						if (type != null)
 						{
-							propertyInfo = SystemContext.Current.CodeManager.GetProperties(type, includePublic: false, includeNonPublic: false, includeProtected: null, propertyName: "ViewModel")
+							propertyInfo = Zendenia.SystemContext.Current.CodeManager.GetProperties(type, includePublic: false, includeNonPublic: false, includeProtected: null, propertyName: "ViewModel")
 								.Select(o => o).FirstOrDefault();
 							if (propertyInfo != null && propertyInfo.PropertyType == viewModelType)
 							{
-								SystemContext.Current.TypeCache.AddType(viewModelType.FullName, type);
+								Zendenia.SystemContext.Current.TypeCache.AddType(viewModelType.FullName, type);
 								return type;
 							}
 						}
