@@ -5,9 +5,13 @@ using Zendenia.ExceptionHandling;
 using Zendenia.Globalization;
 using Zendenia.IO;
 using Zendenia.Logging;
+using Zendenia.Net;
+using Zendenia.Net.Mail;
 using Zendenia.Reflection;
 using Zendenia.Resources;
+using Zendenia.Security;
 using Zendenia.Serialization;
+using Zendenia.SystemEnvironment;
 
 namespace Zendenia
 {
@@ -17,6 +21,43 @@ namespace Zendenia
 	/// </summary>
 	public class SystemContext
 	{
+		/// <summary>
+		/// Null until an application sets one with its IAccountProvider.
+		/// </summary>
+		public AccountManager AccountManager { get; set; }
+		/// <summary>
+		/// Over Zendenia.Security's AuthenticationProvider; without that assembly the manager
+		/// gives no clients.
+		/// </summary>
+		public AuthenticationManager AuthenticationManager
+		{
+			get { return _AuthenticationManager.Value; }
+			set { _AuthenticationManager = new Lazy<AuthenticationManager>(() => value); }
+		}
+		/// <summary>
+		/// Keeps the token in token.json of the user storage.
+		/// </summary>
+		public AuthenticationStrategyManager AuthenticationStrategyManager
+		{
+			get { return _AuthenticationStrategyManager.Value; }
+			set { _AuthenticationStrategyManager = new Lazy<AuthenticationStrategyManager>(() => value); }
+		}
+		/// <summary>
+		/// Public authorization: every resource is open unless a host sets another provider.
+		/// </summary>
+		public AuthorizationManager AuthorizationManager
+		{
+			get { return _AuthorizationManager.Value; }
+			set { _AuthorizationManager = new Lazy<AuthorizationManager>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.Security's ClaimsPrincipalManager.
+		/// </summary>
+		public ClaimManager ClaimManager
+		{
+			get { return _ClaimManager.Value; }
+			set { _ClaimManager = new Lazy<ClaimManager>(() => value); }
+		}
 		public CodeManager CodeManager
 		{
 			get { return _CodeManager.Value; }
@@ -43,6 +84,19 @@ namespace Zendenia
 			get { return _FileSystemManager.Value; }
 			set { _FileSystemManager = new Lazy<StorageManager>(() => value); }
 		}
+		public IHttpClientFactory HttpClientFactory
+		{
+			get { return _HttpClientFactory.Value; }
+			set { _HttpClientFactory = new Lazy<IHttpClientFactory>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.SystemEnvironment.Windows' Launcher; null without that assembly.
+		/// </summary>
+		public LauncherManager LauncherManager
+		{
+			get { return _LauncherManager.Value; }
+			set { _LauncherManager = new Lazy<LauncherManager>(() => value); }
+		}
 		/// <summary>
 		/// The local application data folder of this application.
 		/// </summary>
@@ -55,6 +109,31 @@ namespace Zendenia
 		{
 			get { return _LogManager.Value; }
 			set { _LogManager = new Lazy<LogManager>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.SystemEnvironment.Windows' Package; null without that assembly.
+		/// </summary>
+		public PackageManager PackageManager
+		{
+			get { return _PackageManager.Value; }
+			set { _PackageManager = new Lazy<PackageManager>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.Security's PrincipalProvider (the thread principal); without that
+		/// assembly there is no current principal.
+		/// </summary>
+		public PrincipalManager PrincipalManager
+		{
+			get { return _PrincipalManager.Value; }
+			set { _PrincipalManager = new Lazy<PrincipalManager>(() => value); }
+		}
+		/// <summary>
+		/// Loads and saves the proxy in proxy.json of the user storage.
+		/// </summary>
+		public ProxyStrategyManager ProxyStrategyManager
+		{
+			get { return _ProxyStrategyManager.Value; }
+			set { _ProxyStrategyManager = new Lazy<ProxyStrategyManager>(() => value); }
 		}
 		public ResourceManager ResourceManager
 		{
@@ -73,6 +152,14 @@ namespace Zendenia
 		{
 			get { return _SqlManager.Value; }
 			set { _SqlManager = new Lazy<SqlManager>(() => value); }
+		}
+		/// <summary>
+		/// Over Zendenia.Net.Mail's SmtpClient; null without that assembly.
+		/// </summary>
+		public SmtpClientManager SmtpClientManager
+		{
+			get { return _SmtpClientManager.Value; }
+			set { _SmtpClientManager = new Lazy<SmtpClientManager>(() => value); }
 		}
 		public ExceptionManager SystemExceptionManager
 		{
@@ -100,6 +187,22 @@ namespace Zendenia
 		{
 			get { return _UserExceptionManager.Value; }
 			set { _UserExceptionManager = new Lazy<ExceptionManager>(() => value); }
+		}
+		/// <summary>
+		/// Reads users through the user provider of the default authorization provider.
+		/// </summary>
+		public UserManager UserManager
+		{
+			get { return _UserManager.Value; }
+			set { _UserManager = new Lazy<UserManager>(() => value); }
+		}
+		/// <summary>
+		/// Keeps the last log-on answers in userresponse.json of the user storage.
+		/// </summary>
+		public UserResponseStrategyManager UserResponseStrategyManager
+		{
+			get { return _UserResponseStrategyManager.Value; }
+			set { _UserResponseStrategyManager = new Lazy<UserResponseStrategyManager>(() => value); }
 		}
 		/// <summary>
 		/// The roaming application data folder of this application.
@@ -141,6 +244,7 @@ namespace Zendenia
 		{
 			_ExceptionManager = new Lazy<ExceptionManager>(() => this.SystemExceptionManager);
 			_TransactionScopeFactory = new Lazy<ITransactionScopeFactory>(() => this.CodeManager.CreateInstance("Zendenia.Data.TransactionScopeFactory, Zendenia.Data") as ITransactionScopeFactory);
+			_UserManager = new Lazy<UserManager>(() => new UserManager(this.AuthorizationManager?.AuthorizationProvider as IUserProvider));
 		}
 
 		/// <summary>
@@ -155,19 +259,41 @@ namespace Zendenia
 			return new StorageManager(storage);
 		}
 
+		/// <summary>
+		/// A manager over the default implementation that another Zendenia assembly provides,
+		/// created by its type name; null when that assembly is not present.
+		/// </summary>
+		private static TManager CreateManager<T, TManager>(string typeName, Func<T, TManager> managerCreator) where T : class where TManager : class
+		{
+			var item = ClassManager.CreateInstance<T>(new[] { typeName });
+			return item != null ? managerCreator(item) : null;
+		}
+
+		private Lazy<AuthenticationManager> _AuthenticationManager = new Lazy<AuthenticationManager>(() => new AuthenticationManager(ClassManager.CreateInstance<IAuthenticationProvider>(new[] { "Zendenia.Security.AuthenticationProvider, Zendenia.Security" })));
+		private Lazy<AuthenticationStrategyManager> _AuthenticationStrategyManager = new Lazy<AuthenticationStrategyManager>(() => new AuthenticationStrategyManager(new AuthenticationStrategyBase()));
+		private Lazy<AuthorizationManager> _AuthorizationManager = new Lazy<AuthorizationManager>(() => new AuthorizationManager(new PublicAuthorizationProvider()));
+		private Lazy<ClaimManager> _ClaimManager = new Lazy<ClaimManager>(() => new ClaimManager(ClassManager.CreateInstance<IClaimsPrincipalManager>(new[] { "Zendenia.Security.ClaimsPrincipalManager, Zendenia.Security" })));
 		private Lazy<CodeManager> _CodeManager = new Lazy<CodeManager>(() => new CodeManager(null));
 		private Lazy<CultureManager> _CultureManager = new Lazy<CultureManager>(() => new CultureManager(null));
 		private Lazy<ExceptionManager> _ExceptionManager;
 		private Lazy<StorageManager> _FileSystemManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage()));
+		private Lazy<IHttpClientFactory> _HttpClientFactory = new Lazy<IHttpClientFactory>(() => new HttpClientFactory());
+		private Lazy<LauncherManager> _LauncherManager = new Lazy<LauncherManager>(() => CreateManager<ILauncher, LauncherManager>("Zendenia.SystemEnvironment.Windows.Launcher, Zendenia.SystemEnvironment.Windows", o => new LauncherManager(o)));
 		private Lazy<StorageManager> _LocalStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.LocalApplicationData));
 		private Lazy<LogManager> _LogManager = new Lazy<LogManager>(() => new LogManager(new LogCollection()));
+		private Lazy<PackageManager> _PackageManager = new Lazy<PackageManager>(() => CreateManager<IPackage, PackageManager>("Zendenia.SystemEnvironment.Windows.Package, Zendenia.SystemEnvironment.Windows", o => new PackageManager(o)));
+		private Lazy<PrincipalManager> _PrincipalManager = new Lazy<PrincipalManager>(() => new PrincipalManager(ClassManager.CreateInstance<IPrincipalProvider>(new[] { "Zendenia.Security.PrincipalProvider, Zendenia.Security" })));
+		private Lazy<ProxyStrategyManager> _ProxyStrategyManager = new Lazy<ProxyStrategyManager>(() => new ProxyStrategyManager(new ProxyStrategy()));
 		private Lazy<ResourceManager> _ResourceManager = new Lazy<ResourceManager>(() => new ResourceManager(new ResourceProvider()));
 		private Lazy<ISerializer> _Serializer = new Lazy<ISerializer>(() => SerializerManager.Current.Serializer);
 		private Lazy<SqlManager> _SqlManager = new Lazy<SqlManager>(() => new SqlManager(new SqlProvider()));
+		private Lazy<SmtpClientManager> _SmtpClientManager = new Lazy<SmtpClientManager>(() => CreateManager<ISmtpClient, SmtpClientManager>("Zendenia.Net.Mail.SmtpClient, Zendenia.Net.Mail", o => new SmtpClientManager(o)));
 		private Lazy<ExceptionManager> _SystemExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new SystemExceptionProvider()));
 		private Lazy<StorageManager> _SystemStorageManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage(AppDomain.CurrentDomain.BaseDirectory)));
 		private Lazy<ITransactionScopeFactory> _TransactionScopeFactory;
 		private Lazy<ExceptionManager> _UserExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new UserExceptionProvider()));
+		private Lazy<UserManager> _UserManager;
+		private Lazy<UserResponseStrategyManager> _UserResponseStrategyManager = new Lazy<UserResponseStrategyManager>(() => new UserResponseStrategyManager(new UserResponseStrategy()));
 		private Lazy<StorageManager> _UserStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.RoamingApplicationData));
 	}
 }
