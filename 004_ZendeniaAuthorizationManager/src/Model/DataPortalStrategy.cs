@@ -99,11 +99,11 @@ namespace Zendenia.AuthorizationManager.Model
 			// A Client or Worker process with no resolvable connection fails here instead of
 			// silently running locally.
 			if (serverConnection == null) throw new ArgumentException("Invalid Server");
-			// Only RemoteAccess sends the call to the web service; every other connection type
-			// falls through to local execution.
-			switch (serverConnection.ServerConnectionTypeId)
+			// Only Remote sends the call to the web service; every other connection type falls
+			// through to local execution.
+			switch (serverConnection.ConnectionTypeId)
 			{
-				case Zendenia.AuthorizationManager.Data.ConnectionType.RemoteAccess:
+				case Zendenia.AuthorizationManager.Data.ConnectionType.Remote:
 					runLocal = false;
 					return;
 			}

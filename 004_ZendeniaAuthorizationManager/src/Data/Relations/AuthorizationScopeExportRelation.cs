@@ -1,0 +1,21 @@
+namespace Zendenia.AuthorizationManager.Data.Relations
+{
+	/// <summary>
+	/// Relation paths from a scope export; each name extends a shorter one by one step.
+	/// </summary>
+	public enum AuthorizationScopeExportRelation
+	{
+		AuthorizationScope,
+		AuthorizationScopeAuthorizationScopeExports,
+		AuthorizationScopeAuthorizationScopeResourceActions,
+		AuthorizationScopeAuthorizationScopeResourceItems,
+		AuthorizationScopeAuthorizationScopeUsers,
+		AuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScope,
+		AuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScopeResourceActionClaims,
+		AuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScope,
+		AuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScopeResourceItemClaims,
+		AuthorizationScopeAuthorizationScopeUsersAuthorizationScope,
+		AuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScopeResourceActionClaimsAuthorizationScopeResourceAction,
+		AuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScopeResourceItemClaimsAuthorizationScopeResourceItem
+	}
+}

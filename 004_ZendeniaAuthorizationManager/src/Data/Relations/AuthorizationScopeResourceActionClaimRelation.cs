@@ -1,0 +1,21 @@
+namespace Zendenia.AuthorizationManager.Data.Relations
+{
+	/// <summary>
+	/// Relation paths from a resource action claim; each name extends a shorter one by one step.
+	/// </summary>
+	public enum AuthorizationScopeResourceActionClaimRelation
+	{
+		AuthorizationScopeResourceAction,
+		AuthorizationScopeResourceActionAuthorizationScope,
+		AuthorizationScopeResourceActionAuthorizationScopeResourceActionClaims,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeExports,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeResourceActions,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeResourceItems,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeUsers,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeExportsAuthorizationScope,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScope,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScopeResourceItemClaims,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeUsersAuthorizationScope,
+		AuthorizationScopeResourceActionAuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScopeResourceItemClaimsAuthorizationScopeResourceItem
+	}
+}

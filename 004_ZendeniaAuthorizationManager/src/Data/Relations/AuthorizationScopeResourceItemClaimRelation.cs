@@ -1,0 +1,21 @@
+namespace Zendenia.AuthorizationManager.Data.Relations
+{
+	/// <summary>
+	/// Relation paths from a resource item claim; each name extends a shorter one by one step.
+	/// </summary>
+	public enum AuthorizationScopeResourceItemClaimRelation
+	{
+		AuthorizationScopeResourceItem,
+		AuthorizationScopeResourceItemAuthorizationScope,
+		AuthorizationScopeResourceItemAuthorizationScopeResourceItemClaims,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeExports,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeResourceActions,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeResourceItems,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeUsers,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeExportsAuthorizationScope,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScope,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScopeResourceActionClaims,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeUsersAuthorizationScope,
+		AuthorizationScopeResourceItemAuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScopeResourceActionClaimsAuthorizationScopeResourceAction
+	}
+}

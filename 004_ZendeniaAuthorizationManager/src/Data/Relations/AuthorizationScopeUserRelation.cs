@@ -1,0 +1,21 @@
+namespace Zendenia.AuthorizationManager.Data.Relations
+{
+	/// <summary>
+	/// Relation paths from a scope user; each name extends a shorter one by one step.
+	/// </summary>
+	public enum AuthorizationScopeUserRelation
+	{
+		AuthorizationScope,
+		AuthorizationScopeAuthorizationScopeExports,
+		AuthorizationScopeAuthorizationScopeResourceActions,
+		AuthorizationScopeAuthorizationScopeResourceItems,
+		AuthorizationScopeAuthorizationScopeUsers,
+		AuthorizationScopeAuthorizationScopeExportsAuthorizationScope,
+		AuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScope,
+		AuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScopeResourceActionClaims,
+		AuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScope,
+		AuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScopeResourceItemClaims,
+		AuthorizationScopeAuthorizationScopeResourceActionsAuthorizationScopeResourceActionClaimsAuthorizationScopeResourceAction,
+		AuthorizationScopeAuthorizationScopeResourceItemsAuthorizationScopeResourceItemClaimsAuthorizationScopeResourceItem
+	}
+}
