@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Zendenia.Security;
 
 namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 {
