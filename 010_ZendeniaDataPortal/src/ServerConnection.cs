@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Zendenia.Serialization;
 
 namespace Zendenia.DataPortal

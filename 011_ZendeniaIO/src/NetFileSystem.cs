@@ -320,7 +320,7 @@ namespace Zendenia.IO
 			path = GetStoragePath(path);
 			var item = new Data.GetNamesContext() { Path = path, SearchOption = searchOption, SearchPattern = searchPattern };
 			var names = await DoActionAsync<IEnumerable<string>>(ResourceType.Folder, FileSystemOperation.GetNames, item, cancellationToken).ConfigureAwait(false);
-			return GetPaths(ResourceType.Folder, FileSystemOperation.Read, names);
+			return GetPaths(ResourceType.Folder, FileSystemOperation.GetItem, names);
 		}
 
 		/// <summary>

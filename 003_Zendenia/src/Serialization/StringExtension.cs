@@ -650,6 +650,18 @@ namespace Zendenia.Serialization
 		}
 
 		/// <summary>
+		/// Removes all leading and trailing occurrences of a string.
+		/// </summary>
+		/// <param name="value">The string to trim.</param>
+		/// <param name="trimValue">The string to remove.</param>
+		/// <param name="comparison">One of the enumeration values that specifies the rules to use in the comparison.</param>
+		/// <returns>The string that remains after all occurrences of trimValue are removed from the start and the end.</returns>
+		public static string Trim(this string value, string trimValue, StringComparison comparison)
+		{
+			return value.TrimStart(trimValue, comparison).TrimEnd(trimValue, comparison);
+		}
+
+		/// <summary>
 		/// Converts the string value to a DateTime value using the specified format provider.
 		/// </summary>
 		/// <param name="value">The value to convert.</param>

@@ -155,10 +155,9 @@ namespace Zendenia.Web.IO.Controllers
 			{
 				if(criteria == null)
 					throw new ArgumentNullException(nameof(criteria));
-				// The argument order must match GetItemsAsync: path, InheritedSearch, GetFolders,
-				// GetFilesFilter, then LoadDetails. Several of these may share a type, so a swap
-				// could still compile.
-				var aItems = await SystemContext.Current.FolderManager.GetItemsAsync(storeId, criteria.Path, criteria.InheritedSearch, criteria.GetFolders, criteria.GetFilesFilter, criteria.LoadDetails, CancellationToken.None);
+				// The argument order must match GetItemsAsync: path, SearchPattern, SearchOption,
+				// then LoadDetails.
+				var aItems = await SystemContext.Current.FolderManager.GetItemsAsync(storeId, criteria.Path, criteria.SearchPattern, criteria.SearchOption, criteria.LoadDetails, CancellationToken.None);
 				return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, aItems);
 			}
 			catch (Exception aException)
@@ -183,7 +182,7 @@ namespace Zendenia.Web.IO.Controllers
 					throw new ArgumentNullException(nameof(criteria));
 				// Takes the same search arguments as GetItems without LoadDetails, so keep the two
 				// calls in step when the criteria change.
-				var aItems = await SystemContext.Current.FolderManager.GetNamesAsync(storeId, criteria.Path, criteria.InheritedSearch, criteria.GetFolders, criteria.GetFilesFilter, CancellationToken.None);
+				var aItems = await SystemContext.Current.FolderManager.GetNamesAsync(storeId, criteria.Path, criteria.SearchPattern, criteria.SearchOption, CancellationToken.None);
 				return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, aItems);
 			}
 			catch (Exception aException)
