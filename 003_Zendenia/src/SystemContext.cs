@@ -183,6 +183,14 @@ namespace Zendenia
 			get { return _TransactionScopeFactory.Value; }
 			set { _TransactionScopeFactory = new Lazy<ITransactionScopeFactory>(() => value); }
 		}
+		/// <summary>
+		/// Types found by the view finders, and the assemblies loaded from folders.
+		/// </summary>
+		public TypeCache TypeCache
+		{
+			get { return _TypeCache.Value; }
+			set { _TypeCache = new Lazy<TypeCache>(() => value); }
+		}
 		public ExceptionManager UserExceptionManager
 		{
 			get { return _UserExceptionManager.Value; }
@@ -291,6 +299,7 @@ namespace Zendenia
 		private Lazy<ExceptionManager> _SystemExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new SystemExceptionProvider()));
 		private Lazy<StorageManager> _SystemStorageManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage(AppDomain.CurrentDomain.BaseDirectory)));
 		private Lazy<ITransactionScopeFactory> _TransactionScopeFactory;
+		private Lazy<TypeCache> _TypeCache = new Lazy<TypeCache>(() => new TypeCache());
 		private Lazy<ExceptionManager> _UserExceptionManager = new Lazy<ExceptionManager>(() => new ExceptionManager(new UserExceptionProvider()));
 		private Lazy<UserManager> _UserManager;
 		private Lazy<UserResponseStrategyManager> _UserResponseStrategyManager = new Lazy<UserResponseStrategyManager>(() => new UserResponseStrategyManager(new UserResponseStrategy()));

@@ -42,6 +42,9 @@ namespace Zendenia.UI
                 if (_SetupCompleted == value)
                     return;
                 _SetupCompleted = value;
+                // A completed setup starts the application; the status goes out in the same message.
+                if (_SetupCompleted)
+                    _Status = ApplicationStatus.Started;
                 this.OnApplicationEvent();
             }
         }

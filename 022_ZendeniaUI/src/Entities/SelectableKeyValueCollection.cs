@@ -2,6 +2,7 @@ using Zendenia.Business;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 
 namespace Zendenia.UI.Entities
@@ -49,6 +50,21 @@ namespace Zendenia.UI.Entities
 		{
 			var item = new SelectableKeyValue<TKey, TValue>() { IsSelected = isSelected, Key = key, Value = value, DataItem = dataItem };
 			Add(item);
+		}
+
+		/// <summary>Keeps SelectedValues in line with the items.</summary>
+		protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
+		{
+			InitializeSelectedValues();
+			base.OnCollectionChanged(e);
+		}
+
+		/// <summary>Keeps SelectedValues in line when an item is selected or unselected.</summary>
+		protected override void OnChildChanged(ChildChangedEventArgs args)
+		{
+			if (args.PropertyChangedArgs?.PropertyName == "IsSelected")
+				InitializeSelectedValues();
+			base.OnChildChanged(args);
 		}
 
 		/// <summary>

@@ -144,6 +144,19 @@ namespace Zendenia.UI.ViewModels
 		}
 
 		/// <summary>
+		/// Runs the tasks of the initialized item, writes the outcome back to the context and closes
+		/// when CloseWhenFinished or CloseWhenFaulted asks for it.
+		/// </summary>
+		public async Task ExecuteAsync(ProgressDialogContext context)
+		{
+			await this.MonitoredTaskItem.ExecuteAsync(context.ExecuteTasksAsOne);
+			context.Status = this.MonitoredTaskItem.Status;
+			context.Exception = this.MonitoredTaskItem.Exception;
+			if ((context.Status == TaskStatus.RanToCompletion && this.CloseWhenFinished) || (context.Status == TaskStatus.Faulted && this.CloseWhenFaulted))
+				this.OnCloseSelected();
+		}
+
+		/// <summary>
 		/// Dispose before clearing the property, since the setter detaches the handler from the old
 		/// item.
 		/// </summary>
