@@ -43,6 +43,10 @@ namespace Zendenia.UI.Tests
 
 			Assert.Equal(new[] { "Bright red: True", "Green: False", "Blue: True" }, list.Select(o => o.ToString()));
 			Assert.Equal(Color.Blue, list[2].Value);
+			Assert.Equal(new[] { Color.Red, Color.Blue }, list.SelectedValues.ToArray());
+			list[1].IsSelected = true;
+			list.RemoveAt(0);
+			Assert.Equal(new[] { Color.Blue, Color.Green }, list.SelectedValues.ToArray());
 		}
 
 		[Fact]
