@@ -400,7 +400,7 @@ namespace Zendenia.UI.Dialogs
         }
 
         public async Task<MessageContext> ShowYesNoMessageAsync(string title, string message, MessageType messageType,
-                                                                 bool yesIsDefault)
+                                                                 bool yesIsDefault = true)
         {
             var context = MessageContext.NewYesNoMessageContext(title, message, messageType, yesIsDefault);
             return await ShowMessageAsync(context).ConfigureAwait(false);

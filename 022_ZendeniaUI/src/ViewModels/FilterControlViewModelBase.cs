@@ -220,7 +220,7 @@ namespace Zendenia.UI.ViewModels
 				return;
 			try
 			{
-				var context = await SystemContext.Current.DialogManager.ShowYesNoMessageAsync("Ta bort " + this.SelectedItems.Count.ToString() + " företag", "Är du säker?", MessageType.Question, true);
+				var context = await SystemContext.Current.DialogManager.ShowYesNoMessageAsync("Ta bort " + this.SelectedItems.Count.ToString() + " företag", "Är du säker?", MessageType.Question);
 				// A missing dialog result is treated the same as answering no, and nothing is
 				// deleted.
 				if (context == null)
