@@ -9,7 +9,11 @@ using MvvmCross.Platform;
 using MvvmCross.Core.ViewModels;
 using Zendenia;
 using Zendenia.UI;
+using Zendenia.UI.Configuration;
+using Zendenia.UI.Dialogs;
+using Zendenia.UI.Wpf.Dialogs;
 using Zendenia.UI.Wpf.Presenters;
+using Zendenia.UI.Wpf.Views;
 
 namespace Zendenia.UI.Wpf
 {
@@ -103,6 +107,10 @@ namespace Zendenia.UI.Wpf
                 // The handler is attached before RegisterTypes so that failures raised later on
                 // other threads are still written to the log file.
                 AppDomain.CurrentDomain.UnhandledException += AppDomainUnhandledException;
+                // The regions and the WPF dialogs are set before RegisterTypes, so the application
+                // can add the dialogs that this library does not hold, such as the message dialogs.
+                Zendenia.UI.SystemContext.Current.ConfigurationContext = new ConfigurationContext(new ContentControlRegionManager());
+                Zendenia.UI.SystemContext.Current.DialogManager = new DialogManager(new FileDialog(), new FolderDialog(), null, null, null, new ProgressDialogManager(), null);
                 RegisterTypes();
             }
             catch (Exception ex)

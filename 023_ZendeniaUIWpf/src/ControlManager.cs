@@ -170,12 +170,12 @@ namespace Zendenia.UI.Wpf
                     return new BmpBitmapEncoder();
                 case ImageType.Png:
                     return new PngBitmapEncoder();
-                case ImageType.Jpg:
+                case ImageType.Jpeg:
                     // Quality 100 is the highest JPEG quality, giving the largest files.
                     return new JpegBitmapEncoder() { QualityLevel = 100 };
                 case ImageType.Tiff:
                     return new TiffBitmapEncoder();
-                case ImageType.Gif:
+                case ImageType.Wmp:
                     return new WmpBitmapEncoder();
                 default:
                     throw new ArgumentException("Unknown image type");

@@ -123,14 +123,14 @@ namespace Zendenia.UI.Wpf.Controls
 			this.LogOnButton.IsDefault = false;
 			this.SendCodeButton.IsDefault = false;
 			this.SendEmailButton.IsDefault = false;
-			this.ViewType = ViewModels.SecurityControlViewType.LogOff;
+			this.ViewType = ViewModels.SecurityControlViewType.LogOffView;
 		}
 		private void InitializeLogOnView()
 		{
 			this.LogOnButton.IsDefault = true;
 			this.SendCodeButton.IsDefault = false;
 			this.SendEmailButton.IsDefault = false;
-			this.ViewType = ViewModels.SecurityControlViewType.LogOn;
+			this.ViewType = ViewModels.SecurityControlViewType.LogOnView;
 			// Focus is deferred to Input priority so the newly selected tab has been laid out and
 			// its boxes can take keyboard focus.
 			this.Dispatcher.BeginInvoke
@@ -157,7 +157,7 @@ namespace Zendenia.UI.Wpf.Controls
 			this.LogOnButton.IsDefault = false;
 			this.SendCodeButton.IsDefault = true;
 			this.SendEmailButton.IsDefault = false;
-			this.ViewType = ViewModels.SecurityControlViewType.SubmitCode;
+			this.ViewType = ViewModels.SecurityControlViewType.SubmitCodeView;
 			this.Dispatcher.BeginInvoke
 			(
 				System.Windows.Threading.DispatcherPriority.Input,
@@ -173,7 +173,7 @@ namespace Zendenia.UI.Wpf.Controls
 			this.LogOnButton.IsDefault = false;
 			this.SendCodeButton.IsDefault = false;
 			this.SendEmailButton.IsDefault = true;
-			this.ViewType = ViewModels.SecurityControlViewType.ChangePassword;
+			this.ViewType = ViewModels.SecurityControlViewType.ChangePasswordView;
 			this.Dispatcher.BeginInvoke
 			(
 				System.Windows.Threading.DispatcherPriority.Input,
@@ -189,20 +189,20 @@ namespace Zendenia.UI.Wpf.Controls
 			this.LogOnButton.IsDefault = false;
 			this.SendCodeButton.IsDefault = false;
 			this.SendEmailButton.IsDefault = false;
-			this.ViewType = ViewModels.SecurityControlViewType.Confirmation;
+			this.ViewType = ViewModels.SecurityControlViewType.ConfirmationView;
 		}
 		private void InitializeProxyView()
 		{
 			this.LogOnButton.IsDefault = false;
 			this.SendCodeButton.IsDefault = false;
 			this.SendEmailButton.IsDefault = false;
-			this.ViewType = ViewModels.SecurityControlViewType.Proxy;
+			this.ViewType = ViewModels.SecurityControlViewType.ProxyView;
 		}
 		private void InitializeIdentityProviderView()
 		{
 			// Default buttons are left as they are, so the last view's Enter binding stays set
 			// while the provider's own control is shown.
-			this.ViewType = ViewModels.SecurityControlViewType.IdentityProvider;
+			this.ViewType = ViewModels.SecurityControlViewType.IdentityProviderView;
 		}
 
 		private void OnCloseSelected()
@@ -241,7 +241,7 @@ namespace Zendenia.UI.Wpf.Controls
 			// before the view changes.
 			switch (this.ViewType)
 			{
-				case ViewModels.SecurityControlViewType.Proxy:
+				case ViewModels.SecurityControlViewType.ProxyView:
 					this.ViewModel.InitializeProxy();
 					break;
 			}
@@ -251,7 +251,7 @@ namespace Zendenia.UI.Wpf.Controls
 		{
 			switch (this.ViewType)
 			{
-				case ViewModels.SecurityControlViewType.Proxy:
+				case ViewModels.SecurityControlViewType.ProxyView:
 					this.ViewModel.InitializeProxy();
 					break;
 			}

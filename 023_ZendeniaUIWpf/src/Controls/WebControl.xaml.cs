@@ -1,4 +1,3 @@
-using Zendenia.Collections.Specialized;
 using Zendenia.UI.Dialogs;
 using Zendenia.UI.Messaging;
 using Zendenia.UI.ViewModels;
@@ -197,10 +196,10 @@ namespace Zendenia.UI.Wpf.Controls
 		/// </summary>
 		private void WebView_Loaded(object sender, RoutedEventArgs e)
 		{
-			if (SystemContext.Current.DialogManager != null)
+			if (Zendenia.UI.SystemContext.Current.DialogManager != null)
 			{
-				SystemContext.Current.DialogManager.DialogOpening += DialogManager_DialogOpening;
-				SystemContext.Current.DialogManager.DialogClosing += DialogManager_DialogClosing;
+				Zendenia.UI.SystemContext.Current.DialogManager.DialogOpening += DialogManager_DialogOpening;
+				Zendenia.UI.SystemContext.Current.DialogManager.DialogClosing += DialogManager_DialogClosing;
 			}
 			var win = WindowManager.GetWindow(this);
 			// Busy tracking applies only when the window's DataContext is a ControlViewModelBase;
@@ -212,10 +211,10 @@ namespace Zendenia.UI.Wpf.Controls
 
 		private void WebView_Unloaded(object sender, RoutedEventArgs e)
 		{
-			if (SystemContext.Current.DialogManager != null)
+			if (Zendenia.UI.SystemContext.Current.DialogManager != null)
 			{
-				SystemContext.Current.DialogManager.DialogOpening -= DialogManager_DialogOpening;
-				SystemContext.Current.DialogManager.DialogClosing -= DialogManager_DialogClosing;
+				Zendenia.UI.SystemContext.Current.DialogManager.DialogOpening -= DialogManager_DialogOpening;
+				Zendenia.UI.SystemContext.Current.DialogManager.DialogClosing -= DialogManager_DialogClosing;
 			}
 			if (this.ParentControl != null)
 			{

@@ -1,4 +1,3 @@
-using Zendenia.Communication;
 using Zendenia.Logging;
 using Zendenia.Serialization;
 using Zendenia.UI.Dialogs;
@@ -161,8 +160,9 @@ namespace Zendenia.UI.Wpf.Controls
 		{
 			if (this.LogOffContext != null)
 			{
-				var tempHtmlDocument = this.WebView.Document as mshtml.HTMLDocument;
-				if (tempHtmlDocument.body.innerHTML.Contains("you are now logged out", StringComparison.OrdinalIgnoreCase))
+				// The page's HTML document is read through its COM dispatch interface.
+				dynamic tempHtmlDocument = this.WebView.Document;
+				if (((string)tempHtmlDocument.body.innerHTML).IndexOf("you are now logged out", StringComparison.OrdinalIgnoreCase) >= 0)
 					this.OnCloseSelected();
 			}
 		}

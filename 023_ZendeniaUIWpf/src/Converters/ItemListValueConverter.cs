@@ -32,7 +32,7 @@ namespace Zendenia.UI.Wpf.Converters
 				if (item == null)
 					return null;
 				else if (string.IsNullOrWhiteSpace(propertyName) == false)
-					return SystemContext.Current.CodeManager.GetPropertyValue(item, propertyName);
+					return Zendenia.SystemContext.Current.CodeManager.GetPropertyValue(item, propertyName);
 				else
 					return item.Name;
 			}
@@ -44,7 +44,7 @@ namespace Zendenia.UI.Wpf.Converters
 
 				foreach (var linkItem in valueItems)
 				{
-					var value = SystemContext.Current.CodeManager.GetPropertyValue(linkItem, propertyName);
+					var value = Zendenia.SystemContext.Current.CodeManager.GetPropertyValue(linkItem, propertyName);
 
 					if (dictionary.TryGetValue(Zendenia.Serialization.ObjectExtension.ToString(value, string.Empty), out item))
 						linkItems.Add(item.Name);

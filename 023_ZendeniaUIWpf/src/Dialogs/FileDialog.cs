@@ -80,9 +80,9 @@ namespace Zendenia.UI.Wpf.Dialogs
         private static void InitializeFileDialog(Microsoft.Win32.FileDialog dialog, FileDialogContext context)
         {
             dialog.FileName = context.FileName;
-            // FileTypeChoices must format as a "Description|*.ext" filter string; a malformed
+            // Filter must be a "Description|*.ext" filter string; a malformed
             // string makes the Filter setter throw.
-            dialog.Filter = context.FileTypeChoices.ToString();
+            dialog.Filter = context.Filter;
             dialog.DefaultExt = context.DefaultExtension;
             // FilterIndex is 1-based.
             dialog.FilterIndex = context.FilterIndex;
@@ -91,7 +91,7 @@ namespace Zendenia.UI.Wpf.Dialogs
             {
                 switch (context.InitialFolder.Value)
                 {
-                    case Zendenia.IO.FolderType.ExecutablePath:
+                    case Zendenia.IO.FolderType.InstalledLocation:
                         // This is the folder of this library's assembly, not necessarily the
                         // folder of the host executable.
                         dialog.InitialDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
@@ -102,22 +102,22 @@ namespace Zendenia.UI.Wpf.Dialogs
                     case Zendenia.IO.FolderType.RoamingApplicationData:
                         dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                         break;
-                    case Zendenia.IO.FolderType.Temporary:
+                    case Zendenia.IO.FolderType.TemporaryApplicationData:
                         dialog.InitialDirectory = Path.GetTempPath();
                         break;
                     case Zendenia.IO.FolderType.Desktop:
                         dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                         break;
-                    case Zendenia.IO.FolderType.Documents:
+                    case Zendenia.IO.FolderType.MyDocuments:
                         dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                         break;
-                    case Zendenia.IO.FolderType.Music:
+                    case Zendenia.IO.FolderType.MyMusic:
                         dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
                         break;
-                    case Zendenia.IO.FolderType.Pictures:
+                    case Zendenia.IO.FolderType.MyPictures:
                         dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
                         break;
-                    case Zendenia.IO.FolderType.Videos:
+                    case Zendenia.IO.FolderType.MyVideos:
                         dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
                         break;
                     default:
