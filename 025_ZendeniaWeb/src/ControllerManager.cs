@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
@@ -115,6 +117,32 @@ namespace Zendenia.Web
 			}
 			// Null or empty templates give an empty collection, never null.
 			return returnValue;
+		}
+		/// <summary>Gets the response message that reports the specified exception.</summary>
+		/// <param name="controller">The controller.</param>
+		/// <param name="ex">The exception to report.</param>
+		public virtual HttpResponseMessage GetResponseMessage(ApiController controller, Exception ex)
+		{
+			// The answers follow what Zendenia.Net.HttpResponse reads back: 401 becomes an
+			// UnauthorizedException, and the reason phrases BusinessException and
+			// UnauthenticatedException with their serialized context become those exceptions.
+			if (ex is HttpResponseException)
+				return ((HttpResponseException)ex).Response;
+			if (ex is UnauthorizedException)
+				return controller.Request.CreateResponse(HttpStatusCode.Unauthorized, UnauthorizedExceptionContext.CreateContext((UnauthorizedException)ex));
+			HttpResponseMessage response;
+			if (ex is UnauthenticatedException)
+				response = controller.Request.CreateResponse(HttpStatusCode.Forbidden, UnauthenticatedExceptionContext.CreateContext((UnauthenticatedException)ex));
+			else if (ex is BusinessException)
+				response = controller.Request.CreateResponse(HttpStatusCode.BadRequest, BusinessExceptionContext.CreateContext((BusinessException)ex));
+			else if (ex is FileNotFoundException || ex is DirectoryNotFoundException)
+				return controller.Request.CreateErrorResponse(HttpStatusCode.NotFound, ex.Message);
+			else if (ex is ArgumentException || ex is NotSupportedException)
+				return controller.Request.CreateErrorResponse(HttpStatusCode.BadRequest, ex.Message);
+			else
+				return controller.Request.CreateErrorResponse(HttpStatusCode.InternalServerError, ex.Message);
+			response.ReasonPhrase = ex.GetType().Name;
+			return response;
 		}
 		/// <summary>Gets all route templates from the specified route.</summary>
 		/// <param name="route">the route</param>

@@ -1,8 +1,6 @@
 using Zendenia.Business;
 using Zendenia.Caching;
-using Zendenia.Diagnostics;
 using Zendenia.Logging;
-using Zendenia.Monitoring;
 using Zendenia.Net;
 using Zendenia.Reflection;
 using Zendenia.Security;

@@ -47,18 +47,18 @@ namespace Zendenia.Web.IO
 		{
 			var contentInfo = new ContentInfo();
 
-			// A length equal to or above the entity length means the whole file, so no range is
-			// recorded and the response is a plain 200.
-			if (length < entityLength)
+			// A read from byte 0 with a length equal to or above the entity length means the
+			// whole file, so no range is recorded and the response is a plain 200.
+			if (position > 0 || length < entityLength)
 			{
-				// A negative position is clamped to zero; the end is not clamped, so with entity
-				// length 1000, position 900 and length 200 the range is 900-1099.
+				// A negative position is clamped to zero, and the end to the last byte, so with
+				// entity length 1000, position 900 and length 200 the range is 900-999.
 				if (position < 0)
 					position = 0;
 
 				contentInfo.Ranges = new ByteRangeCollection();
 
-				contentInfo.Ranges.Add(position, position + length - 1);
+				contentInfo.Ranges.Add(position, Math.Min(position + length - 1, entityLength - 1));
 			}
 
 			return contentInfo;

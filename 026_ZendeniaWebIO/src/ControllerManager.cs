@@ -12,9 +12,6 @@ using System.Net.Http.Headers;
 using Zendenia.IO;
 using System.IO;
 using Zendenia.Web.IO.Data;
-using Zendenia.IO.Net.Security;
-using Zendenia.IO.Net.ServiceModel;
-using Zendenia.Security.Principal;
 
 namespace Zendenia.Web.IO
 {
@@ -48,9 +45,9 @@ namespace Zendenia.Web.IO
 				var partialStream = new PartialStream(stream, contentInfo.Ranges.First());
 				response.Content = new StreamContent(partialStream, NetSystemContext.Current.DefaultBufferSize);
 
-				// The length passed is the partial stream's, not the file's, so the Content-Range
-				// total comes from partialStream.Length.
-				SetResponseHeaders(response, fileName, contentType, partialStream.Length, contentInfo);
+				// The length passed is the file's, so the Content-Range total is the whole file,
+				// e.g. 500-999/1000; Content-Length is the range length.
+				SetResponseHeaders(response, fileName, contentType, stream.Length, contentInfo);
 			}
 			else
 			{

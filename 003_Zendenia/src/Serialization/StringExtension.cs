@@ -43,6 +43,18 @@ namespace Zendenia.Serialization
 		}
 
 		/// <summary>
+		/// Determines whether a string occurs within this string.
+		/// </summary>
+		/// <param name="value">The string to search in.</param>
+		/// <param name="text">The string to seek.</param>
+		/// <param name="comparison">One of the enumeration values that specifies the rules to use in the comparison.</param>
+		/// <returns>True if the text occurs within the value; otherwise, false.</returns>
+		public static bool Contains(this string value, string text, StringComparison comparison)
+		{
+			return value.IndexOf(text, comparison) >= 0;
+		}
+
+		/// <summary>
 		/// Determines whether two strings are equal.
 		/// </summary>
 		/// <param name="value">The first string to compare.</param>

@@ -33,7 +33,7 @@ namespace Zendenia.Web.Security
 				// every access, so later changes to it are seen.
 				if (this._AuthenticationManager != null)
 					return this._AuthenticationManager;
-				return SystemContext.Current.AuthenticationManager;
+				return Zendenia.SystemContext.Current.AuthenticationManager;
 			}
 			set
 			{
@@ -47,7 +47,7 @@ namespace Zendenia.Web.Security
 			{
 				if (this._ClaimManager != null)
 					return this._ClaimManager;
-				return SystemContext.Current.ClaimManager;
+				return Zendenia.SystemContext.Current.ClaimManager;
 			}
 			set
 			{

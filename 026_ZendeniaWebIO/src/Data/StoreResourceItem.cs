@@ -1,7 +1,6 @@
 namespace Zendenia.Web.IO.Data
 {
     using Zendenia.IO.Data;
-    using Zendenia.IO.Net;
     using Zendenia.Security;
     using Zendenia.Serialization;
 

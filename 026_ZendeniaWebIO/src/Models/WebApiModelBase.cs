@@ -3,6 +3,7 @@ namespace Zendenia.Web.IO.Models
     using Zendenia.Web;
     using Zendenia.Web.IO;
     using Zendenia.Web.IO.Data;
+    using Zendenia.IO.Security;
     using Zendenia.Security;
     using System;
     using System.Collections.Generic;
@@ -40,10 +41,10 @@ namespace Zendenia.Web.IO.Models
             // is checked against the system-wide items.
             switch (resource)
             {
-                case RequestResources.File:
+                case DomainObjects.File:
                     // An action outside this list is answered as RequestAccess without looking
                     // anything up; a blank action falls through to the lookup.
-                    if (!string.IsNullOrWhiteSpace(action) && action != RequestActions.DeleteItems && action != RequestActions.GetItems && action != RequestActions.GetItemsMetadata && action != RequestActions.SaveItems)
+                    if (!string.IsNullOrWhiteSpace(action) && action != Operations.DeleteItems && action != Operations.GetItems && action != Operations.GetItemsMetadata && action != Operations.SaveItems)
                     {
                         return new ResourceItem() { AccessLevel = ResourceItemAccessLevel.RequestAccess };
                     }
@@ -53,10 +54,10 @@ namespace Zendenia.Web.IO.Models
                         // and joined with "<br/>".
                         return ResourceItem.CreateResourceItem(GetResourceItems(this.StoreResourceItems, resource, action), ResourceItemAccessLevel.RequestAccess, "<br/>", true);
                     }
-                case RequestResources.FileSystemEntry:
+                case DomainObjects.FileSystemEntry:
                     // Only GetItemsMetadata is looked up for FileSystemEntry; any other non-blank
                     // action is RequestAccess.
-                    if (!string.IsNullOrWhiteSpace(action) && action != RequestActions.GetItemsMetadata)
+                    if (!string.IsNullOrWhiteSpace(action) && action != Operations.GetItemsMetadata)
                     {
                         return new ResourceItem() { AccessLevel = ResourceItemAccessLevel.RequestAccess };
                     }
@@ -64,10 +65,10 @@ namespace Zendenia.Web.IO.Models
                     {
                         return ResourceItem.CreateResourceItem(GetResourceItems(this.StoreResourceItems, resource, action), ResourceItemAccessLevel.RequestAccess, "<br/>", true);
                     }
-                case RequestResources.Folder:
+                case DomainObjects.Folder:
                     // Folder allows AddItems, DeleteItems, GetItemsMetadata and SaveItems; any
                     // other non-blank action is RequestAccess.
-                    if (!string.IsNullOrWhiteSpace(action) && action != RequestActions.AddItems && action != RequestActions.DeleteItems && action != RequestActions.GetItemsMetadata && action != RequestActions.SaveItems)
+                    if (!string.IsNullOrWhiteSpace(action) && action != Operations.AddItems && action != Operations.DeleteItems && action != Operations.GetItemsMetadata && action != Operations.SaveItems)
                     {
                         return new ResourceItem() { AccessLevel = ResourceItemAccessLevel.RequestAccess };
                     }
@@ -93,7 +94,7 @@ namespace Zendenia.Web.IO.Models
             // One entry per store, in store order; each store's items come from its own
             // authorization manager.
             StoreResourceItems = new List<StoreResourceItem>();
-            foreach (var store in SystemContext.Current.FileSystemContext.Stores)
+            foreach (var store in Zendenia.Web.IO.SystemContext.Current.FileSystemContext.Stores)
             {
                 var storeResourceItem = new StoreResourceItem()
                 {
@@ -177,7 +178,7 @@ namespace Zendenia.Web.IO.Models
             var resourceItems = new ResourceItemCollection();
             // Store-scoped resources gather items from every store, so access in any one store is
             // enough to show them.
-            if (resource == RequestResources.File || resource == RequestResources.FileSystemEntry || resource == RequestResources.Folder)
+            if (resource == DomainObjects.File || resource == DomainObjects.FileSystemEntry || resource == DomainObjects.Folder)
             {
                 foreach (var storeResourceItem in this.StoreResourceItems)
                 {
