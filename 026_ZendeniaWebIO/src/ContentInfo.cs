@@ -40,8 +40,8 @@ namespace Zendenia.Web.IO
 		#region Public Methods
 
 		/// <summary>
-		/// Builds a single range of length bytes from position, or no range when length covers the
-		/// whole entity.
+		/// Builds a single range of length bytes from position, or no range when a read from byte 0
+		/// covers the whole entity.
 		/// </summary>
 		public static ContentInfo Parse(long entityLength, int length, long position)
 		{

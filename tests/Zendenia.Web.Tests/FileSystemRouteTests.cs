@@ -11,10 +11,13 @@ using System.Web.Http.Controllers;
 using Newtonsoft.Json;
 using Xunit;
 using Zendenia.IO;
+using Zendenia.Business;
 using Zendenia.IO.Security;
 using HttpException = Zendenia.Net.HttpException;
 using Zendenia.Net.Tests;
 using Zendenia.Security;
+using Zendenia.Web.IO;
+using Zendenia.Web.IO.Data;
 using Zendenia.Web.Security;
 using FileAccess = Zendenia.IO.FileAccess;
 using FileMode = Zendenia.IO.FileMode;
@@ -75,6 +78,24 @@ namespace Zendenia.Web.Tests
 			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 		}
 
+		/// <summary>
+		/// A host's hooks: a/x.txt may only be read, and flushes are counted.
+		/// </summary>
+		private sealed class ReadOnlyStrategy : IFileManagerStrategy
+		{
+			public int Flushes;
+
+			public Task OnAfterFlushAsync(Store store, OpenFileContext context, CancellationToken cancellationToken) { Flushes++; return Task.FromResult(0); }
+			public Task OnAfterOpenFileAsync(Store store, OpenFileContext context, FileMode mode, FileAccess access, CancellationToken cancellationToken) { return Task.FromResult(0); }
+			public Task OnBeforeFlushAsync(Store store, OpenFileContext context, CancellationToken cancellationToken) { return Task.FromResult(0); }
+			public Task OnBeforeOpenFileAsync(Store store, OpenFileContext context, FileMode mode, FileAccess access, CancellationToken cancellationToken)
+			{
+				if (context.Path == "a/x.txt" && access != FileAccess.Read)
+					throw new BusinessException("a/x.txt is read-only") { Title = "Locked" };
+				return Task.FromResult(0);
+			}
+		}
+
 		private string Disk(string path)
 		{
 			return System.IO.File.ReadAllText(Path.Combine(_Root, path));
@@ -120,17 +141,21 @@ namespace Zendenia.Web.Tests
 		}
 
 		[Fact]
-		public async Task NetStreamReadsFromAPositionAndWritesBuffersIntoTheStore()
+		public async Task NetStreamReadsFromAPositionAndWritesBuffersIntoTheStoreBetweenTheHostsHooks()
 		{
 			var none = CancellationToken.None;
+			var strategy = new ReadOnlyStrategy();
+			Zendenia.Web.IO.SystemContext.Current.FileManager.Strategy = strategy;
 			using (var server = new LocalServer(HandOn))
 			{
 				var fileSystem = new NetFileSystem { BaseAddress = server.Address, StoreId = "s1" };
 				var buffer = new byte[100];
-				using (var stream = await fileSystem.OpenFileAsync("a/x.txt", FileMode.Open, FileAccess.Read, none))
+				using (var stream = await fileSystem.OpenFileAsync("a/x.txt", FileMode.Open, FileAccess.ReadWrite, none))
 				{
 					stream.Position = 3;
 					Assert.Equal(7, await stream.ReadAsync(buffer, 0, buffer.Length, none));
+					var refused = await Assert.ThrowsAsync<BusinessException>(() => stream.WriteAsync(buffer, 0, 1, none));
+					Assert.Equal(("Locked", "a/x.txt is read-only"), (refused.Title, refused.Message));
 				}
 				using (var stream = await fileSystem.OpenFileAsync("n/new.txt", FileMode.Create, FileAccess.Write, none))
 				{
@@ -142,7 +167,7 @@ namespace Zendenia.Web.Tests
 				var length = (await fileSystem.OpenFileAsync("n/new.txt", FileMode.Open, FileAccess.Read, none)).Length;
 
 				Assert.Equal("3456789", System.Text.Encoding.ASCII.GetString(buffer, 0, 7));
-				Assert.Equal(("abcde", 5L), (Disk("n/new.txt"), length));
+				Assert.Equal(("abcde", 5L, 1), (Disk("n/new.txt"), length, strategy.Flushes));
 			}
 		}
 
