@@ -3,13 +3,25 @@ using Xunit;
 using Zendenia.AuthorizationManager.Data;
 using Zendenia.AuthorizationManager.Data.Fields;
 using Zendenia.Business;
+using Zendenia.AuthorizationManager.Net.Services.V1.Model;
 using Zendenia.Data;
+using ActionClaim = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeResourceActionClaim;
+using ItemClaim = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeResourceItemClaim;
+using ResourceAction = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeResourceAction;
+using ResourceActionClaimCollection = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeResourceActionClaimCollection;
+using ResourceActionCollection = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeResourceActionCollection;
+using ResourceItem = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeResourceItem;
+using ResourceItemClaimCollection = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeResourceItemClaimCollection;
+using ResourceItemCollection = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeResourceItemCollection;
+using Scope = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScope;
+using ScopeUser = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeUser;
+using ScopeUserCollection = Zendenia.AuthorizationManager.Net.Services.V1.AuthorizationScopeUserCollection;
 
 namespace Zendenia.AuthorizationManager.Tests
 {
 	public class EntityManagerTests
 	{
-		private readonly EntityFacade Facade = new EntityFacade();
+		private readonly EntityFacade Facade = SystemContext.Current.EntityFacade;
 
 		/// <summary>
 		/// A stored scope (1) with a resource action (10) and its claim (100), a resource item (20)
@@ -17,27 +29,27 @@ namespace Zendenia.AuthorizationManager.Tests
 		/// </summary>
 		private static Scope StoredScope()
 		{
-			return new Scope(DataRowState.Unchanged)
+			return new Scope(false, DataRowState.Unchanged)
 			{
 				AuthorizationScopeId = 1,
 				Name = "Sales",
-				Actions = new ResourceActionList
+				AuthorizationScopeResourceActions = new ResourceActionCollection
 				{
-					new ResourceAction(DataRowState.Unchanged)
+					new ResourceAction(false, DataRowState.Unchanged)
 					{
 						AuthorizationScopeResourceActionId = 10, AuthorizationScopeId = 1, Resources = "Orders", Actions = "Read",
-						Claims = new ActionClaimList { new ActionClaim(DataRowState.Unchanged) { AuthorizationScopeResourceActionClaimId = 100, AuthorizationScopeResourceActionId = 10, ClaimType = "role", Value = "admin" } }
+						AuthorizationScopeResourceActionClaims = new ResourceActionClaimCollection { new ActionClaim(false, DataRowState.Unchanged) { AuthorizationScopeResourceActionClaimId = 100, AuthorizationScopeResourceActionId = 10, ClaimType = "role", Value = "admin" } }
 					}
 				},
-				Items = new ResourceItemList
+				AuthorizationScopeResourceItems = new ResourceItemCollection
 				{
-					new ResourceItem(DataRowState.Unchanged)
+					new ResourceItem(false, DataRowState.Unchanged)
 					{
 						AuthorizationScopeResourceItemId = 20, AuthorizationScopeId = 1, Resource = "Orders", ResourceItemId = "42", AccessLevel = ResourceAccessLevel.Editable,
-						Claims = new ItemClaimList { new ItemClaim(DataRowState.Unchanged) { AuthorizationScopeResourceItemClaimId = 200, AuthorizationScopeResourceItemId = 20, ClaimType = "sub", Value = "alice" } }
+						AuthorizationScopeResourceItemClaims = new ResourceItemClaimCollection { new ItemClaim(false, DataRowState.Unchanged) { AuthorizationScopeResourceItemClaimId = 200, AuthorizationScopeResourceItemId = 20, ClaimType = "sub", Value = "alice" } }
 					}
 				},
-				Users = new ScopeUserList { new ScopeUser(DataRowState.Unchanged) { AuthorizationScopeId = 1, UserId = "alice", UserContext = "north" } }
+				AuthorizationScopeUsers = new ScopeUserCollection { new ScopeUser(false, DataRowState.Unchanged) { AuthorizationScopeId = 1, UserId = "alice", UserContext = "north" } }
 			};
 		}
 
@@ -47,29 +59,29 @@ namespace Zendenia.AuthorizationManager.Tests
 		public void CopyTakesTheWholeScopeAndKeysItsRowsByIdOrByANewKey()
 		{
 			var scope = StoredScope();
-			var added = new ResourceAction(DataRowState.Added) { Resources = "Invoices" };
-			scope.Actions.Add(added);
+			var added = new ResourceAction(false, DataRowState.Added) { Resources = "Invoices" };
+			scope.AuthorizationScopeResourceActions.Add(added);
 			var manager = this.Facade.AuthorizationScopeManager;
 
 			var copy = manager.Copy(scope, CopySettings.FullCopyAll());
 
 			Assert.NotSame(scope, copy);
 			Assert.Equal(("Sales", "1"), (copy.Name, Key(copy)));
-			Assert.Equal(new[] { "10", Key(added) }, copy.Actions.Select(Key));
+			Assert.Equal(new[] { "10", Key(added) }, copy.AuthorizationScopeResourceActions.Select(Key));
 			Assert.StartsWith("New:", Key(added));
-			Assert.Equal(DataRowState.Added, copy.Actions[1].DataRowContext.DataRowState);
-			var claim = copy.Actions[0].Claims.Single();
-			Assert.NotSame(scope.Actions[0].Claims[0], claim);
+			Assert.Equal(DataRowState.Added, copy.AuthorizationScopeResourceActions[1].DataRowContext.DataRowState);
+			var claim = copy.AuthorizationScopeResourceActions[0].AuthorizationScopeResourceActionClaims.Single();
+			Assert.NotSame(scope.AuthorizationScopeResourceActions[0].AuthorizationScopeResourceActionClaims[0], claim);
 			Assert.Equal(("role", "admin", "100"), (claim.ClaimType, claim.Value, Key(claim)));
-			Assert.Equal(("42", "200"), (copy.Items[0].ResourceItemId, Key(copy.Items[0].Claims[0])));
-			Assert.Equal("1|alice", Key(copy.Users[0]));
+			Assert.Equal(("42", "200"), (copy.AuthorizationScopeResourceItems[0].ResourceItemId, Key(copy.AuthorizationScopeResourceItems[0].AuthorizationScopeResourceItemClaims[0])));
+			Assert.Equal("1|alice", Key(copy.AuthorizationScopeUsers[0]));
 			Assert.Equal("1|alice", this.Facade.GenericEntityFacade.AuthorizationScopeUserManager.GetKey(1, "alice"));
 
 			// An item copy leaves the relations out, a copy of the current rows the deleted ones.
 			var item = manager.Copy(scope, CopySettings.ItemCopy());
-			Assert.Equal(("Sales", null), (item.Name, item.Actions));
-			scope.Actions[0].SetDataRowContext(null, DataRowState.Deleted);
-			Assert.Equal(new[] { "Invoices" }, manager.Copy(scope, CopySettings.FullCopyCurrent()).Actions.Select(o => o.Resources));
+			Assert.Equal(("Sales", null), (item.Name, item.AuthorizationScopeResourceActions));
+			scope.AuthorizationScopeResourceActions[0].SetDataRowContext(null, DataRowState.Deleted);
+			Assert.Equal(new[] { "Invoices" }, manager.Copy(scope, CopySettings.FullCopyCurrent()).AuthorizationScopeResourceActions.Select(o => o.Resources));
 		}
 
 		[Fact]
@@ -77,21 +89,21 @@ namespace Zendenia.AuthorizationManager.Tests
 		{
 			var manager = this.Facade.AuthorizationScopeManager;
 			var local = manager.Copy(StoredScope(), CopySettings.FullCopyAll());
-			var kept = local.Actions[0];
+			var kept = local.AuthorizationScopeResourceActions[0];
 			var server = manager.Copy(local, CopySettings.FullCopyAll());
-			server.Actions[0].Actions = "Read,Write";
-			server.Actions[0].Claims[0].Value = "owner";
-			server.Actions.Add(new ResourceAction(DataRowState.Added) { AuthorizationScopeResourceActionId = 11 });
-			server.Items.Clear();
-			server.Items.DeletedItemKeys.Add("20");
+			server.AuthorizationScopeResourceActions[0].Actions = "Read,Write";
+			server.AuthorizationScopeResourceActions[0].AuthorizationScopeResourceActionClaims[0].Value = "owner";
+			server.AuthorizationScopeResourceActions.Add(new ResourceAction(false, DataRowState.Added) { AuthorizationScopeResourceActionId = 11 });
+			server.AuthorizationScopeResourceItems.Clear();
+			server.AuthorizationScopeResourceItems.DeletedItemKeys.Add("20");
 
 			manager.Import(local, server, CopySettings.FullCopyAll());
 
-			Assert.Same(kept, local.Actions[0]);
-			Assert.Equal(("Read,Write", "owner"), (kept.Actions, kept.Claims.Single().Value));
-			Assert.Equal(new long?[] { 10, 11 }, local.Actions.Select(o => o.AuthorizationScopeResourceActionId));
-			Assert.Empty(local.Items);
-			Assert.Equal("alice", local.Users.Single().UserId);
+			Assert.Same(kept, local.AuthorizationScopeResourceActions[0]);
+			Assert.Equal(("Read,Write", "owner"), (kept.Actions, kept.AuthorizationScopeResourceActionClaims.Single().Value));
+			Assert.Equal(new long?[] { 10, 11 }, local.AuthorizationScopeResourceActions.Select(o => o.AuthorizationScopeResourceActionId));
+			Assert.Empty(local.AuthorizationScopeResourceItems);
+			Assert.Equal("alice", local.AuthorizationScopeUsers.Single().UserId);
 		}
 
 		[Fact]
@@ -100,15 +112,15 @@ namespace Zendenia.AuthorizationManager.Tests
 			var scope = StoredScope();
 			scope.Name = "  " + new string('n', 600);
 			scope.DefaultUserContext = null;
-			scope.Items[0].Resource = new string('r', 300);
-			scope.Users[0].UserId = new string('u', 200);
+			scope.AuthorizationScopeResourceItems[0].Resource = new string('r', 300);
+			scope.AuthorizationScopeUsers[0].UserId = new string('u', 200);
 			var manager = this.Facade.AuthorizationScopeManager;
 
 			Assert.Empty(manager.Validate(scope));
-			Assert.Equal((500, string.Empty, 300), (scope.Name.Length, scope.DefaultUserContext, scope.Items[0].Resource.Length));
+			Assert.Equal((500, string.Empty, 300), (scope.Name.Length, scope.DefaultUserContext, scope.AuthorizationScopeResourceItems[0].Resource.Length));
 
 			Assert.Empty(manager.Validate(scope, new ValidationSettings { ValidateProperties = true, ValidateChildren = true }));
-			Assert.Equal((200, 128), (scope.Items[0].Resource.Length, scope.Users[0].UserId.Length));
+			Assert.Equal((200, 128), (scope.AuthorizationScopeResourceItems[0].Resource.Length, scope.AuthorizationScopeUsers[0].UserId.Length));
 		}
 
 		[Fact]
@@ -122,32 +134,32 @@ namespace Zendenia.AuthorizationManager.Tests
 			manager.Initialize(scope, new InitializeSettings(FieldInitializeOption.Reset, FieldCopyOptions.NonPrimaryKeys, RelationFieldInitializeOption.Include, RelationFieldInitializeOption.None, false));
 
 			Assert.Equal((1L, "", AuthorizationScopeAccessLevel.Deny, ResourceItemActionPolicy.MatchResourceId), (scope.AuthorizationScopeId.Value, scope.Name, scope.DefaultResourceActionAccessLevel, scope.ResourceItemPolicyId));
-			Assert.Equal((ResourceAccessLevel.None, ResourceAccessLevel.Disabled), (scope.Actions[0].AccessLevel, scope.Items[0].AccessLevel));
-			Assert.Equal((10L, ""), (scope.Actions[0].AuthorizationScopeResourceActionId.Value, scope.Actions[0].Claims[0].Value));
+			Assert.Equal((ResourceAccessLevel.None, ResourceAccessLevel.Disabled), (scope.AuthorizationScopeResourceActions[0].AccessLevel, scope.AuthorizationScopeResourceItems[0].AccessLevel));
+			Assert.Equal((10L, ""), (scope.AuthorizationScopeResourceActions[0].AuthorizationScopeResourceActionId.Value, scope.AuthorizationScopeResourceActions[0].AuthorizationScopeResourceActionClaims[0].Value));
 			// The scope and the user id are the user's key, so they stay.
-			Assert.Equal((1L, "alice", ""), (scope.Users[0].AuthorizationScopeId, scope.Users[0].UserId, scope.Users[0].UserContext));
+			Assert.Equal((1L, "alice", ""), (scope.AuthorizationScopeUsers[0].AuthorizationScopeId, scope.AuthorizationScopeUsers[0].UserId, scope.AuthorizationScopeUsers[0].UserContext));
 
 			manager.Initialize(scope);
 			Assert.Null(scope.AuthorizationScopeId);
 			manager.Initialize(scope, InitializeSettings.RelationInitialization(RelationFieldInitializeOption.Remove, RelationFieldInitializeOption.None));
-			Assert.Equal((null, null, null), (scope.Actions, scope.Items, scope.Users));
+			Assert.Equal((null, null, null), (scope.AuthorizationScopeResourceActions, scope.AuthorizationScopeResourceItems, scope.AuthorizationScopeUsers));
 		}
 
 		[Fact]
 		public void AKeyCascadesToTheChildrenAndAParentSetsTheKeyThatRefersToIt()
 		{
-			var scope = new Scope(DataRowState.Added)
+			var scope = new Scope(false, DataRowState.Added)
 			{
-				Actions = new ResourceActionList { new ResourceAction(DataRowState.Added) { Claims = new ActionClaimList { new ActionClaim(DataRowState.Added) } } },
-				Users = new ScopeUserList { new ScopeUser(DataRowState.Added) }
+				AuthorizationScopeResourceActions = new ResourceActionCollection { new ResourceAction(false, DataRowState.Added) { AuthorizationScopeResourceActionClaims = new ResourceActionClaimCollection { new ActionClaim(false, DataRowState.Added) } } },
+				AuthorizationScopeUsers = new ScopeUserCollection { new ScopeUser(false, DataRowState.Added) }
 			};
 
 			this.Facade.AuthorizationScopeManager.LoadInstanceField(scope, AuthorizationScopeField.AuthorizationScopeId, 5L, false, false, false);
-			Assert.Equal(0, scope.Actions[0].AuthorizationScopeId);
+			Assert.Equal(0, scope.AuthorizationScopeResourceActions[0].AuthorizationScopeId);
 			this.Facade.AuthorizationScopeManager.LoadInstanceField(scope, AuthorizationScopeField.AuthorizationScopeId, 5L, true, false, false);
-			Assert.Equal((5L, 5L), (scope.Actions[0].AuthorizationScopeId, scope.Users[0].AuthorizationScopeId));
-			this.Facade.AuthorizationScopeResourceActionManager.LoadInstanceField(scope.Actions[0], "authorizationScopeResourceActionId", 9, true, false, false);
-			Assert.Equal(9, scope.Actions[0].Claims[0].AuthorizationScopeResourceActionId);
+			Assert.Equal((5L, 5L), (scope.AuthorizationScopeResourceActions[0].AuthorizationScopeId, scope.AuthorizationScopeUsers[0].AuthorizationScopeId));
+			this.Facade.AuthorizationScopeResourceActionManager.LoadInstanceField(scope.AuthorizationScopeResourceActions[0], "authorizationScopeResourceActionId", 9, true, false, false);
+			Assert.Equal(9, scope.AuthorizationScopeResourceActions[0].AuthorizationScopeResourceActionClaims[0].AuthorizationScopeResourceActionId);
 
 			var action = new ResourceAction();
 			this.Facade.AuthorizationScopeResourceActionManager.LoadInstanceField(action, "AuthorizationScope", new Scope { AuthorizationScopeId = 3 }, true, false, false);
@@ -161,14 +173,14 @@ namespace Zendenia.AuthorizationManager.Tests
 			var manager = this.Facade.AuthorizationScopeManager;
 			Assert.False(manager.DataRowStateIsDirty(scope));
 
-			scope.Actions[0].Claims[0].SetDataRowContext(null, DataRowState.Modified);
-			scope.Items.DeletedItemKeys.Add("21");
+			scope.AuthorizationScopeResourceActions[0].AuthorizationScopeResourceActionClaims[0].SetDataRowContext(null, DataRowState.Modified);
+			scope.AuthorizationScopeResourceItems.DeletedItemKeys.Add("21");
 			Assert.True(manager.DataRowStateIsDirty(scope));
 
 			manager.AcceptChanges(scope);
 			Assert.False(manager.DataRowStateIsDirty(scope));
-			Assert.Empty(scope.Items.DeletedItemKeys);
-			Assert.Equal(DataRowState.Unchanged, scope.Actions[0].Claims[0].DataRowContext.DataRowState);
+			Assert.Empty(scope.AuthorizationScopeResourceItems.DeletedItemKeys);
+			Assert.Equal(DataRowState.Unchanged, scope.AuthorizationScopeResourceActions[0].AuthorizationScopeResourceActionClaims[0].DataRowContext.DataRowState);
 		}
 	}
 }

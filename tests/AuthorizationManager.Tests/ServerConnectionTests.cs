@@ -1,5 +1,6 @@
 using Xunit;
 using Zendenia.AuthorizationManager.Data;
+using Zendenia.AuthorizationManager.Net.Services.V1;
 
 namespace Zendenia.AuthorizationManager.Tests
 {
@@ -8,9 +9,9 @@ namespace Zendenia.AuthorizationManager.Tests
 		[Fact]
 		public void ANewConnectionIsValidOnceItNamesWhatItsTypeNeeds()
 		{
-			var manager = new ConfigEntityFacade().ServerConnectionManager;
+			var manager = SystemContext.Current.ConfigEntityFacade.ServerConnectionManager;
 
-			var local = new Connection();
+			var local = new ServerConnection();
 			manager.InitializeNewValues(local, ConnectionType.Local);
 			Assert.Equal(("** New Server **", true, "localhost"), (local.Name, local.IsEnabled, local.ServerAddress));
 			Assert.False(manager.IsValid(local));
@@ -22,7 +23,7 @@ namespace Zendenia.AuthorizationManager.Tests
 			local.Password = "secret";
 			Assert.Contains(";user id=sa;password=secret;", ConnectionTypeManager.GetServerConnectionString(local));
 
-			var remote = new Connection();
+			var remote = new ServerConnection();
 			manager.InitializeNewValues(remote, ConnectionType.Remote);
 			Assert.False(manager.IsValid(remote));
 			remote.ServerRemoteAddress = "https://authorization.example";
