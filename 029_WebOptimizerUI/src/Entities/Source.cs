@@ -1,8 +1,6 @@
 using Zendenia;
 using Zendenia.Business;
 using Zendenia.Data;
-using Zendenia.Data.Common;
-using Zendenia.Data.Model;
 using WebOptimizer.Data.Model.EntityManagers;
 using UIEntities = WebOptimizer.UI.Entities;
 
@@ -194,11 +192,11 @@ namespace WebOptimizer.UI.Entities
 		#endregion
 
 		#region Public state properties
-        public override bool IsBusy
+        public override bool DataRowIsBusy
         {
             get { return SystemContext.Current.EntityFacade.SourceManager.IsBusy(this); }
         }
-        public override bool IsDirty
+        public override bool DataRowStateIsDirty
         {
             get { return SystemContext.Current.EntityFacade.SourceManager.IsDirty(this); }
         }

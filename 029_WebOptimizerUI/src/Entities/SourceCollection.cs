@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Zendenia.Data;
-using Zendenia.Data.Common;
 using UIEntities = WebOptimizer.UI.Entities;
 
 namespace WebOptimizer.UI.Entities

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Zendenia;
 using Zendenia.Business;
 using Zendenia.Data;
-using Zendenia.Data.Common;
-using Zendenia.Data.Model;
 using WebOptimizer.Data.Model.EntityManagers;
 using UIEntities = WebOptimizer.UI.Entities;
 
@@ -126,11 +124,11 @@ namespace WebOptimizer.UI.Entities
 		#endregion
 
 		#region Public state properties
-        public override bool IsBusy
+        public override bool DataRowIsBusy
         {
             get { return SystemContext.Current.EntityFacade.TaskManager.IsBusy(this); }
         }
-        public override bool IsDirty
+        public override bool DataRowStateIsDirty
         {
             get { return SystemContext.Current.EntityFacade.TaskManager.IsDirty(this); }
         }

@@ -17,6 +17,12 @@ namespace WebOptimizer.UI.ViewModels
 
 	public class SourceCollectionViewModel : WebOptimizer.UI.ViewModels.Core.EntityListViewModelBase<SourceCollection, Source>
 	{
+		#region Properties
+
+		protected override string ViewModelResource { get { return WebOptimizer.Data.Model.DomainObject.Source.ToString(); } }
+
+		#endregion
+
 		#region Methods
 
 		/// <summary>
@@ -26,7 +32,7 @@ namespace WebOptimizer.UI.ViewModels
 		protected override Task<Source> GetNewItemAsync()
 		{
 			var entity = Entities.Model.ResourceManager.Current.CreateSource(null);
-			return Task.FromResult(entity);
+			return System.Threading.Tasks.Task.FromResult(entity);
 		}
 
 		#endregion

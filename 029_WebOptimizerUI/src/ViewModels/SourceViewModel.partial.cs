@@ -10,5 +10,10 @@ namespace WebOptimizer.UI.ViewModels
 
 	public class SourceViewModel : WebOptimizer.UI.ViewModels.Core.EntityViewModelBase<WebOptimizer.UI.Entities.Source>
 	{
+		#region Properties
+
+		protected override string ViewModelResource { get { return WebOptimizer.Data.Model.DomainObject.Source.ToString(); } }
+
+		#endregion
 	}
 }

@@ -21,9 +21,11 @@ namespace WebOptimizer.UI.ViewModels
 
 		#region Overrides
 
+		protected override string ViewModelResource { get { return WebOptimizer.Data.Model.DomainObject.Task.ToString(); } }
+
 		protected override Task<Entities.Task> GetNewItemAsync()
 		{
-			return System.Threading.Tasks.Task.FromResult(Entities.Model.ResourceManager.Current.CreateTask());
+			return System.Threading.Tasks.Task.FromResult(Entities.Model.ResourceManager.Current.CreateTask(null));
 		}
 
 		#endregion
@@ -183,7 +185,7 @@ namespace WebOptimizer.UI.ViewModels
 				}
 				catch(Exception ex)
 				{
-					Zendenia.UI.SystemContext.Current.DialogManager.ShowErrorMessage("Execution Failed", ex);
+					await Zendenia.UI.SystemContext.Current.DialogManager.ShowErrorMessageAsync("Execution Failed", ex);
 				}
 			}
 		}
@@ -214,7 +216,7 @@ namespace WebOptimizer.UI.ViewModels
 				}
 				catch(Exception ex)
 				{
-					Zendenia.UI.SystemContext.Current.DialogManager.ShowErrorMessage("Execution Failed", ex);
+					await Zendenia.UI.SystemContext.Current.DialogManager.ShowErrorMessageAsync("Execution Failed", ex);
 				}
 			}
 		}
@@ -229,7 +231,7 @@ namespace WebOptimizer.UI.ViewModels
 
 		public async Task LoadAsync()
 		{
-			var fileNames = Zendenia.UI.SystemContext.Current.DialogManager.OpenFiles();
+			var fileNames = await Zendenia.UI.SystemContext.Current.DialogManager.OpenFilesAsync(new Zendenia.UI.Dialogs.OpenFileDialogContext());
 			// The load goes ahead only when exactly one existing file is chosen; cancelling,
 			// choosing several files or choosing a missing path leaves the current list unchanged.
 			if (fileNames != null && fileNames.Length == 1 && await Zendenia.SystemContext.Current.FileSystemManager.FileExistsAsync(fileNames[0]))
@@ -285,7 +287,7 @@ namespace WebOptimizer.UI.ViewModels
 				await Zendenia.SystemContext.Current.FileSystemManager.WriteAllTextAsync(WebOptimizer.SystemContext.Current.ConfigurationContext.ConfigurationSettings.DataFilePath, serializedData);
 			else
 			{
-				var fileName = Zendenia.UI.SystemContext.Current.DialogManager.SaveFile();
+				var fileName = await Zendenia.UI.SystemContext.Current.DialogManager.SaveFileAsync();
 				if (!string.IsNullOrWhiteSpace(fileName))
 					await Zendenia.SystemContext.Current.FileSystemManager.WriteAllTextAsync(fileName, serializedData);
 			}

@@ -18,5 +18,11 @@ namespace WebOptimizer.UI.ViewModels
 		}
 
 		#endregion
+
+		#region Properties
+
+		protected override string ViewModelResource { get { return WebOptimizer.Data.Model.DomainObject.Task.ToString(); } }
+
+		#endregion
 	}
 }

@@ -1,4 +1,3 @@
-using Zendenia.Data.Model;
 using WebOptimizer.Data.Model.EntityManagers;
 
 namespace WebOptimizer.UI.Entities.Model
@@ -15,7 +14,7 @@ namespace WebOptimizer.UI.Entities.Model
 		/// <summary>
 		/// Initializes a new instance of the <see cref="EntityFacade"/> class.
 		/// </summary>
-		public EntityFacade() : base(ResourceManager.Current)
+		public EntityFacade() : base(WebOptimizer.UI.Entities.Model.ResourceManager.Current)
 		{
 		}
         #endregion
