@@ -1,0 +1,5 @@
+// Application start
+function start(name) {
+    var greeting = "Hello, " + name;
+    return greeting;
+}
