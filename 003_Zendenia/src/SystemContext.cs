@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using Zendenia.Configuration;
 using Zendenia.Data;
 using Zendenia.ExceptionHandling;
 using Zendenia.Globalization;
@@ -62,6 +63,14 @@ namespace Zendenia
 		{
 			get { return _CodeManager.Value; }
 			set { _CodeManager = new Lazy<CodeManager>(() => value); }
+		}
+		/// <summary>
+		/// The application settings of the program's config file.
+		/// </summary>
+		public ConfigurationContext ConfigurationContext
+		{
+			get { return _ConfigurationContext.Value; }
+			set { _ConfigurationContext = new Lazy<ConfigurationContext>(() => value); }
 		}
 		public CultureManager CultureManager
 		{
@@ -274,6 +283,7 @@ namespace Zendenia
 		private Lazy<AuthorizationManager> _AuthorizationManager = new Lazy<AuthorizationManager>(() => new AuthorizationManager(new PublicAuthorizationProvider()));
 		private Lazy<ClaimManager> _ClaimManager = new Lazy<ClaimManager>(() => new ClaimManager(ClassManager.CreateInstance<IClaimsPrincipalManager>(new[] { "Zendenia.Security.ClaimsPrincipalManager, Zendenia.Security" })));
 		private Lazy<CodeManager> _CodeManager = new Lazy<CodeManager>(() => new CodeManager(null));
+		private Lazy<ConfigurationContext> _ConfigurationContext = new Lazy<ConfigurationContext>(() => new ConfigurationContext());
 		private Lazy<CultureManager> _CultureManager = new Lazy<CultureManager>(() => new CultureManager(null));
 		private Lazy<ExceptionManager> _ExceptionManager;
 		private Lazy<StorageManager> _FileSystemManager = new Lazy<StorageManager>(() => new StorageManager(new FileSystemStorage()));

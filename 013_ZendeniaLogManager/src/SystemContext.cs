@@ -223,13 +223,13 @@ namespace Zendenia.LogManager
 		{
 			IDataPortalFactory value;
 
-			if (ServiceManager.Current != null)
+			if (ServiceLocator.Current != null)
 			{
 				// A registration named "local" wins over an unnamed one. Without either, the
 				// built-in local factory is used.
-				if (ServiceManager.Current.TryResolve<IDataPortalFactory>(out value, "local"))
+				if (ServiceLocator.Current.TryResolve<IDataPortalFactory>(out value, "local"))
 					return value;
-				if (ServiceManager.Current.TryResolve<IDataPortalFactory>(out value))
+				if (ServiceLocator.Current.TryResolve<IDataPortalFactory>(out value))
 					return value;
 			}
 
@@ -239,11 +239,11 @@ namespace Zendenia.LogManager
 		{
 			IDataPortalFactory value;
 
-			if (ServiceManager.Current != null)
+			if (ServiceLocator.Current != null)
 			{
 				// Lookup order is the "remote" registration, then the remote factory type loaded
 				// by name, then any unnamed registration, and finally the local factory.
-				if (ServiceManager.Current.TryResolve<IDataPortalFactory>(out value, "remote"))
+				if (ServiceLocator.Current.TryResolve<IDataPortalFactory>(out value, "remote"))
 					return value;
 			}
 
@@ -251,9 +251,9 @@ namespace Zendenia.LogManager
 			if (type != null)
 				return Activator.CreateInstance(type) as IDataPortalFactory;
 
-			if (ServiceManager.Current != null)
+			if (ServiceLocator.Current != null)
 			{
-				if (ServiceManager.Current.TryResolve<IDataPortalFactory>(out value))
+				if (ServiceLocator.Current.TryResolve<IDataPortalFactory>(out value))
 					return value;
 			}
 

@@ -46,7 +46,7 @@ namespace Zendenia.LogManager.EL
 						LogScopeId = this.LogScopeId.Value,
 						Message = logEntry.Message,
 						Title = logEntry.Title,
-						UserId = SystemContext.Current.PrincipalManager.SourceId + ": " + SystemContext.Current.PrincipalManager.SourceUserId
+						UserId = Zendenia.SystemContext.Current.PrincipalManager.FindCurrentPrincipalClientId() + ": " + Zendenia.SystemContext.Current.PrincipalManager.FindCurrentPrincipalSubjectId()
 					};
 					if (logEntry.Categories != null)
 					{
@@ -85,7 +85,7 @@ namespace Zendenia.LogManager.EL
 				LogScopeId = this.LogScopeId.Value,
 				Message = message,
 				Title = "",
-				UserId = SystemContext.Current.PrincipalManager.SourceId + ": " + SystemContext.Current.PrincipalManager.SourceUserId
+				UserId = Zendenia.SystemContext.Current.PrincipalManager.FindCurrentPrincipalClientId() + ": " + Zendenia.SystemContext.Current.PrincipalManager.FindCurrentPrincipalSubjectId()
 			};
 			result = result.SaveItemAsync().Result;
 		}

@@ -28,9 +28,9 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 
 			if (value == null) return;
 
-			if (value.IsDeleted)
-				value.SetDataRowContext(null, DataRowState.Detached);
-			else if (value.IsDirty)
+			if (value.DataRowStateIsDeleted)
+				value.SetDataRowContext(null, DataRowState.Deleted);
+			else if (value.DataRowStateIsDirty)
 			{
 
 				value.SetDataRowContext(null, DataRowState.Unchanged);
@@ -46,10 +46,10 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null) return;
 
-			IListContextProvider<ILogContext> o;
-			o = value as IListContextProvider<ILogContext>;
+			IListContextProvider o;
+			o = value as IListContextProvider;
 			if (o != null)
-				this.EntityFacadeManager.ResourceManager.Clear(o.DeletedItems);
+				o.DeletedItemKeys.Clear();
 
 			foreach (ILogContext x in value)
 				AcceptChanges(x);
@@ -93,7 +93,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var o = item as IOnPropertyChanged;
 						if (o != null)
-							o.OnPropertyChanged("Category", updateState);
+							o.OnPropertyChanged("Category", raisePropertyChanged, updateState);
 					}
 					break;
 				case "CONTENT":
@@ -104,7 +104,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var o = item as IOnPropertyChanged;
 						if (o != null)
-							o.OnPropertyChanged("Content", updateState);
+							o.OnPropertyChanged("Content", raisePropertyChanged, updateState);
 					}
 					break;
 				case "EVENTTYPEID":
@@ -114,7 +114,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var o = item as IOnPropertyChanged;
 						if (o != null)
-							o.OnPropertyChanged("EventTypeId", updateState);
+							o.OnPropertyChanged("EventTypeId", raisePropertyChanged, updateState);
 					}
 					break;
 				case "LOGCONTEXTID":
@@ -125,7 +125,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var o = item as IOnPropertyChanged;
 						if (o != null)
-							o.OnPropertyChanged("LogContextId", updateState);
+							o.OnPropertyChanged("LogContextId", raisePropertyChanged, updateState);
 					}
 					break;
 			}
@@ -194,15 +194,15 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (item == null) return null;
 
-			if (item.IsNew)
+			if (item.DataRowStateIsNew)
 			{
-				if (String.IsNullOrWhiteSpace(item.DataRowKey))
-					item.DataRowKey = "New:" + Guid.NewGuid().ToString();
-				return item.DataRowKey;
+				if (String.IsNullOrWhiteSpace(item.DataRowContextKey))
+					item.DataRowContextKey = "New:" + Guid.NewGuid().ToString();
+				return item.DataRowContextKey;
 			}
 			else
 			{
-				item.DataRowKey = null;
+				item.DataRowContextKey = null;
 				return item.LogContextId.ToString();
 			}
 		}
@@ -242,11 +242,11 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			if (source == null) return;
 			if (copySettings == null) copySettings = new CopySettings();
 
-			if ((copySettings.FieldOption & FieldOption.Key) == FieldOption.Key)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.PrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.LogContextId = source.LogContextId;
 			}
-			if ((copySettings.FieldOption & FieldOption.Standard) == FieldOption.Standard)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.NonPrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.Category = source.Category;
 				destination.Content = source.Content;
@@ -257,21 +257,17 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			{
 				case MergeOption.None:
 					break;
-				case MergeOption.Reset:
-					break;
 			}
 
 			switch (copySettings.ParentOption)
 			{
 				case MergeOption.None:
 					break;
-				case MergeOption.Reset:
-					break;
 			}
 
 			if (copySettings.IncludeDataRowContext)
 			{
-				if (source.IsNew)
+				if (source.DataRowStateIsNew)
 					this.GetKey(source);
 				destination.SetDataRowContext(source, copySettings.DataRowState);
 			}
@@ -329,7 +325,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			else if (copySettings.MergeOption == MergeOption.None)
 				return;
 
-			using (var eventManager = new Business.BusinessCollectionEventManager(destination as IBusinessCollectionEventProvider))
+			using (var eventManager = new Zendenia.Business.BusinessCollectionSettingsManager(destination as Zendenia.Business.IBusinessCollectionSettingsProvider))
 			{
 				switch (copySettings.MergeOption)
 				{
@@ -350,60 +346,6 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 							}
 						}
 						break;
-					case MergeOption.Refresh:
-						{
-							var items_ = destination.ToDictionary(new Func<ILogContext, string>(this.GetKey), true);
-							ILogContext other, newItem;
-							string key;
-							foreach (var item in source)
-							{
-								other = item;
-								key = this.GetKey(other);
-								if (items_.ContainsKey(key))
-								{
-									var item_ = items_[key];
-									this.Import((TEntity)item_, other, copySettings, parent);
-								}
-								else
-								{
-									newItem = this.Copy(other, copySettings, parent);
-									if (newItem != null)
-									{
-										if (copySettings.IncludeDataRowContext)
-											newItem.DataRowKey = this.GetKey(other);
-										this.EntityFacadeManager.ResourceManager.Add(destination, newItem);
-									}
-								}
-							}
-						}
-						break;
-					case MergeOption.DeleteMissing:
-						{
-							var items_ = source.ToDictionary(new Func<ILogContext, string>(this.GetKey), true);
-							var toBeRemoved = new List<ILogContext>();
-							ILogContext getKey;
-							string key;
-							foreach (var item in destination)
-							{
-								getKey = item;
-								if (!DataRowContextManager.IsValid(getKey, copySettings.RowFilter)) continue;
-								key = this.GetKey(getKey);
-								if (items_.ContainsKey(key))
-								{
-									var item_ = items_[key];
-									this.Import((TEntity)getKey, item_, copySettings, parent);
-								}
-								else
-								{
-									toBeRemoved.Add(getKey);
-								}
-							}
-							foreach (var item in toBeRemoved)
-								this.EntityFacadeManager.ResourceManager.Remove(destination, item);
-						}
-						break;
-					case MergeOption.Reset:
-						break;
 					default:
 						{
 							ILogContext other, newItems_;
@@ -414,28 +356,22 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 								if (newItems_ != null)
 								{
 									if (copySettings.IncludeDataRowContext)
-										newItems_.DataRowKey = this.GetKey(other);
+										newItems_.DataRowContextKey = this.GetKey(other);
 									this.EntityFacadeManager.ResourceManager.Add(destination, newItems_);
 								}
 							}
 
-							if ((copySettings.RowFilter & DataRowStates.Deleted) == DataRowStates.Deleted)
+							if ((copySettings.RowFilter & DataRowFilters.Deleted) == DataRowFilters.Deleted)
 							{
-								IListContextProvider<ILogContext> deletedItemsSource;
-								deletedItemsSource = source as IListContextProvider<ILogContext>;
+								IListContextProvider deletedItemsSource;
+								deletedItemsSource = source as IListContextProvider;
 								if (deletedItemsSource != null)
 								{
-									IListContextProvider<ILogContext> deletedItems;
-									deletedItems = destination as IListContextProvider<ILogContext>;
-									foreach (var item in deletedItemsSource.DeletedItems)
-									{
-										other = item;
-										newItems_ = this.Copy(other, copySettings, parent);
-										if (deletedItems != null)
-											this.EntityFacadeManager.ResourceManager.Add(deletedItems.DeletedItems, newItems_);
-										else
-											this.EntityFacadeManager.ResourceManager.Add(destination, newItems_);
-									}
+									IListContextProvider deletedItems;
+									deletedItems = destination as IListContextProvider;
+									if (deletedItems != null)
+										foreach (var key in deletedItemsSource.DeletedItemKeys)
+											deletedItems.DeletedItemKeys.Add(key);
 								}
 							}
 						}
@@ -479,16 +415,6 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				if (this.IsBusy(x)) return true;
 			}
 
-			IListContextProvider<ILogContext> listManager;
-			listManager = value as IListContextProvider<ILogContext>;
-			if (listManager != null && listManager.DeletedItems != null)
-			{
-				foreach (ILogContext x in listManager.DeletedItems)
-				{
-					if (this.IsBusy(x)) return true;
-				}
-			}
-
 			return false;
 		}
 
@@ -500,7 +426,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null) return false;
 
-			if (value.IsSelfDirty)
+			if (value.DataRowStateIsSelfDirty)
 				return true;
 			return false;
 		}
@@ -513,9 +439,9 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null) return false;
 
-			IListContextProvider<ILogContext> listManager;
-			listManager = value as IListContextProvider<ILogContext>;
-			if (listManager != null && listManager.DeletedItems.Any())
+			IListContextProvider listManager;
+			listManager = value as IListContextProvider;
+			if (listManager != null && listManager.DeletedItemKeys.Any())
 				return true;
 
 			foreach (ILogContext x in value)

@@ -2,10 +2,12 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 {
 	#region Imports
 
+	using Zendenia.Business;
 	using Zendenia.Collections;
 	using Zendenia.Data;
 	using Zendenia.LogManager.Data.ConfigModel;
 	using Zendenia.LogManager.Data.Fields;
+	using Zendenia.Security;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
@@ -68,7 +70,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					if (!String.IsNullOrWhiteSpace(value.AuthorizationServer))
 					{
 						var client = Zendenia.SystemContext.Current.AuthenticationManager.GetAuthenticationClient(value.AuthorizationServer);
-						var response = await client.RequestResourceOwnerPasswordAsync(value.Name, value.Password).ConfigureAwait(false);
+						var response = await client.RequestResourceOwnerPasswordAsync(value.UserId, value.Password).ConfigureAwait(false);
 						if (response.IsHttpError)
 							throw new Zendenia.Net.HttpException(response.HttpErrorReason, response.HttpErrorStatusCode);
 						if (response.IsError)
@@ -84,11 +86,11 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null)
 				return;
-			if (value.IsDeleted)
+			if (value.DataRowStateIsDeleted)
 				value.SetDataRowContext(null, DataRowState.Deleted);
 			else
 			{
-				if (!value.IsDirty)
+				if (!value.DataRowStateIsDirty)
 					return;
 				value.SetDataRowContext(null, DataRowState.Unchanged);
 				if (value.UserConfiguration != null)
@@ -99,8 +101,8 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null)
 				return;
-			if (value is IListContextProvider<IServerConnection>)
-				EntityFacadeManager.ResourceManager.Clear(((IListContextProvider<IServerConnection>)value).DeletedItems);
+			if (value is IListContextProvider)
+				((IListContextProvider)value).DeletedItemKeys.Clear();
 			foreach (var item in value)
 				this.AcceptChanges(item);
 		}
@@ -132,7 +134,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("AccessToken", updateState);
+							entity.OnPropertyChanged("AccessToken", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -146,7 +148,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("AuthorizationServer", updateState);
+							entity.OnPropertyChanged("AuthorizationServer", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -161,7 +163,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("ConnectionTypeId", updateState);
+							entity.OnPropertyChanged("ConnectionTypeId", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -175,7 +177,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("DataSource", updateState);
+							entity.OnPropertyChanged("DataSource", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -190,7 +192,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("IsEnabled", updateState);
+							entity.OnPropertyChanged("IsEnabled", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -205,7 +207,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("IsLoaded", updateState);
+							entity.OnPropertyChanged("IsLoaded", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -219,7 +221,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("Name", updateState);
+							entity.OnPropertyChanged("Name", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -233,7 +235,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("Password", updateState);
+							entity.OnPropertyChanged("Password", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -247,7 +249,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("Provider", updateState);
+							entity.OnPropertyChanged("Provider", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -261,7 +263,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("ServerAddress", updateState);
+							entity.OnPropertyChanged("ServerAddress", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -275,7 +277,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("ServerConnectionId", updateState);
+							entity.OnPropertyChanged("ServerConnectionId", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -289,7 +291,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("TokenType", updateState);
+							entity.OnPropertyChanged("TokenType", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -305,7 +307,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("UserConfigurationId", updateState);
+							entity.OnPropertyChanged("UserConfigurationId", raisePropertyChanged, updateState);
 					}
 					if (cascade)
 					{
@@ -327,7 +329,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("UserId", updateState);
+							entity.OnPropertyChanged("UserId", raisePropertyChanged, updateState);
 					}
 
 					#endregion
@@ -340,7 +342,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					{
 						var entity = item as Zendenia.Business.IOnPropertyChanged;
 						if (entity != null)
-							entity.OnPropertyChanged("UserConfiguration", updateState);
+							entity.OnPropertyChanged("UserConfiguration", raisePropertyChanged, updateState);
 					}
 					if (cascade)
 					{
@@ -370,7 +372,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				copySettings = new CopySettings();
 			if (!DataRowContextManager.IsValid(value, copySettings.RowFilter))
 				return default(TEntity);
-			var result = (TEntity)EntityFacadeManager.ResourceManager.CreateServerConnection();
+			var result = (TEntity)EntityFacadeManager.ResourceManager.CreateServerConnection(null);
 			if (result == null)
 				return default(TEntity);
 			Import(result, value, copySettings, parent);
@@ -396,14 +398,14 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (item != null)
 			{
-				if (!item.IsNew)
+				if (!item.DataRowStateIsNew)
 				{
-					item.DataRowKey = null;
+					item.DataRowContextKey = null;
 					return item.ServerConnectionId.ToString();
 				}
-				if (String.IsNullOrWhiteSpace(item.DataRowKey))
-					item.DataRowKey = "New:" + Guid.NewGuid().ToString();
-				return item.DataRowKey;
+				if (String.IsNullOrWhiteSpace(item.DataRowContextKey))
+					item.DataRowContextKey = "New:" + Guid.NewGuid().ToString();
+				return item.DataRowContextKey;
 			}
 			return null;
 		}
@@ -428,11 +430,11 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				return;
 			if (copySettings == null)
 				copySettings = new CopySettings();
-			if ((copySettings.FieldOption & CopyFieldOption.PrimaryKeyFields) == CopyFieldOption.PrimaryKeyFields)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.PrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.ServerConnectionId = source.ServerConnectionId;
 			}
-			if ((copySettings.FieldOption & CopyFieldOption.DataFields) == CopyFieldOption.DataFields)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.NonPrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.AccessToken = source.AccessToken;
 				destination.AuthorizationServer = source.AuthorizationServer;
@@ -450,16 +452,12 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			}
 			switch (copySettings.ChildrenOption)
 			{
-				case MergeOption.Disabled:
-					break;
-				case MergeOption.Ignore:
+				case MergeOption.None:
 					break;
 			}
 			switch (copySettings.ParentOption)
 			{
-				case MergeOption.Disabled:
-					break;
-				case MergeOption.Ignore:
+				case MergeOption.None:
 					break;
 				default:
 					if (destination.UserConfiguration != null)
@@ -470,7 +468,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			}
 			if (copySettings.IncludeDataRowContext)
 			{
-				if (source.IsNew)
+				if (source.DataRowStateIsNew)
 					GetKey(source);
 				destination.SetDataRowContext(source, copySettings.DataRowState);
 			}
@@ -508,10 +506,10 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				copySettings = new CopySettings();
 			else
 			{
-				if (copySettings.MergeOption == MergeOption.Disabled)
+				if (copySettings.MergeOption == MergeOption.None)
 					return;
 			}
-			using (var eventManager = new Zendenia.Business.BusinessCollectionEventManager(destination as Zendenia.Business.IBusinessCollectionEventProvider, Zendenia.Business.BusinessCollectionEvents.None))
+			using (var eventManager = new Zendenia.Business.BusinessCollectionSettingsManager(destination as Zendenia.Business.IBusinessCollectionSettingsProvider, Zendenia.Business.BusinessCollectionEvents.None))
 			{
 				switch (copySettings.MergeOption)
 				{
@@ -529,54 +527,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 							}
 						}
 						break;
-					case MergeOption.OverwriteChanges:
-						{
-							var dictionary = destination.ToDictionary(GetKey, true);
-							foreach (var item in source)
-							{
-								var key = GetKey(item);
-								if (dictionary.ContainsKey(key))
-								{
-									var existingItem = dictionary[key];
-									this.Import((TEntity)existingItem, item, copySettings, parent);
-								}
-								else
-								{
-									var newItem = (IServerConnection)Copy(item, copySettings, parent);
-									if (newItem != null)
-									{
-										if (copySettings.IncludeDataRowContext)
-											newItem.DataRowKey = GetKey(item);
-										EntityFacadeManager.ResourceManager.Add(destination, newItem);
-									}
-								}
-							}
-						}
-						break;
-					case MergeOption.PreserveChanges:
-						{
-							var dictionary = source.ToDictionary(GetKey, true);
-							var itemsToRemove = new List<IServerConnection>();
-							foreach (var item in destination)
-							{
-								if (!Zendenia.Data.DataRowContextManager.IsValid(item, copySettings.RowFilter))
-									continue;
-								var key = GetKey(item);
-								if (dictionary.ContainsKey(key))
-								{
-									var existingItem = dictionary[key];
-									this.Import((TEntity)item, existingItem, copySettings, parent);
-								}
-								else
-								{
-									itemsToRemove.Add(item);
-								}
-							}
-							foreach (var item in itemsToRemove)
-								EntityFacadeManager.ResourceManager.Remove(destination, item);
-						}
-						break;
-					case MergeOption.Ignore:
+					case MergeOption.None:
 						break;
 					default:
 						{
@@ -586,23 +537,18 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 								if (newItem != null)
 								{
 									if (copySettings.IncludeDataRowContext)
-										newItem.DataRowKey = GetKey(item);
+										newItem.DataRowContextKey = GetKey(item);
 									EntityFacadeManager.ResourceManager.Add(destination, newItem);
 								}
 							}
-							if ((copySettings.RowFilter & DataRowContextFilter.Deleted) == DataRowContextFilter.Deleted)
+							if ((copySettings.RowFilter & DataRowFilters.Deleted) == DataRowFilters.Deleted)
 							{
-								if (source is IListContextProvider<IServerConnection>)
+								if (source is IListContextProvider)
 								{
-									var destinationDeletedItem = destination as IListContextProvider<IServerConnection>;
-									foreach (var item in ((IListContextProvider<IServerConnection>)source).DeletedItems)
-									{
-										var newItem = (IServerConnection)Copy(item, copySettings, parent);
-										if (destinationDeletedItem != null)
-											EntityFacadeManager.ResourceManager.Add(destinationDeletedItem.DeletedItems, newItem);
-										else
-											EntityFacadeManager.ResourceManager.Add(destination, newItem);
-									}
+									var destinationDeletedItem = destination as IListContextProvider;
+									if (destinationDeletedItem != null)
+										foreach (var key in ((IListContextProvider)source).DeletedItemKeys)
+											destinationDeletedItem.DeletedItemKeys.Add(key);
 								}
 							}
 						}
@@ -638,18 +584,6 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				if (this.IsBusy(item))
 					return true;
 			}
-			if (value is IListContextProvider<IServerConnection>)
-			{
-				var contextProvider = (IListContextProvider<IServerConnection>)value;
-				if (contextProvider.DeletedItems != null)
-				{
-					foreach (var item in contextProvider.DeletedItems)
-					{
-						if (this.IsBusy(item))
-							return true;
-					}
-				}
-			}
 			return false;
 		}
 
@@ -657,7 +591,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null)
 				return false;
-			if (value.IsSelfDirty)
+			if (value.DataRowStateIsSelfDirty)
 				return true;
 			if (value.UserConfiguration != null && EntityFacadeManager.GenericEntityFacade.UserConfigurationManager.IsDirty(value.UserConfiguration))
 				return true;
@@ -667,9 +601,9 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null)
 				return false;
-			if (value is IListContextProvider<IServerConnection>)
+			if (value is IListContextProvider)
 			{
-				if (((IListContextProvider<IServerConnection>)value).DeletedItems.Any())
+				if (((IListContextProvider)value).DeletedItemKeys.Any())
 					return true;
 			}
 			foreach (var item in value)

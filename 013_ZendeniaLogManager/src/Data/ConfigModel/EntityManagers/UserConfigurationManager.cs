@@ -26,9 +26,9 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null)
 				return;
-			if (value.IsDeleted)
-				value.SetDataRowContext(null, DataRowState.Detached);
-			else if (value.IsDirty)
+			if (value.DataRowStateIsDeleted)
+				value.SetDataRowContext(null, DataRowState.Deleted);
+			else if (value.DataRowStateIsDirty)
 			{
 				value.SetDataRowContext(null, DataRowState.Unchanged);
 				if (value.ServerConnections != null)
@@ -44,8 +44,8 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null)
 				return;
-			if (value is Zendenia.Data.IListContextProvider<IUserConfiguration> listContextProvider)
-				EntityFacadeManager.ResourceManager.Clear(listContextProvider.DeletedItems);
+			if (value is Zendenia.Data.IListContextProvider listContextProvider)
+				listContextProvider.DeletedItemKeys.Clear();
 			foreach (var item in value)
 				this.AcceptChanges(item);
 		}
@@ -101,27 +101,27 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 					value = ValidationManager.GetValidString(value, false);
 					item.Name = (string)value;
 					if (raisePropertyChanged)
-						(item as IOnPropertyChanged)?.OnPropertyChanged("Name", updateState);
+						(item as IOnPropertyChanged)?.OnPropertyChanged("Name", raisePropertyChanged, updateState);
 					break;
 				case "SHOWNEWSATSTARTUP":
 					if (value == null)
 						return;
 					item.ShowNewsAtStartup = (bool)value;
 					if (raisePropertyChanged)
-						(item as IOnPropertyChanged)?.OnPropertyChanged("ShowNewsAtStartup", updateState);
+						(item as IOnPropertyChanged)?.OnPropertyChanged("ShowNewsAtStartup", raisePropertyChanged, updateState);
 					break;
 				case "STARTPAGEID":
 					if (value == null)
 						return;
 					item.StartPageId = (PageType)value;
 					if (raisePropertyChanged)
-						(item as IOnPropertyChanged)?.OnPropertyChanged("StartPageId", updateState);
+						(item as IOnPropertyChanged)?.OnPropertyChanged("StartPageId", raisePropertyChanged, updateState);
 					break;
 				case "USERCONFIGURATIONID":
 					value = ValidationManager.GetValidInt32(value, null);
 					item.UserConfigurationId = (int?)value;
 					if (raisePropertyChanged)
-						(item as IOnPropertyChanged)?.OnPropertyChanged("UserConfigurationId", updateState);
+						(item as IOnPropertyChanged)?.OnPropertyChanged("UserConfigurationId", raisePropertyChanged, updateState);
 					if (cascade)
 					{
 						if (item.ServerConnections != null)
@@ -133,7 +133,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				case "SERVERCONNECTIONS":
 					item.ServerConnections = value as IEnumerable<IServerConnection>;
 					if (raisePropertyChanged)
-						(item as IOnPropertyChanged)?.OnPropertyChanged("ServerConnections", updateState);
+						(item as IOnPropertyChanged)?.OnPropertyChanged("ServerConnections", raisePropertyChanged, updateState);
 					if (cascade)
 					{
 						if (item.ServerConnections != null)
@@ -169,7 +169,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				copySettings = new CopySettings();
 			if (!DataRowContextManager.IsValid(value, copySettings.RowFilter))
 				return default(TEntity);
-			var result = (TEntity)EntityFacadeManager.ResourceManager.CreateUserConfiguration();
+			var result = (TEntity)EntityFacadeManager.ResourceManager.CreateUserConfiguration(null);
 			if (result == null)
 				return default(TEntity);
 			this.Import(result, value, copySettings, parent);
@@ -209,13 +209,13 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (item == null)
 				return null;
-			if (item.IsNew)
+			if (item.DataRowStateIsNew)
 			{
-				if (string.IsNullOrWhiteSpace(item.DataRowKey))
-					item.DataRowKey = "New:" + System.Guid.NewGuid().ToString();		
-				return item.DataRowKey;
+				if (string.IsNullOrWhiteSpace(item.DataRowContextKey))
+					item.DataRowContextKey = "New:" + System.Guid.NewGuid().ToString();		
+				return item.DataRowContextKey;
 			}
-			item.DataRowKey = null;
+			item.DataRowContextKey = null;
 			return item.UserConfigurationId.ToString();
 		}
 		/// <summary>
@@ -254,11 +254,11 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				return;
 			if (copySettings == null)
 				copySettings = new CopySettings();
-			if ((copySettings.FieldOption & FieldOption.KeyFields) == FieldOption.KeyFields)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.PrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.UserConfigurationId = source.UserConfigurationId;
 			}
-			if ((copySettings.FieldOption & FieldOption.ExtensionFields) == FieldOption.ExtensionFields)
+			if ((copySettings.FieldCopyOption & FieldCopyOptions.NonPrimaryKeys) != FieldCopyOptions.None)
 			{
 				destination.Name = source.Name;
 				destination.ShowNewsAtStartup = source.ShowNewsAtStartup;
@@ -267,8 +267,6 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			switch (copySettings.ChildrenOption)
 			{
 				case MergeOption.None:
-					break;
-				case MergeOption.Preserve:
 					break;
 				default: // MergeOption.Overwrite
 					if (parent != "ServerConnection")
@@ -284,12 +282,10 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			{
 				case MergeOption.None:
 					break;
-				case MergeOption.Preserve:
-					break;
 			}
 			if (copySettings.IncludeDataRowContext)
 			{
-				if (source.IsNew)
+				if (source.DataRowStateIsNew)
 					this.GetKey(source);
 				destination.SetDataRowContext(source, copySettings.DataRowState);
 			}
@@ -351,25 +347,11 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				copySettings = new CopySettings();
 			else if (copySettings.MergeOption == MergeOption.None)
 				return;
-			using (var eventManager = new BusinessCollectionEventManager(destination as IBusinessCollectionEventProvider, Zendenia.Business.BusinessCollectionEvents.None))
+			using (var eventManager = new Zendenia.Business.BusinessCollectionSettingsManager(destination as Zendenia.Business.IBusinessCollectionSettingsProvider, Zendenia.Business.BusinessCollectionEvents.None))
 			{
 				switch (copySettings.MergeOption)
 				{
-					case MergeOption.PreserveChanges:
-						{
-							var dictionary = destination.ToDictionary(GetKey, true);
-							foreach (var item in source)
-							{
-								var key = GetKey(item);
-								if (dictionary.ContainsKey(key))
-								{
-									var target = (TEntity)dictionary[key];
-									Import(target, item, copySettings, parent);
-								}
-							}
-						}
-						break;
-					case MergeOption.PreserveChangesAndAppendNew:
+					case MergeOption.Merge:
 						{
 							var dictionary = destination.ToDictionary(GetKey, true);
 							foreach (var item in source)
@@ -386,37 +368,12 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 									if (target != null)
 									{
 										if (copySettings.IncludeDataRowContext)
-											target.DataRowKey = GetKey(item);
+											target.DataRowContextKey = GetKey(item);
 										EntityFacadeManager.ResourceManager.Add(destination, target);
 									}
 								}
 							}
 						}
-						break;
-					case MergeOption.TruncateChanges:
-						{
-							var dictionary = source.ToDictionary(GetKey, true);
-							var itemsToRemove = new List<IUserConfiguration>();
-							foreach (var destinationItem in destination)
-							{
-								if (!DataRowContextManager.IsValid(destinationItem, copySettings.RowFilter))
-									continue;
-								var key = GetKey(destinationItem);
-								if (dictionary.ContainsKey(key))
-								{
-									var item = dictionary[key];
-									Import((TEntity)destinationItem, item, copySettings, parent);
-								}
-								else
-								{
-									itemsToRemove.Add(destinationItem);
-								}
-							}
-							foreach (var itemToRemove in itemsToRemove)
-								EntityFacadeManager.ResourceManager.Remove(destination, itemToRemove);
-						}
-						break;
-					case MergeOption.Preserve:
 						break;
 					default: // MergeOption.Overwrite
 						foreach (var item in source)
@@ -425,23 +382,16 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 							if (target != null)
 							{
 								if (copySettings.IncludeDataRowContext)
-									target.DataRowKey = GetKey(item);
+									target.DataRowContextKey = GetKey(item);
 								EntityFacadeManager.ResourceManager.Add(destination, target);
 							}
 						}
-						if ((copySettings.RowFilter & DataRowContextFilter.DeletedItems) == DataRowContextFilter.DeletedItems)
+						if ((copySettings.RowFilter & DataRowFilters.Deleted) == DataRowFilters.Deleted)
 						{
-							if (source is Zendenia.Data.IListContextProvider<IUserConfiguration> sourceListContextProvider)
+							if (source is Zendenia.Data.IListContextProvider sourceListContextProvider && destination is Zendenia.Data.IListContextProvider destinationListContextProvider)
 							{
-								var destinationListContextProvider = destination as Zendenia.Data.IListContextProvider<IUserConfiguration>;
-								foreach (var item in sourceListContextProvider.DeletedItems)
-								{
-									var target = Copy(item, copySettings, parent) as IUserConfiguration;
-									if (destinationListContextProvider != null)
-										EntityFacadeManager.ResourceManager.Add(destinationListContextProvider.DeletedItems, target);
-									else
-										EntityFacadeManager.ResourceManager.Add(destination, target);
-								}
+								foreach (var key in sourceListContextProvider.DeletedItemKeys)
+									destinationListContextProvider.DeletedItemKeys.Add(key);
 							}
 						}
 						break;
@@ -482,17 +432,6 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 				if (this.IsBusy(item))
 					return true;
 			}
-			if (value is Zendenia.Data.IListContextProvider<IUserConfiguration> listContextProvider)
-			{
-				if (listContextProvider.DeletedItems != null)
-				{
-					foreach (var item in listContextProvider.DeletedItems)
-					{
-						if (this.IsBusy(item))
-							return true;
-					}
-				}
-			}
 			return false;
 		}
 		/// <summary>
@@ -504,7 +443,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null)
 				return false;
-			if (value.IsSelfDirty)
+			if (value.DataRowStateIsSelfDirty)
 				return true;
 			if (value.ServerConnections != null && EntityFacadeManager.GenericEntityFacade.ServerConnectionManager.IsDirty(value.ServerConnections))
 				return true;
@@ -519,7 +458,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 		{
 			if (value == null)
 				return false;
-			if (value is Zendenia.Data.IListContextProvider<IUserConfiguration> listContextProvider && listContextProvider.DeletedItems.Any())
+			if (value is Zendenia.Data.IListContextProvider listContextProvider && listContextProvider.DeletedItemKeys.Any())
 				return true;
 			foreach (var item in value)
 			{

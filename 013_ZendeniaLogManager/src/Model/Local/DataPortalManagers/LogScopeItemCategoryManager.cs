@@ -17,7 +17,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			// of going through the exception hook.
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<System.Int32, Zendenia.Data.DeleteCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemCategoryField>>("LogScopeItemCategory", "Delete", criteria, 0);
+			var context = Zendenia.Business.DataPortalManager.NewContext<System.Int32, Zendenia.Data.DeleteCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemCategoryField>>("LogScopeItemCategory", "Delete", null, criteria, 0);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -48,7 +48,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					}
 					// This overwrites any Result a handler set inside the block, so completion
 					// hooks always see OK once the storage branch has run.
-					context.Result = Zendenia.Business.DataPortalResult.OK;
+					context.Result = Zendenia.Business.DataPortalResult.Ok;
 				}
 				DataPortalEventManager.DataPortalInvokeComplete(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
@@ -77,7 +77,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<Zendenia.LogManager.Data.ILogScopeItemCategory, Zendenia.Data.CreateCriteria>("LogScopeItemCategory", "NewItem", criteria, null);
+			var context = Zendenia.Business.DataPortalManager.NewContext<Zendenia.LogManager.Data.ILogScopeItemCategory, Zendenia.Data.CreateCriteria>("LogScopeItemCategory", "NewItem", null, criteria, null);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -130,7 +130,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScopeItemCategory>, Zendenia.Data.CreateCriteria>("LogScopeItemCategory", "NewItems", criteria, null);
+			var context = Zendenia.Business.DataPortalManager.NewContext<System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScopeItemCategory>, Zendenia.Data.CreateCriteria>("LogScopeItemCategory", "NewItems", null, criteria, null);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -174,7 +174,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<Zendenia.LogManager.Data.ILogScopeItemCategory, Zendenia.Data.FetchCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemCategoryField, Zendenia.LogManager.Data.Relations.LogScopeItemCategoryRelation>>("LogScopeItemCategory", "GetItem", criteria, null);
+			var context = Zendenia.Business.DataPortalManager.NewContext<Zendenia.LogManager.Data.ILogScopeItemCategory, Zendenia.Data.FetchCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemCategoryField, Zendenia.LogManager.Data.Relations.LogScopeItemCategoryRelation>>("LogScopeItemCategory", "GetItem", null, criteria, null);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -194,7 +194,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 								// Replace merges and the Unchanged state make the fetched object
 								// match storage with no pending changes. Unchanged, Modified and
 								// Added rows are copied, and Deleted rows are not.
-								this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(context.ResultValue, resultValue, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, Zendenia.Data.DataRowState.Unchanged, Zendenia.Data.MergeOption.Replace, Zendenia.Data.MergeOption.Replace, Zendenia.Data.MergeOption.Replace, Zendenia.Data.DataRowFilters.Unchanged | Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Added));
+								this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(context.ResultValue, resultValue, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, Zendenia.Data.DataRowState.Unchanged, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.DataRowFilters.Unchanged | Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Added));
 							}
 							else
 								context.ResultValue = resultValue;
@@ -226,7 +226,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScopeItemCategory>, Zendenia.Data.FetchListCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemCategoryField, Zendenia.LogManager.Data.Relations.LogScopeItemCategoryRelation>>("LogScopeItemCategory", "GetItems", criteria, null);
+			var context = Zendenia.Business.DataPortalManager.NewContext<System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScopeItemCategory>, Zendenia.Data.FetchListCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemCategoryField, Zendenia.LogManager.Data.Relations.LogScopeItemCategoryRelation>>("LogScopeItemCategory", "GetItems", null, criteria, null);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -241,7 +241,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 							var resultValue = await storageManager.LogScopeItemCategoryManager.GetResourceObjectsAsync(context.OperationContext).ConfigureAwait(false);
 							if (context.ResultValue == null)
 								context.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItemCategoryCollection();
-							this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(context.ResultValue, resultValue, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, Zendenia.Data.DataRowState.Unchanged, Zendenia.Data.MergeOption.Replace, Zendenia.Data.MergeOption.Replace, Zendenia.Data.MergeOption.Replace, Zendenia.Data.DataRowFilters.Unchanged | Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Added));
+							this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(context.ResultValue, resultValue, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, Zendenia.Data.DataRowState.Unchanged, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.DataRowFilters.Unchanged | Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Added));
 						}
 						await context.DoTaskAsync().ConfigureAwait(false);
 					}
@@ -268,7 +268,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 				throw new ArgumentNullException("criteria");
 			// The operation is registered as "GetCount", not "GetItemCount", so hooks must key on
 			// that name. The result starts at 0L.
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<System.Int64, Zendenia.Data.FetchCountCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemCategoryField>>("LogScopeItemCategory", "GetCount", criteria, 0L);
+			var context = Zendenia.Business.DataPortalManager.NewContext<System.Int64, Zendenia.Data.FetchCountCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemCategoryField>>("LogScopeItemCategory", "GetCount", null, criteria, 0L);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -307,7 +307,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (context == null)
 				throw new ArgumentNullException("context");
-			var operationContext = Zendenia.Business.DataPortalContextManager.NewSaveItemContext<Zendenia.LogManager.Data.ILogScopeItemCategory>("LogScopeItemCategory", "SaveItem", context);
+			var operationContext = Zendenia.Business.DataPortalManager.NewSaveItemContext<Zendenia.LogManager.Data.ILogScopeItemCategory>("LogScopeItemCategory", null, context);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(operationContext);
@@ -344,9 +344,9 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					{
 						// A null result with no hook verdict is treated as success with a null
 						// value, for example when the item was deleted.
-						if (operationContext.Result != Zendenia.Business.DataPortalResult.OK)
+						if (operationContext.Result != Zendenia.Business.DataPortalResult.Ok)
 						{
-							operationContext.Result = Zendenia.Business.DataPortalResult.OK;
+							operationContext.Result = Zendenia.Business.DataPortalResult.Ok;
 							operationContext.ResultValue = null;
 						}
 					}
@@ -375,7 +375,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (context == null)
 				throw new ArgumentNullException("context");
-			var operationContext = Zendenia.Business.DataPortalContextManager.NewSaveContext<System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScopeItemCategory>>("LogScopeItemCategory", "SaveItems", context);
+			var operationContext = Zendenia.Business.DataPortalManager.NewSaveContext<System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScopeItemCategory>>("LogScopeItemCategory", "SaveItems", null, context);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(operationContext);
@@ -394,9 +394,9 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 						if (tansactionScope != null)
 							tansactionScope.Complete();
 					}
-					this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(operationContext.ResultValue, resultValue, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.PrimaryKeys | Zendenia.Business.FieldCopyOptions.Fields, false, null, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Deleted));
+					this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(operationContext.ResultValue, resultValue, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.PrimaryKeys | Zendenia.Business.FieldCopyOptions.NonPrimaryKeys, false, null, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Deleted));
 					this.DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.AcceptChanges(operationContext.ResultValue);
-					operationContext.Result = Zendenia.Business.DataPortalResult.OK;
+					operationContext.Result = Zendenia.Business.DataPortalResult.Ok;
 				}
 				DataPortalEventManager.DataPortalInvokeComplete(operationContext);
 				await operationContext.DoTaskAsync().ConfigureAwait(false);
@@ -422,7 +422,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
-			var context = Zendenia.Business.DataPortalContextManager.NewContext<Zendenia.Data.CommandCriteria>("LogScopeItemCategory", "Execute", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<Zendenia.Data.CommandCriteria>("LogScopeItemCategory", "Execute", null, criteria);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
@@ -432,7 +432,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					using (var storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(context))
 					{
 						context.ResultValue = await storageManager.LogScopeItemCategoryManager.ExecuteAsync(context.OperationContext).ConfigureAwait(false);
-						context.Result = Zendenia.Business.DataPortalResult.OK;
+						context.Result = Zendenia.Business.DataPortalResult.Ok;
 					}
 				}
 				DataPortalEventManager.DataPortalInvokeComplete(context);

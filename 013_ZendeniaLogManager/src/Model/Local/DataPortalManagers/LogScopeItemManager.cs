@@ -51,9 +51,9 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext<int, Zendenia.Data.DeleteCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField>>("LogScopeItem", "Delete", criteria, 0);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<int, Zendenia.Data.DeleteCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField>>("LogScopeItem", "Delete", null, criteria, 0);
 			ITransactionScope transactionScope = null;
-			IStorageManager storageManager = null;
+			Data.Model.IStorageManager storageManager = null;
 			try
 			{
 				// Handlers of the invoke event may queue tasks on the context or set Result.
@@ -61,7 +61,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// The transaction is opened before the storage manager is taken, so the delete
 					// runs inside it.
@@ -77,7 +77,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 							// storage is called.
 							await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-							if (dataPortalContext.Result == DataPortalResult.Unknown)
+							if (dataPortalContext.Result == DataPortalResult.None)
 							{
 								dataPortalContext.ResultValue = await storageManager.LogScopeItemManager.DeleteAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 							}
@@ -100,7 +100,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 
 					// Result is set to Base even when a handler skipped the storage call, which
 					// marks the operation as handled.
-					dataPortalContext.Result = DataPortalResult.Base;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
@@ -129,14 +129,14 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext<Zendenia.LogManager.Data.ILogScopeItem, Zendenia.Data.CreateCriteria>("LogScopeItem", "NewItem", criteria, (Zendenia.LogManager.Data.ILogScopeItem)null);
-			IStorageManager storageManager = null;
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<Zendenia.LogManager.Data.ILogScopeItem, Zendenia.Data.CreateCriteria>("LogScopeItem", "NewItem", null, criteria, (Zendenia.LogManager.Data.ILogScopeItem)null);
+			Data.Model.IStorageManager storageManager = null;
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext);
 
@@ -144,7 +144,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-						if (dataPortalContext.Result == DataPortalResult.Unknown)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							var responseObject = await storageManager.LogScopeItemManager.NewResourceObjectAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 
@@ -153,7 +153,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 								// A value already placed by a handler is kept and filled in. Only
 								// a missing value gets a fresh item.
 								if (dataPortalContext.ResultValue == null)
-									dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItem(DataRowState.Original);
+									dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItem(DataRowState.Unchanged);
 
 								// FullCopyCurrent with Unchanged copies every field and marks the
 								// row Unchanged, so the new item does not show up as pending
@@ -193,14 +193,14 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>, Zendenia.Data.CreateCriteria>("LogScopeItem", "NewItems", criteria, (IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>)null);
-			IStorageManager storageManager = null;
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>, Zendenia.Data.CreateCriteria>("LogScopeItem", "NewItems", null, criteria, (IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>)null);
+			Data.Model.IStorageManager storageManager = null;
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext);
 
@@ -208,7 +208,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-						if (dataPortalContext.Result == DataPortalResult.Unknown)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							var responseObject = await storageManager.LogScopeItemManager.NewResourceObjectsAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 
@@ -246,14 +246,14 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext<Zendenia.LogManager.Data.ILogScopeItem, Zendenia.Data.FetchCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>>("LogScopeItem", "GetItem", criteria, (Zendenia.LogManager.Data.ILogScopeItem)null);
-			IStorageManager storageManager = null;
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<Zendenia.LogManager.Data.ILogScopeItem, Zendenia.Data.FetchCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>>("LogScopeItem", "GetItem", null, criteria, (Zendenia.LogManager.Data.ILogScopeItem)null);
+			Data.Model.IStorageManager storageManager = null;
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext);
 
@@ -261,19 +261,19 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-						if (dataPortalContext.Result == DataPortalResult.Unknown)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							var responseObject = await storageManager.LogScopeItemManager.GetResourceObjectAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 
 							if (responseObject != null)
 							{
 								if (dataPortalContext.ResultValue == null)
-									dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItem(DataRowState.Original);
+									dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItem(DataRowState.Unchanged);
 
 								// Fields are overwritten and the row stays Original. Only
 								// unchanged, inserted and updated rows are copied, so deleted rows
 								// from storage are left out.
-								this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings(FieldCopyOptions.All, false, DataRowState.Original, MergeOption.Overwrite, MergeOption.Overwrite, MergeOption.Overwrite, (DataRowFilters.Unchanged | DataRowFilters.Inserted | DataRowFilters.Updated)));
+								this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings(FieldCopyOptions.All, false, DataRowState.Unchanged, MergeOption.Merge, MergeOption.Merge, MergeOption.Merge, (DataRowFilters.Unchanged | DataRowFilters.Added | DataRowFilters.Updated)));
 							}
 							else
 								dataPortalContext.ResultValue = responseObject;
@@ -308,14 +308,14 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>, Zendenia.Data.FetchListCriteria<LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>>("LogScopeItem", "GetItems", criteria, (IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>)null);
-			IStorageManager storageManager = null;
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>, Zendenia.Data.FetchListCriteria<LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>>("LogScopeItem", "GetItems", null, criteria, (IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>)null);
+			Data.Model.IStorageManager storageManager = null;
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext);
 
@@ -326,14 +326,14 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 						this.OnBeforeGetItems(dataPortalContext, storageManager);
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-						if (dataPortalContext.Result == DataPortalResult.Unknown)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							var responseObject = await storageManager.LogScopeItemManager.GetResourceObjectsAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 
 							if (dataPortalContext.ResultValue == null)
 								dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItemCollection();
 
-							this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings(FieldCopyOptions.All, false, DataRowState.Original, MergeOption.Overwrite, MergeOption.Overwrite, MergeOption.Overwrite, (DataRowFilters.Unchanged | DataRowFilters.Inserted | DataRowFilters.Updated)));
+							this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings(FieldCopyOptions.All, false, DataRowState.Unchanged, MergeOption.Merge, MergeOption.Merge, MergeOption.Merge, (DataRowFilters.Unchanged | DataRowFilters.Added | DataRowFilters.Updated)));
 						}
 
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
@@ -359,7 +359,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		/// <summary>
 		/// Only queues the work, so it has to be followed by DoTaskAsync on the same context.
 		/// </summary>
-		private void OnBeforeGetItems(DataPortalContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>, FetchListCriteria<LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>> dataPortalContext, IStorageManager manager)
+		private void OnBeforeGetItems(DataPortalContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>, FetchListCriteria<LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>> dataPortalContext, Data.Model.IStorageManager manager)
 		{
 			dataPortalContext.Tasks.Add(this.GetItems(dataPortalContext, manager));
 		}
@@ -367,7 +367,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		/// Handles named list criteria. An empty, whitespace or unknown CriteriaId leaves Result
 		/// Unknown, and the generic fetch then runs.
 		/// </summary>
-		private async Task GetItems(DataPortalContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>, FetchListCriteria<LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>> dataPortalContext, IStorageManager manager)
+		private async Task GetItems(DataPortalContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>, FetchListCriteria<LogScopeItemField, Zendenia.LogManager.Data.Relations.LogScopeItemRelation>> dataPortalContext, Data.Model.IStorageManager manager)
 		{
 			if (!string.IsNullOrWhiteSpace(dataPortalContext.OperationContext.CriteriaId))
 			{
@@ -383,10 +383,10 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 							if (dataPortalContext.ResultValue == null)
 								dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItemCollection();
 
-							this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings(FieldCopyOptions.All, false, DataRowState.Original, MergeOption.Overwrite, MergeOption.Overwrite, MergeOption.Overwrite, (DataRowFilters.Unchanged | DataRowFilters.Inserted | DataRowFilters.Updated)));
+							this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings(FieldCopyOptions.All, false, DataRowState.Unchanged, MergeOption.Merge, MergeOption.Merge, MergeOption.Merge, (DataRowFilters.Unchanged | DataRowFilters.Added | DataRowFilters.Updated)));
 							// Setting Base here is what stops GetItemsAsync from running its
 							// generic fetch afterwards.
-							dataPortalContext.Result = DataPortalResult.Base;
+							dataPortalContext.Result = DataPortalResult.Ok;
 							return;
 						}
 				}
@@ -401,14 +401,14 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext<Int64, Zendenia.Data.FetchCountCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField>>("LogScopeItem", "GetCount", criteria, 0);
-			IStorageManager storageManager = null;
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<Int64, Zendenia.Data.FetchCountCriteria<Zendenia.LogManager.Data.Fields.LogScopeItemField>>("LogScopeItem", "GetCount", null, criteria, 0);
+			Data.Model.IStorageManager storageManager = null;
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext);
 
@@ -416,7 +416,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-						if (dataPortalContext.Result == DataPortalResult.Unknown)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							dataPortalContext.ResultValue = await storageManager.LogScopeItemManager.GetResourceObjectCountAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 						}
@@ -450,16 +450,16 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (context == null)
 				throw new ArgumentNullException(nameof(context));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewSaveItemContext<Zendenia.LogManager.Data.ILogScopeItem>("LogScopeItem", "SaveItem", context);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewSaveItemContext<Zendenia.LogManager.Data.ILogScopeItem>("LogScopeItem", null, context);
 			ITransactionScope transactionScope = null;
-			IStorageManager storageManager = null;
+			Data.Model.IStorageManager storageManager = null;
 			Zendenia.LogManager.Data.ILogScopeItem responseObject = null;
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					transactionScope = SystemContext.Current.GetTransactionScope(dataPortalContext);
 
@@ -473,7 +473,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 
 							// When a handler has already settled the result, nothing is written to
 							// storage and there is no response to merge.
-							if (dataPortalContext.Result == DataPortalResult.Unknown)
+							if (dataPortalContext.Result == DataPortalResult.None)
 								responseObject = await storageManager.LogScopeItemManager.SaveAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 							else
 								responseObject = null;
@@ -497,12 +497,12 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 						// Replace merging copies inserted, updated and deleted rows from the
 						// response over the original item. AcceptChanges then clears its pending
 						// state, so a later save does not write it again.
-						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings(FieldCopyOptions.All, false, null, MergeOption.Replace, MergeOption.Replace, MergeOption.Replace, (DataRowFilters.Inserted | DataRowFilters.Updated | DataRowFilters.Deleted)));
+						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings(FieldCopyOptions.All, false, null, MergeOption.Merge, MergeOption.Merge, MergeOption.Merge, (DataRowFilters.Added | DataRowFilters.Updated | DataRowFilters.Deleted)));
 						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.AcceptChanges(dataPortalContext.ResultValue);
 					}
-					else if (dataPortalContext.Result != DataPortalResult.Base)
+					else if (dataPortalContext.Result != DataPortalResult.Ok)
 					{
-						dataPortalContext.Result = DataPortalResult.Base;
+						dataPortalContext.Result = DataPortalResult.Ok;
 						dataPortalContext.ResultValue = null;
 					}
 				}
@@ -528,16 +528,16 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (context == null)
 				throw new ArgumentNullException(nameof(context));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewSaveContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>>("LogScopeItem", "SaveItems", context);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewSaveContext<IEnumerable<Zendenia.LogManager.Data.ILogScopeItem>>("LogScopeItem", "SaveItems", null, context);
 			ITransactionScope transactionScope = null;
-			IStorageManager storageManager = null;
+			Data.Model.IStorageManager storageManager = null;
 			FetchListResponse<Zendenia.LogManager.Data.ILogScopeItem> responseObject = null;
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					transactionScope = SystemContext.Current.GetTransactionScope(dataPortalContext);
 
@@ -566,10 +566,10 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 
 					// Only updatable and deletable fields are copied back before changes are
 					// accepted on the caller's collection.
-					this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings((FieldCopyOptions.Updatable | FieldCopyOptions.Deletable), false, null, MergeOption.Replace, MergeOption.Replace, MergeOption.Replace, (DataRowFilters.Inserted | DataRowFilters.Updated | DataRowFilters.Deleted)));
+					this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(dataPortalContext.ResultValue, responseObject, new CopySettings((FieldCopyOptions.ManualNonPrimaryKeys | FieldCopyOptions.PrimaryKeys), false, null, MergeOption.Merge, MergeOption.Merge, MergeOption.Merge, (DataRowFilters.Added | DataRowFilters.Updated | DataRowFilters.Deleted)));
 					this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.AcceptChanges(dataPortalContext.ResultValue);
 
-					dataPortalContext.Result = DataPortalResult.Base;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
@@ -594,21 +594,21 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext<Zendenia.Data.CommandCriteria>("LogScopeItem", "Execute", criteria);
-			IStorageManager storageManager = null;
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext<Zendenia.Data.CommandCriteria>("LogScopeItem", "Execute", null, criteria);
+			Data.Model.IStorageManager storageManager = null;
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 
-				if (dataPortalContext.Result == DataPortalResult.Unknown)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext);
 
 					try
 					{
 						dataPortalContext.ResultValue = await storageManager.LogScopeItemManager.ExecuteAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
-						dataPortalContext.Result = DataPortalResult.Base;
+						dataPortalContext.Result = DataPortalResult.Ok;
 					}
 					finally
 					{

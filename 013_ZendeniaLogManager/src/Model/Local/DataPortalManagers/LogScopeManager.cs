@@ -24,7 +24,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new System.ArgumentNullException(nameof(criteria));
-			var dataPortalContext = DataPortalContextManager.NewContext("LogScope", "Delete", criteria, default(int));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "Delete", null, criteria, default(int));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -32,7 +32,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 				// after it because a handler may take over the call; any value other than Default
 				// skips the storage step.
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// Retrieve transaction scope
 					using (var transaction = SystemContext.Current.GetTransactionScope(dataPortalContext))
@@ -43,7 +43,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 							// A second chance for handlers, now with the transaction and storage
 							// manager open, to short-circuit the delete.
 							await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-							if (dataPortalContext.Result == DataPortalResult.Default)
+							if (dataPortalContext.Result == DataPortalResult.None)
 							{
 								dataPortalContext.ResultValue = await storageManager.LogScopeManager.DeleteAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 							}
@@ -58,7 +58,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					}
 					// Success is set only after the transaction scope has been disposed, so a
 					// failed commit never reports success.
-					dataPortalContext.Result = DataPortalResult.Success;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
@@ -90,18 +90,18 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new System.ArgumentNullException(nameof(criteria));
-			var dataPortalContext = DataPortalContextManager.NewContext("LogScope", "NewItem", criteria, (Zendenia.LogManager.Data.ILogScope)null);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "NewItem", null, criteria, (Zendenia.LogManager.Data.ILogScope)null);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// Retrieve storage manager
 					using (var storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext))
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-						if (dataPortalContext.Result == DataPortalResult.Default)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							var resourceObject = await storageManager.LogScopeManager.NewResourceObjectAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 							if (resourceObject != null)
@@ -146,18 +146,18 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new System.ArgumentNullException(nameof(criteria));
-			var dataPortalContext = DataPortalContextManager.NewContext("LogScope", "NewItems", criteria, default(IEnumerable<Zendenia.LogManager.Data.ILogScope>));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "NewItems", null, criteria, default(IEnumerable<Zendenia.LogManager.Data.ILogScope>));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// Retrieve storage manager
 					using (var storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext))
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-						if (dataPortalContext.Result == DataPortalResult.Default)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							var resourceObjects = await storageManager.LogScopeManager.NewResourceObjectsAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 							// The collection is created only if a hook has not supplied one; the
@@ -194,18 +194,18 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new System.ArgumentNullException(nameof(criteria));
-			var dataPortalContext = DataPortalContextManager.NewContext("LogScope", "GetItem", criteria, (Zendenia.LogManager.Data.ILogScope)null);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "GetItem", null, criteria, (Zendenia.LogManager.Data.ILogScope)null);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// Retrieve storage manager
 					using (var storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext))
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-						if (dataPortalContext.Result == DataPortalResult.Default)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							var resourceObject = await storageManager.LogScopeManager.GetResourceObjectAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 							if (resourceObject != null)
@@ -214,7 +214,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 								// branch) rather than an empty object.
 								if (dataPortalContext.ResultValue == null)
 									dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScope(DataRowState.Added);
-								this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, resourceObject, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.FullCopy, false));
+								this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, resourceObject, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false));
 							}
 							else
 								dataPortalContext.ResultValue = resourceObject;
@@ -248,25 +248,25 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new System.ArgumentNullException(nameof(criteria));
-			var dataPortalContext = DataPortalContextManager.NewContext("LogScope", "GetItems", criteria, default(IEnumerable<Zendenia.LogManager.Data.ILogScope>));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "GetItems", null, criteria, default(IEnumerable<Zendenia.LogManager.Data.ILogScope>));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// Retrieve storage manager
 					using (var storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext))
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-						if (dataPortalContext.Result == DataPortalResult.Default)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							var response = await storageManager.LogScopeManager.GetResourceObjectsAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 							// Even an empty fetch returns a collection created here rather than
 							// null, unless an exception occurs first.
 							if (dataPortalContext.ResultValue == null)
 								dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeCollection();
-							this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, response, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.FullCopy, false));
+							this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, response, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false));
 						}
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 					}
@@ -296,18 +296,18 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (criteria == null)
 				throw new System.ArgumentNullException(nameof(criteria));
-			var dataPortalContext = DataPortalContextManager.NewContext("LogScope", "GetCount", criteria, default(long));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "GetCount", null, criteria, default(long));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// Retrieve storage manager
 					using (var storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext))
 					{
 						await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-						if (dataPortalContext.Result == DataPortalResult.Default)
+						if (dataPortalContext.Result == DataPortalResult.None)
 						{
 							// The count is a long; if an exception occurs, 0 is returned, the same
 							// as an empty match.
@@ -341,12 +341,12 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (context == null)
 				throw new System.ArgumentNullException(nameof(context));
-			var dataPortalContext = DataPortalContextManager.NewSaveItemContext("LogScope", "SaveItem", context);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewSaveItemContext("LogScope", null, context);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// Stays null if a handler short-circuits before storage is called; that path
 					// then ends in the forced-success branch below.
@@ -358,7 +358,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 						using (var storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext))
 						{
 							await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-							if (dataPortalContext.Result == DataPortalResult.Default)
+							if (dataPortalContext.Result == DataPortalResult.None)
 							{
 								response = await storageManager.LogScopeManager.SaveAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
 							}
@@ -376,17 +376,17 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 						// values overwriting local changes for added, modified and deleted rows
 						// alike. AcceptChanges follows the import, so the object ends up marked
 						// unchanged and holding the stored values, including generated keys.
-						this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, response, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.FullCopy, false, null,
-							Zendenia.Data.MergeOption.OverwriteChanges,
-							Zendenia.Data.MergeOption.OverwriteChanges,
-							Zendenia.Data.MergeOption.OverwriteChanges,
+						this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, response, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, null,
+							Zendenia.Data.MergeOption.Merge,
+							Zendenia.Data.MergeOption.Merge,
+							Zendenia.Data.MergeOption.Merge,
 							Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Deleted));
 						this.DataPortalManager.GenericEntityFacade.LogScopeManager.AcceptChanges(dataPortalContext.ResultValue);
 					}
-					else if (dataPortalContext.Result != DataPortalResult.Success)
+					else if (dataPortalContext.Result != DataPortalResult.Ok)
 					{
 						// Force result!
-						dataPortalContext.Result = DataPortalResult.Success;
+						dataPortalContext.Result = DataPortalResult.Ok;
 						dataPortalContext.ResultValue = null;
 					}
 				}
@@ -415,12 +415,12 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 		{
 			if (context == null)
 				throw new System.ArgumentNullException(nameof(context));
-			var dataPortalContext = DataPortalContextManager.NewSaveContext("LogScope", "SaveItems", context);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewSaveContext("LogScope", "SaveItems", null, context);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					Zendenia.Data.FetchListResponse<Zendenia.LogManager.Data.ILogScope> response;
 					// Retrieve transaction scope
@@ -443,16 +443,16 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 					// Only key and concurrency fields are copied back into the caller's objects;
 					// other fields keep the caller's values. This is what lets new items pick up
 					// their generated keys and a later save pass the concurrency check.
-					this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, response, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.KeyFields | Zendenia.Business.FieldCopyOptions.ConcurrencyFields, false, null,
-						Zendenia.Data.MergeOption.OverwriteChanges,
-						Zendenia.Data.MergeOption.OverwriteChanges,
-						Zendenia.Data.MergeOption.OverwriteChanges,
+					this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, response, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.PrimaryKeys | Zendenia.Business.FieldCopyOptions.AutomaticNonPrimaryKeys, false, null,
+						Zendenia.Data.MergeOption.Merge,
+						Zendenia.Data.MergeOption.Merge,
+						Zendenia.Data.MergeOption.Merge,
 						Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Deleted));
 					// Accepting changes must come after the import; reversed, the imported keys
 					// would be left as pending edits.
 					this.DataPortalManager.GenericEntityFacade.LogScopeManager.AcceptChanges(dataPortalContext.ResultValue);
 					// Reported as success whether or not storage returned rows.
-					dataPortalContext.Result = DataPortalResult.Success;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
@@ -480,12 +480,12 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 			if (criteria == null)
 				throw new System.ArgumentNullException(nameof(criteria));
 			// Commands run without a transaction scope, unlike delete and save.
-			var dataPortalContext = DataPortalContextManager.NewContext("LogScope", "Execute", criteria);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "Execute", null, criteria);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Default)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					// Retrieve storage manager
 					using (var storageManager = SystemContext.Current.StorageManagerFactory.GetStorageManager(dataPortalContext))
@@ -494,7 +494,7 @@ namespace Zendenia.LogManager.Model.Local.DataPortalManagers
 						// hook wait or Result check in between, and Success is set before the
 						// manager is disposed.
 						dataPortalContext.ResultValue = await storageManager.LogScopeManager.ExecuteAsync(dataPortalContext.OperationContext).ConfigureAwait(false);
-						dataPortalContext.Result = DataPortalResult.Success;
+						dataPortalContext.Result = DataPortalResult.Ok;
 					}
 				}
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);

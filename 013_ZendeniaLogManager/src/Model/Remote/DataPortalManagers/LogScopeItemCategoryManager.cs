@@ -50,8 +50,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager
-				.NewContext<int, DeleteCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "Delete", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<int, DeleteCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "Delete", null, criteria, default(int));
 
 			// Exceptions from the events, the remote call or the import are caught and not
 			// rethrown. The caller gets whatever ResultValue held at that moment, for example 0
@@ -63,12 +62,12 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 				// handlers finishes before the next step reads Result or ResultValue.
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					// The remote reply is the number of deleted entries. Complete marks that the
 					// remote call actually ran, as opposed to a handler having handled it.
 					context.ResultValue = await ClientProxy.LogScopeItemCategoryManager.DeleteAsync(context).ConfigureAwait(false);
-					context.Result = DataPortalResult.Complete;
+					context.Result = DataPortalResult.Ok;
 				}
 
 				// The completion event fires whether or not the remote call ran, so handlers see
@@ -96,14 +95,13 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager
-				.NewContext<ILogScopeItemCategory, CreateCriteria>("LogScopeItemCategory", "NewItem", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<ILogScopeItemCategory, CreateCriteria>("LogScopeItemCategory", "NewItem", null, criteria, default(ILogScopeItemCategory));
 
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					var data = await ClientProxy.LogScopeItemCategoryManager.NewItemAsync(context).ConfigureAwait(false);
 					if (data != null)
@@ -111,7 +109,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 						// A handler may have set ResultValue before this point. In that case the
 						// reply is imported into that instance instead of a new one.
 						if (context.ResultValue == null)
-							context.ResultValue = DataPortalManager.ResourceManager.CreateLogScopeItemCategory();
+							context.ResultValue = DataPortalManager.ResourceManager.CreateLogScopeItemCategory(null);
 						// FullCopyCurrent(true) copies the server defaults into the new entity.
 						DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(context.ResultValue, data, CopySettings.FullCopyCurrent(true));
 					}
@@ -140,14 +138,13 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager
-				.NewContext<IEnumerable<ILogScopeItemCategory>, CreateCriteria>("LogScopeItemCategory", "NewItems", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<IEnumerable<ILogScopeItemCategory>, CreateCriteria>("LogScopeItemCategory", "NewItems", null, criteria, default(IEnumerable<ILogScopeItemCategory>));
 
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					var data = await ClientProxy.LogScopeItemCategoryManager.NewItemsAsync(context).ConfigureAwait(false);
 					// A collection is created only when no handler supplied one, so a preset
@@ -178,25 +175,24 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager
-				.NewContext<ILogScopeItemCategory, FetchCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>>("LogScopeItemCategory", "GetItem", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<ILogScopeItemCategory, FetchCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>>("LogScopeItemCategory", "GetItem", null, criteria, default(ILogScopeItemCategory));
 
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					var data = await ClientProxy.LogScopeItemCategoryManager.GetItemAsync(context).ConfigureAwait(false);
 					if (data != null)
 					{
 						if (context.ResultValue == null)
-							context.ResultValue = DataPortalManager.ResourceManager.CreateLogScopeItemCategory();
+							context.ResultValue = DataPortalManager.ResourceManager.CreateLogScopeItemCategory(null);
 						// KeepExisting plus state Unchanged means a fetch into an object that a
 						// handler supplied does not overwrite values already present, and the
 						// imported rows do not count as pending changes.
 						DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(context.ResultValue, data, new CopySettings(FieldCopyOptions.All, false, DataRowState.Unchanged,
-							MergeOption.KeepExisting, MergeOption.KeepExisting, MergeOption.KeepExisting,
+							MergeOption.None, MergeOption.None, MergeOption.None,
 							DataRowFilters.Unchanged | DataRowFilters.Added | DataRowFilters.Modified));
 					}
 					else
@@ -224,14 +220,13 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager
-				.NewContext<IEnumerable<ILogScopeItemCategory>, FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>>("LogScopeItemCategory", "GetItems", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<IEnumerable<ILogScopeItemCategory>, FetchListCriteria<LogScopeItemCategoryField, LogScopeItemCategoryRelation>>("LogScopeItemCategory", "GetItems", null, criteria, default(IEnumerable<ILogScopeItemCategory>));
 
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					var data = await ClientProxy.LogScopeItemCategoryManager.GetItemsAsync(context).ConfigureAwait(false);
 					if (context.ResultValue == null)
@@ -239,7 +234,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					// The same merge rules as GetItemAsync apply, so existing entries in a preset
 					// collection keep their values and fetched rows arrive unchanged.
 					DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(context.ResultValue, data, new CopySettings(FieldCopyOptions.All, false, DataRowState.Unchanged,
-						MergeOption.KeepExisting, MergeOption.KeepExisting, MergeOption.KeepExisting,
+						MergeOption.None, MergeOption.None, MergeOption.None,
 						DataRowFilters.Unchanged | DataRowFilters.Added | DataRowFilters.Modified));
 				}
 
@@ -264,14 +259,13 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager
-				.NewContext<long, FetchCountCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "GetCount", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<long, FetchCountCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "GetCount", null, criteria, default(long));
 
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					// The count is returned as a long. Result is left as the handlers set it.
 					context.ResultValue = await ClientProxy.LogScopeItemCategoryManager.GetItemCountAsync(context).ConfigureAwait(false);
@@ -300,8 +294,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (context == null)
 				throw new ArgumentNullException("context");
 
-			var dataPortalContext = DataPortalContextManager
-				.NewSaveItemContext<ILogScopeItemCategory>("LogScopeItemCategory", "SaveItem", context);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewSaveItemContext<ILogScopeItemCategory>("LogScopeItemCategory", null, context);
 
 			try
 			{
@@ -309,7 +302,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
 				// Handlers raised by DataPortalInvoke may change Result; the remote save runs only
 				// while it is still Success, so a handler can cancel or take over the save.
-				if (dataPortalContext.Result == DataPortalResult.Success)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					var data = await ClientProxy.LogScopeItemCategoryManager.SaveItemAsync(dataPortalContext).ConfigureAwait(false);
 					if (data != null)
@@ -318,7 +311,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 						// modified or deleted are included, so the saved object takes on the keys
 						// and values the server assigned.
 						DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(dataPortalContext.ResultValue, data, new CopySettings(FieldCopyOptions.All, false, null,
-							MergeOption.OverwriteExisting, MergeOption.OverwriteExisting, MergeOption.OverwriteExisting,
+							MergeOption.Merge, MergeOption.Merge, MergeOption.Merge,
 							DataRowFilters.Added | DataRowFilters.Modified | DataRowFilters.Deleted));
 						// Change tracking is reset only after the import, so the object ends up
 						// marked as matching the server. Reversing the two steps would leave the
@@ -331,7 +324,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 						// though the caller passed in an object.
 						dataPortalContext.ResultValue = null;
 					}
-					dataPortalContext.Result = DataPortalResult.Complete;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
@@ -355,25 +348,24 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (context == null)
 				throw new ArgumentNullException("context");
 
-			var dataPortalContext = DataPortalContextManager
-				.NewSaveContext<IEnumerable<ILogScopeItemCategory>>("LogScopeItemCategory", "SaveItems", context);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewSaveContext<IEnumerable<ILogScopeItemCategory>>("LogScopeItemCategory", "SaveItems", null, context);
 
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
 				await dataPortalContext.DoTaskAsync().ConfigureAwait(false);
-				if (dataPortalContext.Result == DataPortalResult.Success)
+				if (dataPortalContext.Result == DataPortalResult.None)
 				{
 					var data = await ClientProxy.LogScopeItemCategoryManager.SaveItemsAsync(dataPortalContext).ConfigureAwait(false);
 					// Only keys and server-maintained fields are copied back for a list save, so
 					// other values edited locally in the collection are not replaced by the reply.
-					DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(dataPortalContext.ResultValue, data, new CopySettings(FieldCopyOptions.Keys | FieldCopyOptions.ServerFields, false, null,
-						MergeOption.OverwriteExisting, MergeOption.OverwriteExisting, MergeOption.OverwriteExisting,
+					DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(dataPortalContext.ResultValue, data, new CopySettings(FieldCopyOptions.PrimaryKeys | FieldCopyOptions.AutomaticFields, false, null,
+						MergeOption.Merge, MergeOption.Merge, MergeOption.Merge,
 						DataRowFilters.Added | DataRowFilters.Modified | DataRowFilters.Deleted));
 					// Change tracking is reset across the whole collection once the import has
 					// merged the server keys.
 					DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.AcceptChanges(dataPortalContext.ResultValue);
-					dataPortalContext.Result = DataPortalResult.Complete;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
@@ -397,19 +389,18 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager
-				.NewContext<CommandCriteria>("LogScopeItemCategory", "Execute", criteria);
+			var context = Zendenia.Business.DataPortalManager.NewContext<CommandCriteria>("LogScopeItemCategory", "Execute", null, criteria);
 
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
-				if (context.Result == DataPortalResult.Success)
+				if (context.Result == DataPortalResult.None)
 				{
 					// The command criteria object returned by the service becomes the result and
 					// carries the command output back to the caller.
 					context.ResultValue = await ClientProxy.LogScopeItemCategoryManager.ExecuteAsync(context).ConfigureAwait(false);
-					context.Result = DataPortalResult.Complete;
+					context.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(context);

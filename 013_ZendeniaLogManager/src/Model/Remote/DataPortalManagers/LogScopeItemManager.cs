@@ -50,7 +50,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
 			if (criteria == null)
                 throw new ArgumentNullException("criteria");
-            var context = DataPortalContextManager.NewContext<int, DeleteCriteria<LogScopeItemField>>("LogScopeItem", "Delete", criteria);
+            var context = Zendenia.Business.DataPortalManager.NewContext<int, DeleteCriteria<LogScopeItemField>>("LogScopeItem", "Delete", null, criteria, default(int));
             try
             {
                 DataPortalEventManager.DataPortalInvoke(context);
@@ -62,7 +62,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					// The service's delete count becomes the result, and Result is marked Success
 					// here so the complete handlers see the call went through.
 					context.ResultValue = await ClientProxy.LogScopeItemManager.DeleteAsync(context).ConfigureAwait(false);
-                    context.Result = DataPortalResult.Success;
+                    context.Result = DataPortalResult.Ok;
                 }
                 DataPortalEventManager.DataPortalInvokeComplete(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
@@ -88,7 +88,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
             if (criteria == null)
                 throw new ArgumentNullException("criteria");
-            var context = DataPortalContextManager.NewContext<ILogScopeItem, CreateCriteria>("LogScopeItem", "NewItem", criteria);
+            var context = Zendenia.Business.DataPortalManager.NewContext<ILogScopeItem, CreateCriteria>("LogScopeItem", "NewItem", null, criteria, default(ILogScopeItem));
             try
             {
                 DataPortalEventManager.DataPortalInvoke(context);
@@ -102,7 +102,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 						// created only when none was set, so handler-provided instances are filled
 						// in place.
 						if (context.ResultValue == null)
-							context.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItem(DataRowState.Loaded);
+							context.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItem(DataRowState.Unchanged);
 						// The service reply is copied into the local entity with its row state set
 						// to Added, so a later save treats it as a new row.
 						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(context.ResultValue, response, Zendenia.Data.CopySettings.FullCopyCurrent(true, DataRowState.Added));
@@ -133,7 +133,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
             if (criteria == null)
                 throw new ArgumentNullException("criteria");
-            var context = DataPortalContextManager.NewContext<IEnumerable<ILogScopeItem>, CreateCriteria>("LogScopeItem", "NewItems", criteria);
+            var context = Zendenia.Business.DataPortalManager.NewContext<IEnumerable<ILogScopeItem>, CreateCriteria>("LogScopeItem", "NewItems", null, criteria, default(IEnumerable<ILogScopeItem>));
             try
             {
                 DataPortalEventManager.DataPortalInvoke(context);
@@ -166,7 +166,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
             if (criteria == null)
                 throw new ArgumentNullException("criteria");
-            var context = DataPortalContextManager.NewContext<ILogScopeItem, FetchCriteria<LogScopeItemField, LogScopeItemRelation>>("LogScopeItem", "GetItem", criteria);
+            var context = Zendenia.Business.DataPortalManager.NewContext<ILogScopeItem, FetchCriteria<LogScopeItemField, LogScopeItemRelation>>("LogScopeItem", "GetItem", null, criteria, default(ILogScopeItem));
             try
             {
                 DataPortalEventManager.DataPortalInvoke(context);
@@ -177,10 +177,10 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					if (response != null)
 					{
 						if (context.ResultValue == null)
-							context.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItem(DataRowState.Loaded);
+							context.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItem(DataRowState.Unchanged);
 						// Fetched rows are imported as Loaded with AlwaysCopy, so every field from
 						// the service overwrites the local values and the entity starts unchanged.
-						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(context.ResultValue, response, new Zendenia.Data.CopySettings(FieldCopyOptions.All, false, DataRowState.Loaded, MergeOption.AlwaysCopy, MergeOption.AlwaysCopy, MergeOption.AlwaysCopy, DataRowFilters.Default));
+						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(context.ResultValue, response, new Zendenia.Data.CopySettings(FieldCopyOptions.All, false, DataRowState.Unchanged, MergeOption.Append, MergeOption.Append, MergeOption.Append, DataRowFilters.All));
 					}
 					else
 					{
@@ -206,7 +206,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
             if (criteria == null)
                 throw new ArgumentNullException("criteria");
-            var context = DataPortalContextManager.NewContext<IEnumerable<ILogScopeItem>, FetchListCriteria<LogScopeItemField, LogScopeItemRelation>>("LogScopeItem", "GetItems", criteria);
+            var context = Zendenia.Business.DataPortalManager.NewContext<IEnumerable<ILogScopeItem>, FetchListCriteria<LogScopeItemField, LogScopeItemRelation>>("LogScopeItem", "GetItems", null, criteria, default(IEnumerable<ILogScopeItem>));
             try
             {
                 DataPortalEventManager.DataPortalInvoke(context);
@@ -218,7 +218,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 						context.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeItemCollection();
 					// Same copy rules as GetItemAsync: the collection is filled with Loaded rows
 					// holding the service's values.
-					this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(context.ResultValue, response, new Zendenia.Data.CopySettings(FieldCopyOptions.All, false, DataRowState.Loaded, MergeOption.AlwaysCopy, MergeOption.AlwaysCopy, MergeOption.AlwaysCopy, DataRowFilters.Default));
+					this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(context.ResultValue, response, new Zendenia.Data.CopySettings(FieldCopyOptions.All, false, DataRowState.Unchanged, MergeOption.Append, MergeOption.Append, MergeOption.Append, DataRowFilters.All));
                 }
                 DataPortalEventManager.DataPortalInvokeComplete(context);
 				await context.DoTaskAsync().ConfigureAwait(false);
@@ -239,7 +239,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
             if (criteria == null)
                 throw new ArgumentNullException("criteria");
-            var context = DataPortalContextManager.NewContext<long, FetchCountCriteria<LogScopeItemField>>("LogScopeItem", "GetCount", criteria);
+            var context = Zendenia.Business.DataPortalManager.NewContext<long, FetchCountCriteria<LogScopeItemField>>("LogScopeItem", "GetCount", null, criteria, default(long));
             try
             {
                 DataPortalEventManager.DataPortalInvoke(context);
@@ -271,7 +271,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
                 throw new ArgumentNullException("context");
             // The save context is wrapped in a portal context, so within this method the name
             // criteria refers to that wrapper and context refers to the caller's save request.
-            var criteria = DataPortalContextManager.NewSaveItemContext<ILogScopeItem>("LogScopeItem", "SaveItem", context);
+            var criteria = Zendenia.Business.DataPortalManager.NewSaveItemContext<ILogScopeItem>("LogScopeItem", null, context);
             try
             {
                 DataPortalEventManager.DataPortalInvoke(criteria);
@@ -284,7 +284,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 						// Only Added, Modified and Deleted rows are merged back, with UseMaster
 						// deciding conflicts; Import must run before AcceptChanges so
 						// server-assigned values land before the change flags are cleared.
-						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(criteria.ResultValue, response, new Zendenia.Data.CopySettings(FieldCopyOptions.All, false, null, MergeOption.UseMaster, MergeOption.UseMaster, MergeOption.UseMaster, DataRowFilters.Added | DataRowFilters.Modified | DataRowFilters.Deleted));
+						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(criteria.ResultValue, response, new Zendenia.Data.CopySettings(FieldCopyOptions.All, false, null, MergeOption.Merge, MergeOption.Merge, MergeOption.Merge, DataRowFilters.Added | DataRowFilters.Modified | DataRowFilters.Deleted));
 						// After this the entity's rows count as unchanged, so saving it again
 						// sends nothing until it is edited.
 						this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.AcceptChanges(criteria.ResultValue);
@@ -295,7 +295,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 						// marked Success just below.
 						criteria.ResultValue = null;
 					}
-                    criteria.Result = DataPortalResult.Success;
+                    criteria.Result = DataPortalResult.Ok;
                 }
                 DataPortalEventManager.DataPortalInvokeComplete(criteria);
 				await criteria.DoTaskAsync().ConfigureAwait(false);
@@ -316,7 +316,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
             if (context == null)
                 throw new ArgumentNullException("context");
-            var criteria = DataPortalContextManager.NewSaveContext<IEnumerable<ILogScopeItem>>("LogScopeItem", "SaveItems", context);
+            var criteria = Zendenia.Business.DataPortalManager.NewSaveContext<IEnumerable<ILogScopeItem>>("LogScopeItem", "SaveItems", null, context);
             try
             {
                 DataPortalEventManager.DataPortalInvoke(criteria);
@@ -326,9 +326,9 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					IEnumerable<ILogScopeItem> response = await ClientProxy.LogScopeItemManager.SaveItemsAsync(criteria).ConfigureAwait(false);
 					// For a batch only keys and timestamps are copied back, so other local field
 					// values stay as the caller edited them; the reply is not checked for null.
-					this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(criteria.ResultValue, response, new Zendenia.Data.CopySettings(FieldCopyOptions.Keys | FieldCopyOptions.Timestamps, false, null, MergeOption.UseMaster, MergeOption.UseMaster, MergeOption.UseMaster, DataRowFilters.Added | DataRowFilters.Modified | DataRowFilters.Deleted));
+					this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.Import(criteria.ResultValue, response, new Zendenia.Data.CopySettings(FieldCopyOptions.PrimaryKeys | FieldCopyOptions.AutomaticNonPrimaryKeys, false, null, MergeOption.Merge, MergeOption.Merge, MergeOption.Merge, DataRowFilters.Added | DataRowFilters.Modified | DataRowFilters.Deleted));
 					this.DataPortalManager.GenericEntityFacade.LogScopeItemManager.AcceptChanges(criteria.ResultValue);
-                    criteria.Result = DataPortalResult.Success;
+                    criteria.Result = DataPortalResult.Ok;
                 }
                 DataPortalEventManager.DataPortalInvokeComplete(criteria);
 				await criteria.DoTaskAsync().ConfigureAwait(false);
@@ -351,7 +351,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
                 throw new ArgumentNullException("criteria");
             // Commands use the single-type context overload because the criteria object is both
             // input and result.
-            var context = DataPortalContextManager.NewContext<CommandCriteria>("LogScopeItem", "Execute", criteria);
+            var context = Zendenia.Business.DataPortalManager.NewContext<CommandCriteria>("LogScopeItem", "Execute", null, criteria);
             try
             {
                 DataPortalEventManager.DataPortalInvoke(context);
@@ -361,7 +361,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					// The command result from the service replaces the criteria on the context, so
 					// the returned object can differ from the one passed in.
 					context.ResultValue = await ClientProxy.LogScopeItemManager.ExecuteAsync(context).ConfigureAwait(false);
-                    context.Result = DataPortalResult.Success;
+                    context.Result = DataPortalResult.Ok;
                 }
                 DataPortalEventManager.DataPortalInvokeComplete(context);
 				await context.DoTaskAsync().ConfigureAwait(false);

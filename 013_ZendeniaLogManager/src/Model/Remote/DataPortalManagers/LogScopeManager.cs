@@ -78,7 +78,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			// runs and its task is awaited. A hook may set Result to something other than None,
 			// and the remote call is then skipped, so whatever ResultValue the hook left is
 			// returned. The last argument seeds ResultValue with zero.
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext("LogScope", "Delete", criteria, 0);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "Delete", null, criteria, 0);
 			try
 			{
 				// The await after each hook gives any work the hook queued on the context a chance
@@ -93,7 +93,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					// unchanged.
 					dataPortalContext.ResultValue = await this.ClientProxy.LogScopeManager.DeleteAsync(dataPortalContext).ConfigureAwait(false);
 
-					dataPortalContext.Result = DataPortalResult.OK;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
@@ -125,7 +125,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
 			// ResultValue starts as null, so a hook that sets no value and stops the call leads to
 			// a null return.
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext("LogScope", "NewItem", criteria, default(Zendenia.LogManager.Data.ILogScope));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "NewItem", null, criteria, default(Zendenia.LogManager.Data.ILogScope));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -140,7 +140,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			// An instance that a hook already placed in ResultValue is filled in place rather than
 			// replaced. A new one is created only when nothing was supplied.
 			if (dataPortalContext.ResultValue == null)
-			    dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScope();
+			    dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScope(null);
 							// Created items are imported with FullCopyCurrent, which copies the
 							// service's item as it currently is into the local object.
 							this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, item, Zendenia.Data.CopySettings.FullCopyCurrent());
@@ -174,7 +174,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 			    throw new ArgumentNullException("criteria");
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext("LogScope", "NewItems", criteria, default(System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScope>));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "NewItems", null, criteria, default(System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScope>));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -217,7 +217,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 			    throw new ArgumentNullException("criteria");
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext("LogScope", "GetItem", criteria, default(Zendenia.LogManager.Data.ILogScope));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "GetItem", null, criteria, default(Zendenia.LogManager.Data.ILogScope));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -232,12 +232,12 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					if (item != null)
 					{
 			if (dataPortalContext.ResultValue == null)
-			    dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScope();
+			    dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScope(null);
 							// Fetched data is imported with every field and the rows marked
 							// Unchanged, so a freshly loaded item does not report pending changes.
-							// MergeOption.Add and the Unchanged|Added|Modified filter decide which
+							// MergeOption.Append and the Unchanged|Added|Modified filter decide which
 							// incoming rows are taken, and deleted rows are excluded.
-							this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, item, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, Zendenia.Data.DataRowState.Unchanged, Zendenia.Data.MergeOption.Add, Zendenia.Data.MergeOption.Add, Zendenia.Data.MergeOption.Add, Zendenia.Data.DataRowFilters.Unchanged | Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Modified));
+							this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, item, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, Zendenia.Data.DataRowState.Unchanged, Zendenia.Data.MergeOption.Append, Zendenia.Data.MergeOption.Append, Zendenia.Data.MergeOption.Append, Zendenia.Data.DataRowFilters.Unchanged | Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Modified));
 					}
 					else
 						dataPortalContext.ResultValue = item;
@@ -269,7 +269,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			if (criteria == null)
 			    throw new ArgumentNullException("criteria");
 
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext("LogScope", "GetItems", criteria, default(System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScope>));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "GetItems", null, criteria, default(System.Collections.Generic.IEnumerable<Zendenia.LogManager.Data.ILogScope>));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -285,7 +285,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			    dataPortalContext.ResultValue = this.DataPortalManager.ResourceManager.CreateLogScopeCollection();
 					// This uses the same copy settings as GetItemAsync, so loaded lists also
 					// arrive as Unchanged rows.
-					this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, list, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, Zendenia.Data.DataRowState.Unchanged, Zendenia.Data.MergeOption.Add, Zendenia.Data.MergeOption.Add, Zendenia.Data.MergeOption.Add, Zendenia.Data.DataRowFilters.Unchanged | Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Modified));
+					this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, list, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false, Zendenia.Data.DataRowState.Unchanged, Zendenia.Data.MergeOption.Append, Zendenia.Data.MergeOption.Append, Zendenia.Data.MergeOption.Append, Zendenia.Data.DataRowFilters.Unchanged | Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Modified));
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
@@ -314,7 +314,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 			    throw new ArgumentNullException("criteria");
 
 			// The result is seeded with zero as a long, matching the return type.
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext("LogScope", "GetCount", criteria, default(long));
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "GetCount", null, criteria, default(long));
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -354,7 +354,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
 			// The save context is built with NewSaveItemContext, so ResultValue is expected to
 			// hold the local item being saved, and the service's reply is merged into it.
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewSaveItemContext("LogScope", "SaveItem", context);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewSaveItemContext("LogScope", null, context);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -378,7 +378,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 				else
 				    dataPortalContext.ResultValue = null;
 					// OK is set whether or not the service returned an item.
-					dataPortalContext.Result = DataPortalResult.OK;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
@@ -408,7 +408,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
 			// NewSaveContext is used here instead of NewSaveItemContext, because the target is a
 			// collection.
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewSaveContext("LogScope", "SaveItems", context);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewSaveContext("LogScope", "SaveItems", null, context);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -421,11 +421,11 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					// Only fields and keys are copied back from the service's list. The merge
 					// settings and row filters are the same as in SaveItemAsync. There is no null
 					// check on the returned list before Import.
-					this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, list, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.Fields | Zendenia.Business.FieldCopyOptions.Keys, false, null, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Deleted));
+					this.DataPortalManager.GenericEntityFacade.LogScopeManager.Import(dataPortalContext.ResultValue, list, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.NonPrimaryKeys | Zendenia.Business.FieldCopyOptions.PrimaryKeys, false, null, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.MergeOption.Merge, Zendenia.Data.DataRowFilters.Added | Zendenia.Data.DataRowFilters.Modified | Zendenia.Data.DataRowFilters.Deleted));
 				// As in SaveItemAsync, changes are accepted after the merge so that the saved
 				// state becomes the new baseline.
 				this.DataPortalManager.GenericEntityFacade.LogScopeManager.AcceptChanges(dataPortalContext.ResultValue);
-					dataPortalContext.Result = DataPortalResult.OK;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);
@@ -455,7 +455,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 
 			// There is no seed argument, so ResultValue starts as the context's default until the
 			// service returns the command.
-			var dataPortalContext = Zendenia.Business.DataPortalContextManager.NewContext("LogScope", "Execute", criteria);
+			var dataPortalContext = Zendenia.Business.DataPortalManager.NewContext("LogScope", "Execute", null, criteria);
 			try
 			{
 				DataPortalEventManager.DataPortalInvoke(dataPortalContext);
@@ -467,7 +467,7 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					// it replaces the criteria object that was passed in as the result.
 					dataPortalContext.ResultValue = await this.ClientProxy.LogScopeManager.ExecuteAsync(dataPortalContext).ConfigureAwait(false);
 
-					dataPortalContext.Result = DataPortalResult.OK;
+					dataPortalContext.Result = DataPortalResult.Ok;
 				}
 
 				DataPortalEventManager.DataPortalInvokeComplete(dataPortalContext);

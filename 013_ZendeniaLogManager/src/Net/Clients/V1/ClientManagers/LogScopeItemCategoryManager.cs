@@ -227,7 +227,7 @@ namespace Zendenia.LogManager.Net.Clients.V1.ClientManagers
 			// Full mode copies every field, while any other mode copies only modified data, so the
 			// request body shrinks to the changes; the server receives the copy, never the
 			// caller's own instance.
-			if (dataPortalContext.OperationContext.GetSaveMode() == SaveMode.Full)
+			if (dataPortalContext.OperationContext.GetSaveMode() == SaveMode.ForceUpdateForAll)
 				saveContext.Item = SystemContext.Current.EntityFacade.LogScopeItemCategoryManager.Copy(dataPortalContext.OperationContext.Item, CopySettings.FullCopyAll());
 			else
 				saveContext.Item = SystemContext.Current.EntityFacade.LogScopeItemCategoryManager.Copy(dataPortalContext.OperationContext.Item, CopySettings.FullCopyModified());
@@ -271,7 +271,7 @@ namespace Zendenia.LogManager.Net.Clients.V1.ClientManagers
 			// same full or modified-only choice as a single save.
 			saveContext = new SaveContext<LogScopeItemCategoryCollection>();
 			saveContext.Settings = dataPortalContext.OperationContext.Settings;
-			if (dataPortalContext.OperationContext.GetSaveMode() == SaveMode.Full)
+			if (dataPortalContext.OperationContext.GetSaveMode() == SaveMode.ForceUpdateForAll)
 				saveContext.Item = SystemContext.Current.EntityFacade.LogScopeItemCategoryManager.Copy(dataPortalContext.OperationContext.Item, CopySettings.FullCopyAll());
 			else
 				saveContext.Item = SystemContext.Current.EntityFacade.LogScopeItemCategoryManager.Copy(dataPortalContext.OperationContext.Item, CopySettings.FullCopyModified());

@@ -1,4 +1,5 @@
 using System;
+using Zendenia.Net;
 namespace Zendenia.LogManager.Net.Clients.V1.ClientManagers
 {
 	/// <summary>

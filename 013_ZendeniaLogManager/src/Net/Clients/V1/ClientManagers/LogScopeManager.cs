@@ -91,7 +91,7 @@ namespace Zendenia.LogManager.Net.Clients.V1.ClientManagers
 			serviceContext.Settings = dataPortalContext.OperationContext.Settings;
 			// Only FullSaveModified limits the copy to changed fields; every other save mode,
 			// including any added later, falls through to a full copy of all fields.
-			if (dataPortalContext.OperationContext.GetSaveMode() != Zendenia.Data.SaveMode.FullSaveModified)
+			if (dataPortalContext.OperationContext.GetSaveMode() != Zendenia.Data.SaveMode.Default)
 				serviceContext.Item = SystemContext.Current.EntityFacade.LogScopeManager.Copy(dataPortalContext.OperationContext.Item, Zendenia.Data.CopySettings.FullCopyAll()) as Zendenia.LogManager.Net.Services.V1.LogScope;
 			else
 				serviceContext.Item = SystemContext.Current.EntityFacade.LogScopeManager.Copy(dataPortalContext.OperationContext.Item, Zendenia.Data.CopySettings.FullCopyModified()) as Zendenia.LogManager.Net.Services.V1.LogScope;
@@ -119,7 +119,7 @@ namespace Zendenia.LogManager.Net.Clients.V1.ClientManagers
 			serviceContext.Settings = dataPortalContext.OperationContext.Settings;
 			// Same rule as the single-item save: only FullSaveModified sends changed fields alone,
 			// and all other modes send every field.
-			if (dataPortalContext.OperationContext.GetSaveMode() != Zendenia.Data.SaveMode.FullSaveModified)
+			if (dataPortalContext.OperationContext.GetSaveMode() != Zendenia.Data.SaveMode.Default)
 				serviceContext.Item = SystemContext.Current.EntityFacade.LogScopeManager.Copy(dataPortalContext.OperationContext.Item, Zendenia.Data.CopySettings.FullCopyAll()) as Zendenia.LogManager.Net.Services.V1.LogScopeCollection;
 			else
 				serviceContext.Item = SystemContext.Current.EntityFacade.LogScopeManager.Copy(dataPortalContext.OperationContext.Item, Zendenia.Data.CopySettings.FullCopyModified()) as Zendenia.LogManager.Net.Services.V1.LogScopeCollection;
