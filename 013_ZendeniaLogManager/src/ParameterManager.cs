@@ -83,6 +83,17 @@ namespace Zendenia.LogManager
 		}
 
 		/// <summary>
+		/// The connection of a data portal call: a save names it in its save settings, where
+		/// InitializeParameters puts it, any other call in its criteria.
+		/// </summary>
+		public static ServerConnection GetServerConnection(Zendenia.Business.IDataPortalContext context)
+		{
+			if (context.SaveContext != null)
+				return GetServerConnection(context.SaveContext.Settings?.Parameters);
+			return GetServerConnection(context.Parameters);
+		}
+
+		/// <summary>
 		/// Returns null for a null id or when no configured connection has that id; the first match
 		/// wins on duplicates.
 		/// </summary>

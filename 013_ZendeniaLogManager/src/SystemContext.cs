@@ -168,9 +168,9 @@ namespace Zendenia.LogManager
 			if (value != null)
 				return value;
 
-			// Returns null when no transaction scope factory is registered; callers must allow for
-			// that.
-			if (Zendenia.SystemContext.Current.TransactionScopeFactory != null)
+			// Returns null when no transaction scope factory is registered or the configuration
+			// gives no transaction settings; callers must allow for that.
+			if (Zendenia.SystemContext.Current.TransactionScopeFactory != null && this.ConfigurationContext.TransactionSettings != null)
 				return Zendenia.SystemContext.Current.TransactionScopeFactory.GetTransactionScope(this.ConfigurationContext.TransactionSettings);
 
 			return null;

@@ -38,7 +38,7 @@ namespace Zendenia.LogManager.EL
 				{
 					var logEntry = data as Microsoft.Practices.EnterpriseLibrary.Logging.LogEntry;
 					var eventTypeId = GetEventType(logEntry.Severity);
-					var result = new Net.Services.V1.LogScopeItem()
+					var result = new Net.Services.V1.LogScopeItem(false, Zendenia.Data.DataRowState.Added)
 					{
 						CreatedTime = logEntry.TimeStamp,
 						EventTypeId = eventTypeId,
@@ -77,7 +77,7 @@ namespace Zendenia.LogManager.EL
 		{
 			// Plain text carries no time or severity, so it is stamped with the current UTC time
 			// and Info, with an empty title and no categories.
-			var result = new Net.Services.V1.LogScopeItem()
+			var result = new Net.Services.V1.LogScopeItem(false, Zendenia.Data.DataRowState.Added)
 			{
 				CreatedTime = DateTime.UtcNow,
 				EventTypeId = Zendenia.Logging.EventType.Information,

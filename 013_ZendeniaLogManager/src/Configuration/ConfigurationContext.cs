@@ -53,7 +53,7 @@ namespace Zendenia.LogManager.Configuration
 				{
 					case Data.ProcessType.Client:
 						{
-							serverConnection = ParameterManager.GetServerConnection(context.Parameters);
+							serverConnection = ParameterManager.GetServerConnection(context);
 							break;
 						}
 					case Data.ProcessType.Worker:
@@ -106,7 +106,7 @@ namespace Zendenia.LogManager.Configuration
 				{
 					case Data.ProcessType.Client:
 						{
-							var serverConnection = ParameterManager.GetServerConnection(context.Parameters);
+							var serverConnection = ParameterManager.GetServerConnection(context);
 
 							if (serverConnection == null)
 								throw new System.ArgumentException("Invalid Server");
@@ -136,7 +136,7 @@ namespace Zendenia.LogManager.Configuration
 				{
 					case Data.ProcessType.Client:
 						{
-							serverConnection = ParameterManager.GetServerConnection(context.Parameters);
+							serverConnection = ParameterManager.GetServerConnection(context);
 							break;
 						}
 					case Data.ProcessType.Worker:
@@ -155,7 +155,8 @@ namespace Zendenia.LogManager.Configuration
 			httpClientSettings = new Zendenia.Net.HttpClientSettings()
 			{
 				BaseAddress = serverConnection.ServerAddress.Trim(new char[] { '/' }),
-				AuthenticationHeader = new Zendenia.Net.AuthenticationHeader()
+				// A connection without an authorization server has no token, and then no header.
+				AuthenticationHeader = string.IsNullOrWhiteSpace(serverConnection.AccessToken) ? null : new Zendenia.Net.AuthenticationHeader()
 				{
 					Scheme = serverConnection.TokenType,
 					Parameter = serverConnection.AccessToken
@@ -394,8 +395,16 @@ namespace Zendenia.LogManager.Configuration
 			return result;
 		}
 
+		/// <summary>
+		/// The local portal awaits storage inside its transaction scope, so the scope must flow
+		/// across awaits. Mono has no such scope (its constructor with async flow is not
+		/// implemented, and one without flow breaks when the continuation runs on another
+		/// thread), so there the settings are null and the portal runs without a transaction.
+		/// </summary>
 		private static Zendenia.Data.TransactionSettings GetTransactionSettings()
 		{
+			if (System.Type.GetType("Mono.Runtime") != null)
+				return null;
 			var result = new Zendenia.Data.TransactionSettings();
 			return result;
 		}

@@ -232,9 +232,9 @@ namespace Zendenia.LogManager.Model.Remote.DataPortalManagers
 					if (context.ResultValue == null)
 						context.ResultValue = DataPortalManager.ResourceManager.CreateLogScopeItemCategoryCollection();
 					// The same merge rules as GetItemAsync apply, so existing entries in a preset
-					// collection keep their values and fetched rows arrive unchanged.
+					// collection keep their values and fetched rows are appended unchanged.
 					DataPortalManager.GenericEntityFacade.LogScopeItemCategoryManager.Import(context.ResultValue, data, new CopySettings(FieldCopyOptions.All, false, DataRowState.Unchanged,
-						MergeOption.None, MergeOption.None, MergeOption.None,
+						MergeOption.Append, MergeOption.None, MergeOption.None,
 						DataRowFilters.Unchanged | DataRowFilters.Added | DataRowFilters.Modified));
 				}
 
