@@ -95,6 +95,17 @@ namespace Zendenia.LogManager.Tests
 			Assert.Equal(new[] { item.LogScopeItemId }, withItems.LogScopeItems.Select(o => o.LogScopeItemId));
 		}
 
+		[Fact]
+		public async Task EntityCacheFindsScopesAndCategoriesByKey()
+		{
+			Portal.Use(false);
+			var scope = await NewScopeAsync("Cached");
+			var item = await NewItemAsync(scope, "Cached item", EventType.Information, 4, "cache");
+			Assert.Equal("Cached", (await SystemContext.Current.EntityCache.FindLogScopeAsync(scope.LogScopeId.Value, true)).Name);
+			Assert.NotNull(await SystemContext.Current.EntityCache.FindLogScopeItemCategoryAsync("cache", item.LogScopeItemId.Value, true));
+			Assert.Null(await SystemContext.Current.EntityCache.FindLogScopeItemCategoryAsync("other", item.LogScopeItemId.Value));
+		}
+
 		[Theory, InlineData(false), InlineData(true)]
 		public async Task EventListFiltersByEventTypeCategoryAndText(bool remote)
 		{

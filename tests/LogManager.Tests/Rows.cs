@@ -6,8 +6,8 @@ using Zendenia.LogManager.Data.Model;
 
 namespace Zendenia.LogManager.Tests
 {
-	// Test rows shaped like the service rows of Net.Services.V1 (those need LogManager's SystemContext, which waits for issue 22):
-	// a row is dirty when the entity manager says so, and the resource manager creates them for the generic entity facade.
+	// Test rows shaped like the service rows of Net.Services.V1, over their own resource manager, so the entity managers are tested apart
+	// from LogManager's SystemContext: a row is dirty when the entity manager says so, and the resource manager creates them for the generic entity facade.
 
 	internal class ScopeRow : ServiceDataRowBase, ILogScope
 	{
