@@ -38,7 +38,7 @@ namespace Zendenia.LogManager.EL
 				{
 					var logEntry = data as Microsoft.Practices.EnterpriseLibrary.Logging.LogEntry;
 					var eventTypeId = GetEventType(logEntry.Severity);
-					var result = new Net.Services.V1.LogScopeItem()
+					var result = new Net.Services.V1.LogScopeItem(false, Zendenia.Data.DataRowState.Added)
 					{
 						CreatedTime = logEntry.TimeStamp,
 						EventTypeId = eventTypeId,
@@ -46,7 +46,7 @@ namespace Zendenia.LogManager.EL
 						LogScopeId = this.LogScopeId.Value,
 						Message = logEntry.Message,
 						Title = logEntry.Title,
-						UserId = SystemContext.Current.PrincipalManager.SourceId + ": " + SystemContext.Current.PrincipalManager.SourceUserId
+						UserId = Zendenia.SystemContext.Current.PrincipalManager.FindCurrentPrincipalClientId() + ": " + Zendenia.SystemContext.Current.PrincipalManager.FindCurrentPrincipalSubjectId()
 					};
 					if (logEntry.Categories != null)
 					{
@@ -77,7 +77,7 @@ namespace Zendenia.LogManager.EL
 		{
 			// Plain text carries no time or severity, so it is stamped with the current UTC time
 			// and Info, with an empty title and no categories.
-			var result = new Net.Services.V1.LogScopeItem()
+			var result = new Net.Services.V1.LogScopeItem(false, Zendenia.Data.DataRowState.Added)
 			{
 				CreatedTime = DateTime.UtcNow,
 				EventTypeId = Zendenia.Logging.EventType.Information,
@@ -85,7 +85,7 @@ namespace Zendenia.LogManager.EL
 				LogScopeId = this.LogScopeId.Value,
 				Message = message,
 				Title = "",
-				UserId = SystemContext.Current.PrincipalManager.SourceId + ": " + SystemContext.Current.PrincipalManager.SourceUserId
+				UserId = Zendenia.SystemContext.Current.PrincipalManager.FindCurrentPrincipalClientId() + ": " + Zendenia.SystemContext.Current.PrincipalManager.FindCurrentPrincipalSubjectId()
 			};
 			result = result.SaveItemAsync().Result;
 		}
