@@ -32,8 +32,8 @@ namespace Zendenia.AuthorizationManager
 
 		#region Methods
 
-		Zendenia.AuthorizationManager.Model.GenericDataPortal GetGenericDataPortal(Zendenia.Business.IDataPortal dataPortal);
-		Zendenia.AuthorizationManager.Model.GenericDataPortal GetGenericDataPortal(Zendenia.Business.IDataPortal dataPortal, Zendenia.Data.IResourceFactory resourceFactory);
+		Zendenia.AuthorizationManager.Model.GenericDataPortal GetGenericDataPortal(Zendenia.AuthorizationManager.Model.DataPortalBase dataPortal);
+		Zendenia.AuthorizationManager.Model.GenericDataPortal GetGenericDataPortal(Zendenia.AuthorizationManager.Model.DataPortalBase dataPortal, Zendenia.Data.IResourceFactory resourceFactory);
 		/// <summary>
 		/// Obtains a token from the authorization server with the given credentials, then sets up
 		/// the web service connection.

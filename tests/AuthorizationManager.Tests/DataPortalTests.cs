@@ -8,8 +8,6 @@ using Zendenia.AuthorizationManager.Data;
 using Zendenia.AuthorizationManager.Net.Services.V1;
 using Zendenia.Data;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Zendenia.AuthorizationManager.Tests
 {
 	public class DataPortalTests

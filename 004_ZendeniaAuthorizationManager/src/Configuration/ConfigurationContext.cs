@@ -13,7 +13,11 @@ namespace Zendenia.AuthorizationManager.Configuration
 
 		public IServerConnection WorkerServerConnection { get; set; }
 		public IServerConnection MasterServerConnection { get; set; }
-		public Zendenia.Data.TransactionSettings DefaultTransactionSettings { get; } = new Zendenia.Data.TransactionSettings();
+		/// <summary>
+		/// Gets the settings of the transaction scope that the local portal opens; null on Mono,
+		/// which runs the portal without a transaction.
+		/// </summary>
+		public Zendenia.Data.TransactionSettings DefaultTransactionSettings { get; } = GetTransactionSettings();
 		public Zendenia.Net.HttpClientSettings DefaultHttpClientSettings { get; } = new Zendenia.Net.HttpClientSettings();
 		public string DefaultStorageManagerContext { get; set; }
 		/// <summary>
@@ -31,6 +35,20 @@ namespace Zendenia.AuthorizationManager.Configuration
 			set { _DefaultStorageManagerFactory = value; }
 		}
 		private IStorageManagerFactory _DefaultStorageManagerFactory;
+
+		#endregion
+		#region Private Methods
+
+		/// <summary>
+		/// The local portal awaits the storage inside its transaction scope, so the scope must flow
+		/// across awaits, which Mono's does not (as in LogManager).
+		/// </summary>
+		private static Zendenia.Data.TransactionSettings GetTransactionSettings()
+		{
+			if (Type.GetType("Mono.Runtime") != null)
+				return null;
+			return new Zendenia.Data.TransactionSettings();
+		}
 
 		#endregion
 	}

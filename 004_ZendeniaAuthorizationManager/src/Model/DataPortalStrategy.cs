@@ -21,9 +21,9 @@ namespace Zendenia.AuthorizationManager.Model
 			Zendenia.Data.ITransactionScope result = null;
 			// result starts as null, so this early return never fires.
 			if (result != null) return result;
-			// Returns null when no factory is registered; callers must accept running without a
-			// transaction.
-			if (Zendenia.SystemContext.Current.TransactionScopeFactory != null) return Zendenia.SystemContext.Current.TransactionScopeFactory.GetTransactionScope(SystemContext.Current.ConfigurationContext.DefaultTransactionSettings);
+			// Returns null when no factory is registered or the configuration gives no transaction
+			// settings (on Mono); callers must accept running without a transaction.
+			if (Zendenia.SystemContext.Current.TransactionScopeFactory != null && SystemContext.Current.ConfigurationContext.DefaultTransactionSettings != null) return Zendenia.SystemContext.Current.TransactionScopeFactory.GetTransactionScope(SystemContext.Current.ConfigurationContext.DefaultTransactionSettings);
 			return null;
 		}
 		public Zendenia.Net.IHttpClient GetHttpClient(Zendenia.Business.IDataPortalContext dataPortalContext)

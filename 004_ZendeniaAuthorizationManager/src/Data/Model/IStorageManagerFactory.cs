@@ -1,7 +1,11 @@
 using Zendenia.Data;
 namespace Zendenia.AuthorizationManager.Data.Model
 {
-	public interface IStorageManagerFactory
+	/// <summary>
+	/// Gives the storage managers of the scope entities; the framework's data portal strategy
+	/// takes it as the storage of its SQL Server connections.
+	/// </summary>
+	public interface IStorageManagerFactory : Zendenia.Data.IStorageManagerFactory
 	{
 		#region Methods
 
