@@ -234,6 +234,9 @@ namespace Zendenia.IO
 		{
 			if (path != null)
 				path = path.Replace(@"\", FolderDelimiter);
+			// Names and FullNames come back as the addresses of GetPath; the storage path follows them.
+			foreach (var address in new[] { GetPath(null), GetPath("true", ResourceType.Folder, FileSystemOperation.GetItem), GetPath(null, ResourceType.FileSystemEntry, FileSystemOperation.Read) })
+				path = StorageGroupManager.GetPathWithoutRoot(path, address, FolderDelimiter);
 			path = StorageGroupManager.GetPathWithoutRoot(path, BaseAddress, FolderDelimiter);
 			return path;
 		}

@@ -102,6 +102,7 @@ namespace Zendenia.Web.Tests
 
 			Assert.Equal(new[] { _Server.Address + "api/V1/NetFileSystem/s1/Folder/GetItem/true/a", _Server.Address + "api/V1/NetFileSystem/s1/Folder/GetItem/true/a/c" }, names);
 			Assert.Equal((_Server.Address + "api/V1/NetFileSystem/s1/File/Read/a/x.txt", "a/x.txt", 10L), (file.FullName, file.StorageName, file.Length));
+			Assert.Equal(new[] { "a", "a/c", "a/x.txt" }, names.Concat(new[] { file.FullName }).Select(_FileSystem.GetStoragePath));
 			Assert.Equal(HttpStatusCode.NotFound, missing.StatusCode);
 			Assert.Equal(new[]
 			{

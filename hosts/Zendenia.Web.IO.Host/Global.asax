@@ -1,0 +1,1 @@
+<%@ Application Inherits="Zendenia.Web.IO.Host.Global" Language="C#" %>
