@@ -1,13 +1,12 @@
 using System.Collections.Generic;
 using Zendenia.Business;
-using Zendenia.Business.Security;
 using Zendenia.Data;
 using Zendenia.Logging;
 using Zendenia.Security;
 
 namespace Zendenia.LogManager.Data.Entity.Entities
 {
-	public class LogScope : DataRowBase, ILogScope
+	public class LogScope : ServiceDataRowBase, ILogScope
 	{
 		#region Private Properties
 

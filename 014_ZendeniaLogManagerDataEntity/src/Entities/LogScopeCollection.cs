@@ -1,6 +1,6 @@
 namespace Zendenia.LogManager.Data.Entity.Entities
 {
-	public class LogScopeCollection : Zendenia.Data.DataRowCollection<LogScope>
+	public class LogScopeCollection : Zendenia.Data.ServiceDataRowCollection<LogScope>
 	{
 		public LogScopeCollection()
 			: base()

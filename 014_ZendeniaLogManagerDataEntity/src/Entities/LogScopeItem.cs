@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Zendenia.Business;
-using Zendenia.Business.Security;
 using Zendenia.Data;
 using Zendenia.Logging;
 using Zendenia.Security;
 
 namespace Zendenia.LogManager.Data.Entity.Entities
 {
-	public class LogScopeItem : DataRowBase, ILogScopeItem
+	public class LogScopeItem : ServiceDataRowBase, ILogScopeItem
 	{
 		#region Private Properties
 

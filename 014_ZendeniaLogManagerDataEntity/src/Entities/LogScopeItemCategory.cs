@@ -1,12 +1,11 @@
 using Zendenia.Business;
-using Zendenia.Business.Security;
 using Zendenia.Data;
 using Zendenia.Logging;
 using Zendenia.Security;
 
 namespace Zendenia.LogManager.Data.Entity.Entities
 {
-	public class LogScopeItemCategory : DataRowBase, ILogScopeItemCategory
+	public class LogScopeItemCategory : ServiceDataRowBase, ILogScopeItemCategory
 	{
 		#region Private Properties
 

@@ -1,6 +1,6 @@
 namespace Zendenia.LogManager.Data.Entity.Entities
 {
-	public class LogScopeItemCategoryCollection : Zendenia.Data.DataRowCollection<LogScopeItemCategory>
+	public class LogScopeItemCategoryCollection : Zendenia.Data.ServiceDataRowCollection<LogScopeItemCategory>
 	{
 		public LogScopeItemCategoryCollection()
 			: base()

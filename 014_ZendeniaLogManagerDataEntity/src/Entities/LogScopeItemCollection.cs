@@ -1,6 +1,6 @@
 namespace Zendenia.LogManager.Data.Entity.Entities
 {
-	public class LogScopeItemCollection : Zendenia.Data.DataRowCollection<LogScopeItem>
+	public class LogScopeItemCollection : Zendenia.Data.ServiceDataRowCollection<LogScopeItem>
 	{
 		public LogScopeItemCollection()
 			: base()

@@ -68,7 +68,7 @@ namespace Zendenia.LogManager.Data.Entity.Model
 		#region Constructors
 
 		public EntityFacade()
-			: base(ResourceManager.Current)
+			: base(Zendenia.LogManager.Data.Entity.Model.ResourceManager.Current)
 		{
 		}
         #endregion

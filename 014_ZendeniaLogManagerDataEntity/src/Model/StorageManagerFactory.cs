@@ -11,7 +11,11 @@ namespace Zendenia.LogManager.Data.Entity.Model
 
         public Zendenia.LogManager.Data.Model.IStorageManager GetStorageManager(Zendenia.Business.IDataPortalContext context)
 		{
-			var nameOrConnectionString = SystemContext.Current.ConfigurationContext.GetNameOrConnectionString(string.Empty, context);
+			var nameOrConnectionString = Zendenia.LogManager.SystemContext.Current.ConfigurationContext.GetNameOrConnectionString(string.Empty, context);
+			// Without a master connection, a server or worker process names no database: the context uses
+			// the connection string named LogManagerEntities in the program's config file then.
+			if (string.IsNullOrWhiteSpace(nameOrConnectionString))
+				return Zendenia.LogManager.Data.Entity.Model.StorageManager.GetStorageManager();
 			return Zendenia.LogManager.Data.Entity.Model.StorageManager.GetStorageManager(nameOrConnectionString);
 		}
 		#endregion

@@ -31,11 +31,11 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager.NewContext<int, DeleteCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "Delete", criteria, 0);
+			var context = DataPortalManager.NewContext<int, DeleteCriteria<LogScopeItemCategoryField>>("LogScopeItemCategory", "Delete", null, criteria, 0);
 			await context.DoTaskAsync().ConfigureAwait(false);
 			// The data portal context may already have handled the request; the database delete
 			// runs only when no result was set, otherwise its ResultValue is returned as is.
-			if (context.Result == DataPortalResult.NotSet)
+			if (context.Result == DataPortalResult.None)
 			{
 				// Skip and Take need a stable order, so when paging is asked for and no sort is
 				// given, the composite key Category then LogScopeItemId is used.
@@ -58,7 +58,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 					.Select(o => o);
 
 				// Filter records
-				query = PrepareFilter(query, criteria.FilterItems);
+				query = PrepareFilter(query, criteria.Filter);
 
 				// Sort records
 				query = PrepareSort(query, criteria.SortItems);
@@ -99,9 +99,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 
 			// As with delete, a new object is created here only when the portal context left the
 			// result unset.
-			var context = DataPortalContextManager.NewContext<ILogScopeItemCategory, CreateCriteria>("LogScopeItemCategory", "NewItem", criteria, default(ILogScopeItemCategory));
+			var context = DataPortalManager.NewContext<ILogScopeItemCategory, CreateCriteria>("LogScopeItemCategory", "NewItem", null, criteria, default(ILogScopeItemCategory));
 			await context.DoTaskAsync().ConfigureAwait(false);
-			if (context.Result == DataPortalResult.NotSet)
+			if (context.Result == DataPortalResult.None)
 				context.ResultValue = new LogScopeItemCategory();
 			return context.ResultValue;
 		}
@@ -110,9 +110,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 			if (criteria == null)
 				throw new ArgumentNullException("criteria");
 
-			var context = DataPortalContextManager.NewContext<IEnumerable<ILogScopeItemCategory>, CreateCriteria>("LogScopeItemCategory", "NewItems", criteria, default(IEnumerable<ILogScopeItemCategory>));
+			var context = DataPortalManager.NewContext<IEnumerable<ILogScopeItemCategory>, CreateCriteria>("LogScopeItemCategory", "NewItems", null, criteria, default(IEnumerable<ILogScopeItemCategory>));
 			await context.DoTaskAsync().ConfigureAwait(false);
-			if (context.Result == DataPortalResult.NotSet)
+			if (context.Result == DataPortalResult.None)
 				context.ResultValue = new LogScopeItemCategoryCollection();
 			return context.ResultValue;
 		}
@@ -130,7 +130,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 				.Select(o => o);
 
 			// Filter records
-			entities = PrepareFilter(entities, criteria.FilterItems);
+			entities = PrepareFilter(entities, criteria.Filter);
 
 			// Sort records
 			entities = PrepareSort(entities, criteria.SortItems);
@@ -162,7 +162,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 				.Select(o => o);
 
 			// Filter records
-			entities = PrepareFilter(entities, criteria.FilterItems);
+			entities = PrepareFilter(entities, criteria.Filter);
 
 			// Count records
 			int? totalRowCount = null;
@@ -196,7 +196,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 				.Select(o => o);
 
 			// Filter records
-			entities = PrepareFilter(entities, criteria.FilterItems);
+			entities = PrepareFilter(entities, criteria.Filter);
 
 			// Return count
 			return await DataManager.GetEntityObjectCountAsync<LogScopeItemCategory>(entities).ConfigureAwait(false);
@@ -270,9 +270,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 
 		#region Helper Methods
 
-		internal static IQueryable<LogScopeItemCategory> PrepareFilter(IQueryable<LogScopeItemCategory> query, FilterItemCollection<LogScopeItemCategoryField> filterItems)
+		internal static IQueryable<LogScopeItemCategory> PrepareFilter(IQueryable<LogScopeItemCategory> query, Filter<LogScopeItemCategoryField> filter)
 		{
-			return DataManager.PrepareFilter(query, filterItems, GetFieldName);
+			return DataManager.PrepareFilter(query, filter, GetFieldName);
 		}
 		internal static IQueryable<LogScopeItemCategory> PrepareSort(IQueryable<LogScopeItemCategory> query, IEnumerable<SortItem<LogScopeItemCategoryField>> sortItems)
 		{
@@ -295,15 +295,15 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 							query = query
 								.Include("LogScopeItem");
 							break;
-						case LogScopeItemCategoryRelation.Source:
+						case LogScopeItemCategoryRelation.LogScopeItemLogScope:
 							query = query
 								.Include("LogScopeItem.LogScope");
 							break;
-						case LogScopeItemCategoryRelation.Parent:
+						case LogScopeItemCategoryRelation.LogScopeItemLogScopeItemCategories:
 							query = query
 								.Include("LogScopeItem.LogScopeItemCategory");
 							break;
-						case LogScopeItemCategoryRelation.ChildLogScopeItems:
+						case LogScopeItemCategoryRelation.LogScopeItemLogScopeLogScopeItems:
 							query = query
 								.Include("LogScopeItem.LogScope.LogScopeItem");
 							break;
@@ -340,11 +340,16 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 							entities.Add(entity);
 					}
 					// Items removed from a list that tracks deletions are processed as deletions
-					// after the remaining items.
-					if (items is IListContextProvider<ILogScopeItemCategory> listContext)
+					// after the remaining items. The list holds their keys, the category and the
+					// item id joined by a dot; a never stored row's "New:" key is skipped.
+					if (items is IListContextProvider listContext)
 					{
-						foreach (var item in listContext.DeletedItems)
+						foreach (var key in listContext.DeletedItemKeys)
 						{
+							var index = key.LastIndexOf('.');
+							if (index < 0 || !long.TryParse(key.Substring(index + 1), out var logScopeItemId))
+								continue;
+							var item = new LogScopeItemCategory() { Category = key.Substring(0, index), LogScopeItemId = logScopeItemId };
 							var entity = await ProcessResourceObjectAsync(context, DataRowState.Deleted, ids, item, settings).ConfigureAwait(false);
 							if (entity != null)
 								entities.Add(entity);
@@ -390,12 +395,12 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 					if (forceDataRowStateToModified)
 						entity.SetDataRowContext(item, DataRowState.Modified);
 					else
-						SystemContext.Current.EntityFacade.LogScopeItemCategoryManager.Import(entity, item, new CopySettings(FieldCopyOptions.IdentifierData, true, DataRowState.Modified));
+						SystemContext.Current.EntityFacade.LogScopeItemCategoryManager.Import(entity, item, new CopySettings(FieldCopyOptions.PrimaryKeys, true, DataRowState.Modified));
 					break;
 				default:
 					// Items in any other state are written only when dirty; clean items return
 					// null and are left out of the result.
-					if (!item.IsDirty)
+					if (!item.DataRowStateIsDirty)
 						return null;
 					entity = await DataManager.GetEntityObjectAsync<LogScopeItemCategory>(context.LogScopeItemCategory
 						.Where(o => o.Category == item.Category && o.LogScopeItemId == item.LogScopeItemId)).ConfigureAwait(false);
@@ -417,11 +422,11 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 		/// </summary>
 		private static string GetFieldName(IFilterItem filterItem)
 		{
-			return GetFieldName(filterItem.FieldNameResolved);
+			return GetFieldName(filterItem.FieldName);
 		}
 		private static string GetFieldName(SortItem<LogScopeItemCategoryField> sortItem)
 		{
-			return GetFieldName(sortItem.FieldNameResolved);
+			return GetFieldName(sortItem.FieldName);
 		}
 		private static string GetFieldName(string fieldName)
 		{

@@ -21,12 +21,12 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 				throw new ArgumentNullException(nameof(criteria));
 			// The data portal gets the first chance to handle the call. 0 is the result value kept
 			// when it does nothing.
-			var context = DataPortalContextManager.NewContext<int, Zendenia.Data.DeleteCriteria<Data.Fields.LogScopeItemField>>("LogScopeItem", "Delete", criteria, 0);
+			var context = DataPortalManager.NewContext<int, Zendenia.Data.DeleteCriteria<Data.Fields.LogScopeItemField>>("LogScopeItem", "Delete", null, criteria, 0);
 			await context.DoTaskAsync().ConfigureAwait(false);
 			// The local delete runs only when no data portal handler took the
 			// "LogScopeItem"/"Delete" operation. Otherwise the handler's ResultValue is returned
 			// as is.
-			if (context.Result == Zendenia.Business.DataPortalResult.NotImplemented)
+			if (context.Result == Zendenia.Business.DataPortalResult.None)
 			{
 				// Paging without an order gives no stable row set, so when Skip or Take is asked
 				// for, the key is used as a fallback ascending sort.
@@ -42,7 +42,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 				if (ObjectContext.Database.Connection.State == System.Data.ConnectionState.Closed)
 					await ObjectContext.Database.Connection.OpenAsync().ConfigureAwait(false);
 				var query = (from o in ObjectContext.LogScopeItem select o);
-				query = PrepareFilter(query, criteria.FilterItems);
+				query = PrepareFilter(query, criteria.Filter);
 				query = PrepareSort(query, criteria.SortItems);
 				if (criteria.RowStartIndex != null && criteria.RowStartIndex.Value > 0)
 					query = query.Skip(criteria.RowStartIndex.Value);
@@ -68,9 +68,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 		{
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
-			var context = DataPortalContextManager.NewContext<ILogScopeItem, Zendenia.Data.CreateCriteria>("LogScopeItem", "NewItem", criteria, null);
+			var context = DataPortalManager.NewContext<ILogScopeItem, Zendenia.Data.CreateCriteria>("LogScopeItem", "NewItem", null, criteria, null);
 			await context.DoTaskAsync().ConfigureAwait(false);
-			if (context.Result == Zendenia.Business.DataPortalResult.NotImplemented)
+			if (context.Result == Zendenia.Business.DataPortalResult.None)
 				context.ResultValue = new Entities.LogScopeItem();
 			return context.ResultValue;
 		}
@@ -78,9 +78,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 		{
 			if (criteria == null)
 				throw new ArgumentNullException(nameof(criteria));
-			var context = DataPortalContextManager.NewContext<IEnumerable<ILogScopeItem>, Zendenia.Data.CreateCriteria>("LogScopeItem", "NewItems", criteria, null);
+			var context = DataPortalManager.NewContext<IEnumerable<ILogScopeItem>, Zendenia.Data.CreateCriteria>("LogScopeItem", "NewItems", null, criteria, null);
 			await context.DoTaskAsync().ConfigureAwait(false);
-			if (context.Result == Zendenia.Business.DataPortalResult.NotImplemented)
+			if (context.Result == Zendenia.Business.DataPortalResult.None)
 				context.ResultValue = new Zendenia.LogManager.Data.Entity.Entities.LogScopeItemCollection();
 			return context.ResultValue;
 		}
@@ -93,7 +93,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 			var query = ObjectContext.LogScopeItem.AsNoTracking();
 			query = ProcessIncludedEntities(query, criteria.IncludedEntities);
 			var queryableItems = (from o in query select o);
-			queryableItems = PrepareFilter(queryableItems, criteria.FilterItems);
+			queryableItems = PrepareFilter(queryableItems, criteria.Filter);
 			queryableItems = PrepareSort(queryableItems, criteria.SortItems);
 			return await Zendenia.Data.Entity.DataManager.GetEntityObjectAsync(queryableItems).ConfigureAwait(false);
 		}
@@ -111,7 +111,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 			var query = ObjectContext.LogScopeItem.AsNoTracking();
 			query = ProcessIncludedEntities(query, criteria.IncludedEntities);
 			var queryableItems = (from o in query select o);
-			queryableItems = PrepareFilter(queryableItems, criteria.FilterItems);
+			queryableItems = PrepareFilter(queryableItems, criteria.Filter);
 			int? rowCountTotal = null;
 			// The total is counted after filtering but before sorting and paging, so it is the
 			// full number of matches, not the page size. Without paging it stays null.
@@ -130,7 +130,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 				throw new ArgumentNullException(nameof(criteria));
 			var query = ObjectContext.LogScopeItem.AsNoTracking();
 			var queryableItems = (from o in query select o);
-			queryableItems = PrepareFilter(queryableItems, criteria.FilterItems);
+			queryableItems = PrepareFilter(queryableItems, criteria.Filter);
 			return await Zendenia.Data.Entity.DataManager.GetEntityObjectCountAsync(queryableItems).ConfigureAwait(false);
 		}
 		public async Task<ILogScopeItem> SaveAsync(Zendenia.Data.SaveContext<ILogScopeItem> context)
@@ -147,7 +147,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 			var result = await ProcessResourceObjectAsync(ObjectContext, rowState, ids, context.Item, context.Settings).ConfigureAwait(false);
 			// Only objects in the New state are added to the set. Dirty ones are already tracked
 			// because they were loaded through the same context.
-			if (Zendenia.Data.DataRowContextManager.GetDataRowState(result) == Zendenia.Data.DataRowState.New)
+			if (Zendenia.Data.DataRowContextManager.GetDataRowState(result) == Zendenia.Data.DataRowState.Added)
 				ObjectContext.LogScopeItem.Add(result);
 			await Zendenia.Data.Entity.DataManager.SaveChangesAsync(ObjectContext).ConfigureAwait(false);
 			return result;
@@ -163,10 +163,10 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 				await ObjectContext.Database.Connection.OpenAsync().ConfigureAwait(false);
 			// The list is processed as Dirty so each item's own state decides its handling, and
 			// the deleted items of an IListContextProvider are removed as well.
-			var result = await ProcessResourceObjectsAsync(ObjectContext, Zendenia.Data.DataRowState.Dirty, ids, context.Item, context.Settings).ConfigureAwait(false);
+			var result = await ProcessResourceObjectsAsync(ObjectContext, Zendenia.Data.DataRowState.Modified, ids, context.Item, context.Settings).ConfigureAwait(false);
 			foreach (var entity in result)
 			{
-				if (Zendenia.Data.DataRowContextManager.GetDataRowState(entity) == Zendenia.Data.DataRowState.New)
+				if (Zendenia.Data.DataRowContextManager.GetDataRowState(entity) == Zendenia.Data.DataRowState.Added)
 					ObjectContext.LogScopeItem.Add(entity);
 			}
 			await Zendenia.Data.Entity.DataManager.SaveChangesAsync(ObjectContext).ConfigureAwait(false);
@@ -209,9 +209,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 			}
 			return null;
 		}
-		internal static IQueryable<Entities.LogScopeItem> PrepareFilter(IQueryable<Entities.LogScopeItem> query, Zendenia.Data.FilterItemCollection<Data.Fields.LogScopeItemField> filterItems)
+		internal static IQueryable<Entities.LogScopeItem> PrepareFilter(IQueryable<Entities.LogScopeItem> query, Zendenia.Data.Filter<Data.Fields.LogScopeItemField> filter)
 		{
-			return Zendenia.Data.Entity.DataManager.PrepareFilter(query, filterItems, GetFieldName);
+			return Zendenia.Data.Entity.DataManager.PrepareFilter(query, filter, GetFieldName);
 		}
 		internal static IQueryable<Entities.LogScopeItem> PrepareSort(IQueryable<Entities.LogScopeItem> query, IEnumerable<Zendenia.Data.SortItem<Data.Fields.LogScopeItemField>> sortItems)
 		{
@@ -226,18 +226,18 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 				{
 					switch (entity)
 					{
-						case Data.Relations.LogScopeItemRelation.LogScopeItemLogScope:
+						case Data.Relations.LogScopeItemRelation.LogScope:
 							// Include paths are the navigation property names on the entity. A
 							// relation value not listed here is ignored.
 							query = query.Include("LogScope");
 							break;
-						case Data.Relations.LogScopeItemRelation.LogScopeItemLogScopeItemCategoryCollection:
+						case Data.Relations.LogScopeItemRelation.LogScopeItemCategories:
 							query = query.Include("LogScopeItemCategory");
 							break;
-						case Data.Relations.LogScopeItemRelation.LogScopeItemLogScopeLogScopeItemCollection:
+						case Data.Relations.LogScopeItemRelation.LogScopeLogScopeItems:
 							query = query.Include("LogScope.LogScopeItem");
 							break;
-						case Data.Relations.LogScopeItemRelation.LogScopeItemLogScopeItemCategoryCollectionLogScopeItem:
+						case Data.Relations.LogScopeItemRelation.LogScopeItemCategoriesLogScopeItem:
 							query = query.Include("LogScopeItemCategory.LogScopeItem");
 							break;
 					}
@@ -252,7 +252,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 			var result = new Entities.LogScopeItemCollection();
 			// In the New state every item is processed by its own state, and deleted items are not
 			// looked at.
-			if (rowState == Zendenia.Data.DataRowState.New)
+			if (rowState == Zendenia.Data.DataRowState.Added)
 			{
 				foreach (var entity in items)
 				{
@@ -269,13 +269,16 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 					result.Add(resultObject);
 			}
 			// Items removed from a tracked list are no longer enumerated, so they are taken from
-			// DeletedItems and forced to Delete.
-			var contextProvider = items as Zendenia.Data.IListContextProvider<ILogScopeItem>;
+			// DeletedItemKeys (a stored row's LogScopeItemId; a never stored row's "New:" key is
+			// skipped) and forced to Delete.
+			var contextProvider = items as Zendenia.Data.IListContextProvider;
 			if (contextProvider != null)
 			{
-				foreach (var entity in contextProvider.DeletedItems)
+				foreach (var key in contextProvider.DeletedItemKeys)
 				{
-					var resultObject = await ProcessResourceObjectAsync(context, Zendenia.Data.DataRowState.Delete, ids, entity, settings).ConfigureAwait(false);
+					if (!long.TryParse(key, out var logScopeItemId))
+						continue;
+					var resultObject = await ProcessResourceObjectAsync(context, Zendenia.Data.DataRowState.Deleted, ids, new Entities.LogScopeItem() { LogScopeItemId = logScopeItemId }, settings).ConfigureAwait(false);
 					if (resultObject != null)
 						result.Add(resultObject);
 				}
@@ -293,24 +296,24 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 			rowState = Zendenia.Data.SaveSettings.GetDataRowState(settings, rowState);
 			switch (rowState)
 			{
-				case Zendenia.Data.DataRowState.New:
-					resultObject = SystemContext.Current.EntityFacade.LogScopeItemManager.Copy(item, Zendenia.Data.CopySettings.ItemCopy(true, Zendenia.Data.DataRowState.New));
+				case Zendenia.Data.DataRowState.Added:
+					resultObject = SystemContext.Current.EntityFacade.LogScopeItemManager.Copy(item, Zendenia.Data.CopySettings.ItemCopy(true, Zendenia.Data.DataRowState.Added));
 					// With KeepKey set, the caller's LogScopeItemId is inserted unchanged.
 					// Otherwise a fresh id is taken from GetNextIdAsync.
 					if (!Zendenia.Data.SaveSettings.GetKeepKey(settings))
 						resultObject.LogScopeItemId = System.Convert.ToInt64(await GetNextIdAsync(Data.Fields.LogScopeItemField.LogScopeItemId, ids, context).ConfigureAwait(false));
 					// Categories of a new item are always treated as new, whatever state they
 					// report themselves.
-					resultObject.LogScopeItemCategory = await LogScopeItemCategoryManager.ProcessResourceObjectsAsync(context, Zendenia.Data.DataRowState.New, ids, item.LogScopeItemCategories, settings).ConfigureAwait(false);
+					resultObject.LogScopeItemCategory = await LogScopeItemCategoryManager.ProcessResourceObjectsAsync(context, Zendenia.Data.DataRowState.Added, ids, item.LogScopeItemCategories, settings).ConfigureAwait(false);
 					break;
-				case Zendenia.Data.DataRowState.Delete:
+				case Zendenia.Data.DataRowState.Deleted:
 					resultObject = await Zendenia.Data.Entity.DataManager.GetEntityObjectAsync(from o in context.LogScopeItem where o.LogScopeItemId == item.LogScopeItemId select o).ConfigureAwait(false);
 					if (resultObject != null)
 						context.LogScopeItem.Remove(resultObject);
 					// A delete never yields an object for the result list, even when the row was
 					// found and removed. Removing a row that is already gone is skipped.
 					return null;
-				case Zendenia.Data.DataRowState.Dirty:
+				case Zendenia.Data.DataRowState.Modified:
 					resultObject = await Zendenia.Data.Entity.DataManager.GetEntityObjectAsync(from o in context.LogScopeItem where o.LogScopeItemId == item.LogScopeItemId select o).ConfigureAwait(false);
 					// A dirty item whose row no longer exists is dropped from the result rather
 					// than re-inserted.
@@ -318,23 +321,23 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 						return null;
 					// The key is excluded from the import, so the tracked entity keeps its stored
 					// id.
-					SystemContext.Current.EntityFacade.LogScopeItemManager.Import(resultObject, item, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.AllExceptKey, true, Zendenia.Data.DataRowState.Dirty));
+					SystemContext.Current.EntityFacade.LogScopeItemManager.Import(resultObject, item, new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.NonPrimaryKeys, true, Zendenia.Data.DataRowState.Modified));
 					// When the category list is null, existing categories are left untouched
 					// instead of being cleared.
 					if (item.LogScopeItemCategories != null)
-						resultObject.LogScopeItemCategory = await LogScopeItemCategoryManager.ProcessResourceObjectsAsync(context, Zendenia.Data.DataRowState.Dirty, ids, item.LogScopeItemCategories, settings).ConfigureAwait(false);
+						resultObject.LogScopeItemCategory = await LogScopeItemCategoryManager.ProcessResourceObjectsAsync(context, Zendenia.Data.DataRowState.Modified, ids, item.LogScopeItemCategories, settings).ConfigureAwait(false);
 					break;
 				default:
 					// With no explicit state, only items flagged dirty are written back. Clean
 					// items return null and are left out of the result.
-					if (!((Zendenia.Data.IDataRowContextProvider)item).IsDirty)
+					if (!item.DataRowStateIsDirty)
 						return null;
 					resultObject = await Zendenia.Data.Entity.DataManager.GetEntityObjectAsync(from o in context.LogScopeItem where o.LogScopeItemId == item.LogScopeItemId select o).ConfigureAwait(false);
 					if (resultObject == null)
 						return null;
-					resultObject.SetDataRowContext(item, Zendenia.Data.DataRowState.Clean);
+					resultObject.SetDataRowContext(item, Zendenia.Data.DataRowState.Unchanged);
 					if (item.LogScopeItemCategories != null)
-						resultObject.LogScopeItemCategory = await LogScopeItemCategoryManager.ProcessResourceObjectsAsync(context, Zendenia.Data.DataRowState.Dirty, ids, item.LogScopeItemCategories, settings).ConfigureAwait(false);
+						resultObject.LogScopeItemCategory = await LogScopeItemCategoryManager.ProcessResourceObjectsAsync(context, Zendenia.Data.DataRowState.Modified, ids, item.LogScopeItemCategories, settings).ConfigureAwait(false);
 					break;
 			}
 			// The owning scope is processed with its own row state, so a new or changed scope is
@@ -345,11 +348,11 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 		}
 		private static string GetFieldName(Zendenia.Data.IFilterItem filterItem)
 		{
-			return GetFieldName(filterItem.FieldNameResolved);
+			return GetFieldName(filterItem.FieldName);
 		}
 		private static string GetFieldName(Zendenia.Data.SortItem<Data.Fields.LogScopeItemField> sortItem)
 		{
-			return GetFieldName(sortItem.FieldNameResolved);
+			return GetFieldName(sortItem.FieldName);
 		}
 		/// <summary>
 		/// Field names map one to one onto entity property names, so no translation is done here.
@@ -366,25 +369,26 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 		public async Task<Zendenia.Data.FetchListResponse<ILogScopeItem>> GetItemsAsync(long logScopeId, Zendenia.Logging.EventType? eventType, string category, string message, int? rowCount)
 		{
 			var sortItems = new System.Collections.Generic.List<Zendenia.Data.SortItem<Data.Fields.LogScopeItemField>>();
-			// Results are always ordered by EventDate, with false as the sort flag.
-			sortItems.Add(new Zendenia.Data.SortItem<Data.Fields.LogScopeItemField>(Data.Fields.LogScopeItemField.EventDate, false));
+			// Results are always ordered by CreatedTime, newest first (false as the sort flag).
+			sortItems.Add(new Zendenia.Data.SortItem<Data.Fields.LogScopeItemField>(Data.Fields.LogScopeItemField.CreatedTime, false));
 			var query = ObjectContext.LogScopeItem.AsNoTracking();
 			IQueryable<Entities.LogScopeItem> queryableItems;
 			if (!string.IsNullOrWhiteSpace(category))
 			{
 				// The join keeps an item once per category row with a matching name. Names are
-				// compared ignoring case.
+				// compared by the database's collation (ignoring case in SQL Server's default);
+				// LINQ to Entities can't translate string.Equals with a StringComparison.
 				queryableItems = (from o in query
 					join m in ObjectContext.LogScopeItemCategory on o.LogScopeItemId equals m.LogScopeItemId
-					where o.LogScopeId == logScopeId && string.Equals(m.Category, category, System.StringComparison.OrdinalIgnoreCase)
+					where o.LogScopeId == logScopeId && m.Category == category
 					select o);
 			}
 			else
 				queryableItems = (from o in query where o.LogScopeId == logScopeId select o);
 			if (eventType != null)
-				queryableItems = Zendenia.Data.Entity.DataManager.AddFilter(queryableItems, Data.Fields.LogScopeItemField.EventType.ToString(), Zendenia.Data.ComparisonOperator.Equal, (int)eventType.Value);
+				queryableItems = Zendenia.Data.Entity.DataManager.AddFilter(queryableItems, Data.Fields.LogScopeItemField.EventTypeId.ToString(), Zendenia.Data.ComparisonOperator.Equal, (int)eventType.Value);
 			if (!string.IsNullOrWhiteSpace(message))
-				queryableItems = Zendenia.Data.Entity.DataManager.AddFilter(queryableItems, Data.Fields.LogScopeItemField.Message.ToString(), Zendenia.Data.ComparisonOperator.Contains, message);
+				queryableItems = Zendenia.Data.Entity.DataManager.AddFilter(queryableItems, Data.Fields.LogScopeItemField.Message.ToString(), Zendenia.Data.ComparisonOperator.Like, message);
 			int? rowCountTotal = null;
 			// rowCount limits only the first page. There is no start index, and a null or
 			// non-positive value returns all matches with a null total.

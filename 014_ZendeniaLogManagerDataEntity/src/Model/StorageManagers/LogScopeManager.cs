@@ -29,9 +29,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
         {
             if (criteria == null) throw new ArgumentNullException("criteria");
 
-            var context = DataPortalContextManager.NewContext<int, DeleteCriteria<LogScopeField>>("LogScope", "Delete", criteria, 0);
+            var context = DataPortalManager.NewContext<int, DeleteCriteria<LogScopeField>>("LogScope", "Delete", null, criteria, 0);
             await context.DoTaskAsync().ConfigureAwait(false);
-            if (context.Result == DataPortalResult.Success)
+            if (context.Result == DataPortalResult.None)
             {
                 // Paged deletion needs a stable row order, so when a start index or row count is
                 // given and no sort is supplied, the criteria is changed in place to sort by
@@ -47,7 +47,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
                 if (ObjectContext.Database.Connection.State == System.Data.ConnectionState.Closed)
                     await ObjectContext.Database.Connection.OpenAsync().ConfigureAwait(false);
                 var query = ObjectContext.LogScope.Select(o => o);
-                query = PrepareFilter(query, criteria.FilterItems);
+                query = PrepareFilter(query, criteria.Filter);
                 query = PrepareSort(query, criteria.SortItems);
                 if (criteria.RowStartIndex > 0)
                     query = query.Skip(criteria.RowStartIndex.Value);
@@ -82,9 +82,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
         {
             if (criteria == null) throw new ArgumentNullException("criteria");
 
-            var context = DataPortalContextManager.NewContext<ILogScope, CreateCriteria>("LogScope", "NewItem", criteria, null);
+            var context = DataPortalManager.NewContext<ILogScope, CreateCriteria>("LogScope", "NewItem", null, criteria, null);
             await context.DoTaskAsync().ConfigureAwait(false);
-            if (context.Result == DataPortalResult.Success)
+            if (context.Result == DataPortalResult.None)
             {
 				context.ResultValue = new LogScope();
             }
@@ -99,9 +99,9 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
         {
             if (criteria == null) throw new ArgumentNullException("criteria");
 
-            var context = DataPortalContextManager.NewContext<IEnumerable<ILogScope>, CreateCriteria>("LogScope", "NewItems", criteria, null);
+            var context = DataPortalManager.NewContext<IEnumerable<ILogScope>, CreateCriteria>("LogScope", "NewItems", null, criteria, null);
             await context.DoTaskAsync().ConfigureAwait(false);
-            if (context.Result == DataPortalResult.Success)
+            if (context.Result == DataPortalResult.None)
             {
 				context.ResultValue = new LogScopeCollection();
             }
@@ -121,7 +121,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
             var query = ObjectContext.LogScope.AsNoTracking();
             query = ProcessIncludedEntities(query, criteria.IncludedEntities);
             var query2 = query.Select(o => o);
-            query2 = PrepareFilter(query2, criteria.FilterItems);
+            query2 = PrepareFilter(query2, criteria.Filter);
             query2 = PrepareSort(query2, criteria.SortItems);
             var result = await DataManager.GetEntityObjectAsync<LogScope>(query2).ConfigureAwait(false);
             return result;
@@ -148,7 +148,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
             var query = ObjectContext.LogScope.AsNoTracking();
             query = ProcessIncludedEntities(query, criteria.IncludedEntities);
             var query2 = query.Select(o => o);
-            query2 = PrepareFilter(query2, criteria.FilterItems);
+            query2 = PrepareFilter(query2, criteria.Filter);
             int? rowCount;
             // The total count is taken after filtering but before Skip/Take, so it gives the full
             // filtered size for a pager. For example, 250 matching rows with RowStartIndex 200 and
@@ -183,7 +183,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 
             var query = ObjectContext.LogScope.AsNoTracking();
             var query2 = query.Select(o => o);
-            query2 = PrepareFilter(query2, criteria.FilterItems);
+            query2 = PrepareFilter(query2, criteria.Filter);
             var result = await DataManager.GetEntityObjectCountAsync<LogScope>(query2).ConfigureAwait(false);
             return result;
         }
@@ -203,8 +203,8 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
             // The item's own row state decides insert, update or delete. Only new objects built by
             // the insert branch are added to the set; updated ones are already tracked, because
             // they were fetched from this context.
-            var result = await ProcessResourceObjectAsync(ObjectContext, context.Item.GetDataRowState(), ids, context.Item, context.Settings).ConfigureAwait(false);
-            if (result.GetDataRowState() == DataRowState.Insert)
+            var result = await ProcessResourceObjectAsync(ObjectContext, DataRowContextManager.GetDataRowState(context.Item), ids, context.Item, context.Settings).ConfigureAwait(false);
+            if (DataRowContextManager.GetDataRowState(result) == DataRowState.Added)
                 ObjectContext.LogScope.Add(result);
             await DataManager.SaveChangesAsync(ObjectContext).ConfigureAwait(false);
             return result;
@@ -225,10 +225,10 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
             // Update is passed as the collection-level state so that deleted items held by an
             // IListContextProvider are processed too; each item's own state still decides how it
             // is saved.
-            var items = await ProcessResourceObjectsAsync(ObjectContext, DataRowState.Update, ids, context.Item, context.Settings).ConfigureAwait(false);
+            var items = await ProcessResourceObjectsAsync(ObjectContext, DataRowState.Modified, ids, context.Item, context.Settings).ConfigureAwait(false);
             foreach (var item in items)
             {
-                if (item.GetDataRowState() == DataRowState.Insert)
+                if (DataRowContextManager.GetDataRowState(item) == DataRowState.Added)
                     ObjectContext.LogScope.Add(item);
             }
             await DataManager.SaveChangesAsync(ObjectContext).ConfigureAwait(false);
@@ -318,14 +318,14 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 
         #region PrepareFilter
 
-        internal static IQueryable<LogScope> PrepareFilter(IQueryable<LogScope> query, FilterItemCollection<LogScopeField> filterItems)
+        internal static IQueryable<LogScope> PrepareFilter(IQueryable<LogScope> query, Filter<LogScopeField> filter)
         {
-            return DataManager.PrepareFilter<LogScope, LogScopeField>(query, filterItems, GetFieldName);
+            return DataManager.PrepareFilter<LogScope, LogScopeField>(query, filter, GetFieldName);
         }
 
         private static string GetFieldName(IFilterItem filterItem)
         {
-            return GetFieldName(filterItem.FieldNameResolved);
+            return GetFieldName(filterItem.FieldName);
         }
 
         #endregion
@@ -339,7 +339,7 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
 
         private static string GetFieldName(SortItem<LogScopeField> sortItem)
         {
-            return GetFieldName(sortItem.FieldNameResolved);
+            return GetFieldName(sortItem.FieldName);
         }
 
         #endregion
@@ -367,16 +367,16 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
                 {
                     switch (item)
                     {
-                        case LogScopeRelation.LogScopeItem:
+                        case LogScopeRelation.LogScopeItems:
                             query = query.Include("LogScopeItem");
                             break;
-                        case LogScopeRelation.LogScopeLogScopeItem:
+                        case LogScopeRelation.LogScopeItemsLogScope:
                             query = query.Include("LogScopeItem.LogScope");
                             break;
-                        case LogScopeRelation.LogScopeItemCategoryLogScopeItem:
+                        case LogScopeRelation.LogScopeItemsLogScopeItemCategories:
                             query = query.Include("LogScopeItem.LogScopeItemCategory");
                             break;
-                        case LogScopeRelation.LogScopeItemCategoryLogScopeItemLogScopeItemCategory:
+                        case LogScopeRelation.LogScopeItemsLogScopeItemCategoriesLogScopeItem:
                             query = query.Include("LogScopeItem.LogScopeItemCategory.LogScopeItem");
                             break;
                         default: 
@@ -400,11 +400,11 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
         {
             if (items == null) return null;
             var list = new LogScopeCollection();
-            if (rowState == DataRowState.Insert)
+            if (rowState == DataRowState.Added)
             {
                 foreach (var item in items)
                 {
-                    var value = await ProcessResourceObjectAsync(context, item.GetDataRowState(), ids, item, settings).ConfigureAwait(false);
+                    var value = await ProcessResourceObjectAsync(context, DataRowContextManager.GetDataRowState(item), ids, item, settings).ConfigureAwait(false);
                     if (value != null)
                         list.Add(value);
                 }
@@ -412,18 +412,22 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
             }
             foreach (var item in items)
             {
-                var value = await ProcessResourceObjectAsync(context, item.GetDataRowState(), ids, item, settings).ConfigureAwait(false);
+                var value = await ProcessResourceObjectAsync(context, DataRowContextManager.GetDataRowState(item), ids, item, settings).ConfigureAwait(false);
                 if (value != null)
                     list.Add(value);
             }
-            var sourceListProvider = items as IListContextProvider<ILogScope>;
+            var sourceListProvider = items as IListContextProvider;
             if (sourceListProvider != null)
             {
-                foreach (var item in sourceListProvider.DeletedItems)
+                foreach (var key in sourceListProvider.DeletedItemKeys)
                 {
+                    // The list holds the keys of its deleted items: a stored row's LogScopeId; a
+                    // row that was never stored has a "New:" key and nothing to delete.
+                    if (!long.TryParse(key, out var logScopeId))
+                        continue;
                     // Deletions return null, so they only queue a removal in the context and add
                     // nothing to the result list.
-                    var value = await ProcessResourceObjectAsync(context, DataRowState.Delete, ids, item, settings).ConfigureAwait(false);
+                    var value = await ProcessResourceObjectAsync(context, DataRowState.Deleted, ids, new LogScope() { LogScopeId = logScopeId }, settings).ConfigureAwait(false);
                     if (value != null)
                         list.Add(value);
                 }
@@ -443,8 +447,8 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
             rowState = SaveSettings.GetDataRowState(settings, rowState);
             switch (rowState)
             {
-                case DataRowState.Insert:
-                    var value = SystemContext.Current.EntityFacade.LogScopeManager.Copy(item, CopySettings.ItemCopy(true, DataRowState.Insert));
+                case DataRowState.Added:
+                    var value = SystemContext.Current.EntityFacade.LogScopeManager.Copy(item, CopySettings.ItemCopy(true, DataRowState.Added));
                     // Unless the settings ask to keep the caller's key, a fresh id replaces it so
                     // that inserts do not collide with existing rows.
                     if (!SaveSettings.GetKeepKey(settings))
@@ -453,35 +457,35 @@ namespace Zendenia.LogManager.Data.Entity.Model.StorageManagers
                     }
                     // Child items of a new parent are always inserted, whatever their own row
                     // state is.
-                    value.LogScopeItem = await LogScopeItemManager.ProcessResourceObjectsAsync(context, DataRowState.Insert, ids, item.LogScopeItems, settings).ConfigureAwait(false);
+                    value.LogScopeItem = await LogScopeItemManager.ProcessResourceObjectsAsync(context, DataRowState.Added, ids, item.LogScopeItems, settings).ConfigureAwait(false);
                     return value;
-                case DataRowState.Delete:
+                case DataRowState.Deleted:
                     var deleteObj = await DataManager.GetEntityObjectAsync<LogScope>(context.LogScope.Where(o => o.LogScopeId == item.LogScopeId)).ConfigureAwait(false);
                     if (deleteObj != null)
                         context.LogScope.Remove(deleteObj);
                     return null;
-                case DataRowState.Update:
+                case DataRowState.Modified:
                     var importObj = await DataManager.GetEntityObjectAsync<LogScope>(context.LogScope.Where(o => o.LogScopeId == item.LogScopeId)).ConfigureAwait(false);
                     // An update whose row no longer exists is silently dropped, because it returns
                     // null.
                     if (importObj == null) return null;
-                    SystemContext.Current.EntityFacade.LogScopeManager.Import(importObj, item, new CopySettings(FieldCopyOptions.All, true, DataRowState.Update));
+                    SystemContext.Current.EntityFacade.LogScopeManager.Import(importObj, item, new CopySettings(FieldCopyOptions.All, true, DataRowState.Modified));
                     // A null child collection means the children are left as they are, rather than
                     // being cleared.
                     if (item.LogScopeItems != null)
-                        importObj.LogScopeItem = await LogScopeItemManager.ProcessResourceObjectsAsync(context, DataRowState.Update, ids, item.LogScopeItems, settings).ConfigureAwait(false);
+                        importObj.LogScopeItem = await LogScopeItemManager.ProcessResourceObjectsAsync(context, DataRowState.Modified, ids, item.LogScopeItems, settings).ConfigureAwait(false);
                     return importObj;
                 default:
                     // An item with no explicit state and no changes is skipped without a database
                     // round trip.
-                    if (item.IsDirty == false) return null;
+                    if (!item.DataRowStateIsDirty) return null;
                     var updateObj = await DataManager.GetEntityObjectAsync<LogScope>(context.LogScope.Where(o => o.LogScopeId == item.LogScopeId)).ConfigureAwait(false);
                     if (updateObj == null) return null;
 					// The tracked entity takes its values from the item and is marked Unchanged;
 					// it is still returned so that the caller can add it to the result.
 					updateObj.SetDataRowContext(item, DataRowState.Unchanged);
                     if (item.LogScopeItems != null)
-                        updateObj.LogScopeItem = await LogScopeItemManager.ProcessResourceObjectsAsync(context, DataRowState.Update, ids, item.LogScopeItems, settings).ConfigureAwait(false);
+                        updateObj.LogScopeItem = await LogScopeItemManager.ProcessResourceObjectsAsync(context, DataRowState.Modified, ids, item.LogScopeItems, settings).ConfigureAwait(false);
                     return updateObj;
             }
         }
