@@ -10,6 +10,7 @@ using Zendenia.Data;
 
 namespace Zendenia.AuthorizationManager.Tests
 {
+	[Collection("Master server connection")]
 	public class DataPortalTests
 	{
 		[Fact]

@@ -17,6 +17,7 @@ namespace Zendenia.AuthorizationManager.Tests
 	/// The user configuration and version files, the routing of the data portal strategies and the
 	/// log-on with the stored token.
 	/// </summary>
+	[Collection("Master server connection")]
 	public class SystemContextTests
 	{
 		[Fact]

@@ -2,7 +2,7 @@ namespace Zendenia.AuthorizationManager.Data
 {
 	/// <summary>
 	/// The access a scope grants to resource actions or resource items that no rule of the scope
-	/// names.
+	/// names, or whose rule has the access level Default.
 	/// </summary>
 	public enum AuthorizationScopeAccessLevel
 	{

@@ -1,12 +1,13 @@
 namespace Zendenia.AuthorizationManager.Data
 {
 	/// <summary>
-	/// How a user that the scope does not list is validated against the user store.
+	/// How a principal that is not an active user of the scope is authorized.
 	/// </summary>
 	public enum MissingUserPolicy
 	{
 		/// <summary>
-		/// The default policy.
+		/// The principal is authorized with its own claims alone, unless the scope requires an
+		/// active user.
 		/// </summary>
 		Default = 0
 	}

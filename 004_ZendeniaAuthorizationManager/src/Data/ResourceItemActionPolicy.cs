@@ -1,12 +1,14 @@
 namespace Zendenia.AuthorizationManager.Data
 {
 	/// <summary>
-	/// How the actions of a resource item are validated.
+	/// How a request on a resource item is decided when no resource item of the scope with the
+	/// requested resource item id names its action.
 	/// </summary>
 	public enum ResourceItemActionPolicy
 	{
 		/// <summary>
-		/// The actions of the resource items with the requested resource item id apply.
+		/// The resource actions that are valid for resource action items decide, else the scope's
+		/// default resource item access level.
 		/// </summary>
 		MatchResourceId = 0,
 
