@@ -34,7 +34,7 @@ namespace Zendenia.AuthorizationManager.UI
 						{
 						_Current = new SystemContext
 						{
-							DataPortal = new DataPortal(new AuthorizationManager.Model.Local.DataPortalFactory(), new AuthorizationManager.Model.Remote.DataPortalFactory()),
+							DataPortal = new Entities.Model.DataPortal(new AuthorizationManager.Model.Local.DataPortalFactory(), new AuthorizationManager.Model.Remote.DataPortalFactory()),
 							EntityCache = new EntityCache(),
 							EntityFacade = new EntityFacade(),
 							};
@@ -66,7 +66,7 @@ namespace Zendenia.AuthorizationManager.UI
 		/// <summary>
 		/// Gets or sets the data portal.
 		/// </summary>
-		public DataPortal DataPortal { get; set; }
+		public Entities.Model.DataPortal DataPortal { get; set; }
 		/// <summary>
 		/// Gets or sets the entity cache.
 		/// </summary>
@@ -130,8 +130,8 @@ namespace Zendenia.AuthorizationManager.UI
 					// silent log-on did not report the user as authenticated. The current identity
 					// token is passed along, which lets the dialog end the existing session when
 					// logging off.
-					var result = await Zendenia.UI.SystemContext.Current.DialogManager.LogOnAsync(AuthorizationManager.Security.SecurityManager.AuthorizeEndpoint, AuthorizationManager.Security.SecurityManager.AuthorityTokenEndpoint, AuthorizationManager.Configuration.SettingsManager.STSClientIdResolved, AuthorizationManager.Configuration.SettingsManager.STSClientSecretResolved, "code id_token token", "oob://localhost/wpfclient", "openid profile email phone offline_access", AuthorizationManager.Configuration.SettingsManager.TwoFactorProvider, Security.SecurityManager.LogOffEndpoint, AuthorizationManager.SystemContext.Current.AuthenticationStrategy.TokenItem.IdentityToken);
-					var tokenResponse = result as Zendenia.Security.TokenResponse;
+					var result = await Zendenia.UI.SystemContext.Current.DialogManager.LogOnAsync(AuthorizationManager.Security.SecurityManager.AuthorizeEndpoint, AuthorizationManager.Configuration.SettingsManager.STSClientIdResolved, "code id_token token", "openid profile email phone offline_access", "oob://localhost/wpfclient", AuthorizationManager.Configuration.SettingsManager.TwoFactorProvider, null, Security.SecurityManager.LogOffEndpoint, AuthorizationManager.SystemContext.Current.AuthenticationStrategy.TokenItem.IdentityToken, AuthorizationManager.Security.SecurityManager.AuthorityTokenEndpoint, AuthorizationManager.Configuration.SettingsManager.STSClientSecretResolved);
+					var tokenResponse = result?.TokenResponse;
 					await AuthorizationManager.SystemContext.Current.AuthenticationStrategy.SaveTokenResponseAsync(tokenResponse);
 					// The response is saved before the null check, so a cancelled or failed dialog
 					// still goes through SaveTokenResponseAsync with null before
@@ -153,7 +153,7 @@ namespace Zendenia.AuthorizationManager.UI
 				// Cleared first so that listeners never see content left over from a previous user
 				// or session.
 				AuthorizationManager.SystemContext.Current.ServerContent = null;
-				Zendenia.SystemContext.Current.PrincipalManager.InitializeCurrentPrincipal("local");
+				Zendenia.SystemContext.Current.PrincipalManager.InitializeCurrentPrincipal("local", Enumerable.Empty<Zendenia.Security.Claim>());
 
 				if (logOn)
 				{
@@ -193,12 +193,12 @@ namespace Zendenia.AuthorizationManager.UI
 				{
 					ServerManagers.Remove(item);
 				}
-				else if (!AuthorizationManager.SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(serverConnection))
+				else if (!SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(serverConnection))
 				{
 					ServerManagers.Remove(item);
 				}
 			}
-			if (connection.IsEnabled && AuthorizationManager.SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(connection))
+			if (connection.IsEnabled && SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(connection))
 			{
 				var item = ServerManagers.Where(x => x.ServerConnectionId == connection.ServerConnectionId).FirstOrDefault();
 				if (item != null)
@@ -239,7 +239,7 @@ namespace Zendenia.AuthorizationManager.UI
 				{
 					ServerManagers.Remove(item);
 				}
-				else if (!AuthorizationManager.SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(serverConnection))
+				else if (!SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(serverConnection))
 				{
 					ServerManagers.Remove(item);
 				}
@@ -251,7 +251,7 @@ namespace Zendenia.AuthorizationManager.UI
 			{
 				var connection = AuthorizationManager.SystemContext.Current.UserConfiguration.ServerConnections.Items[num];
 				if (!connection.IsEnabled) continue;
-				if (!AuthorizationManager.SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(connection)) continue;
+				if (!SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(connection)) continue;
 				var item = ServerManagers.Where(x => x.ServerConnectionId == connection.ServerConnectionId).FirstOrDefault();
 				if (item == null)
 				{
@@ -268,7 +268,7 @@ namespace Zendenia.AuthorizationManager.UI
 			{
 				var connection = AuthorizationManager.SystemContext.Current.UserConfiguration.ServerConnections.Items[num];
 				if (!connection.IsEnabled) continue;
-				if (!AuthorizationManager.SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(connection)) continue;
+				if (!SystemContextConfig.Current.EntityFacade.ServerConnectionManager.IsValid(connection)) continue;
 				var item = ServerManagers.Where(x => x.ServerConnectionId == connection.ServerConnectionId).FirstOrDefault();
 				if (item == null) continue;
 				if(!connection.IsLoaded)

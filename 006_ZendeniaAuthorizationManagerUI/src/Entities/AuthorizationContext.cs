@@ -1,5 +1,4 @@
 using Zendenia;
-using Zendenia.Helpers;
 using Zendenia.Business;
 using Zendenia.Data;
 using Zendenia.Security;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Zendenia.Business;
 using Zendenia.Data;
 using Zendenia.AuthorizationManager.Data;
-using Zendenia.AuthorizationManager.Data.Common;
 
 namespace Zendenia.AuthorizationManager.UI.Entities
 {

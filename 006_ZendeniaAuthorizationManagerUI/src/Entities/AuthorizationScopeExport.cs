@@ -5,7 +5,6 @@ using Zendenia.Data;
 using Zendenia.AuthorizationManager.Data;
 using Zendenia.AuthorizationManager.Data.Fields;
 using Zendenia.AuthorizationManager.Data.Relations;
-using Zendenia.AuthorizationManager.Data.Common;
 
 namespace Zendenia.AuthorizationManager.UI.Entities
 {

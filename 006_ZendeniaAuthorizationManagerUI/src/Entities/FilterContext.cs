@@ -130,7 +130,7 @@ namespace Zendenia.AuthorizationManager.UI.Entities
 			var item = new FilterContext();
 			// Import uses a full copy with the data row context turned off, so the new object is
 			// not bound to a stored data row.
-			item.Import(dataItem, CopySettings.FullCopyAll(DataRowContextOption.Off, null));
+			item.Import(dataItem, CopySettings.FullCopyAll(DataRowContextOption.None, null));
 			return item;
 		}
 		/// <summary>Deserializes the specified object into a FilterContext object.</summary>
@@ -169,7 +169,7 @@ namespace Zendenia.AuthorizationManager.UI.Entities
 			var dataItem = new Net.Services.V1.FilterContext();
 			// Serialization goes through the service-layer type with a full copy, mirroring how
 			// Deserialize loads it.
-			dataItem.Import(item, CopySettings.FullCopyAll(DataRowContextOption.Off, null));
+			dataItem.Import(item, CopySettings.FullCopyAll(DataRowContextOption.None, null));
 			return Zendenia.Serialization.SerializerManager.Current.SerializeObject(dataItem);
 		}
 		/// <summary>Accepts all changes made to the FilterContext item and sets the new state value.</summary>

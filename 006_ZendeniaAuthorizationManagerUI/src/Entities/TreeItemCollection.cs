@@ -79,7 +79,7 @@ namespace Zendenia.AuthorizationManager.UI.Entities
 					if (ids.Contains(treeItem.TreeItemId))
 						continue;
 
-					using (new BusinessCollectionEventManager(this, BusinessCollectionEvents.All))
+					using (new BusinessCollectionSettingsManager(this, BusinessCollectionEvents.All))
 					{
 						Remove(treeItem);
 					}

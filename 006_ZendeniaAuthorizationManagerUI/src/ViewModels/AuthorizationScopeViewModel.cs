@@ -6,7 +6,6 @@ using System.ComponentModel;
 using MvvmCross.Core.ViewModels;
 using Zendenia.Business;
 using Zendenia.Data;
-using Zendenia.Diagnostics;
 using Zendenia.Security;
 using Zendenia.UI;
 using Zendenia.AuthorizationManager.UI.ViewModels.Core;
@@ -553,7 +552,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 					// Only mergeable and read-write properties are copied into a fresh entity, so
 					// the scope is saved as a new item rather than as an update of the exported
 					// one.
-					var copySettings = new Zendenia.Data.CopySettings(CopySettings.MergeableProperties | Zendenia.Business.FieldCopyOptions.IncludeReadWrite);
+					var copySettings = new Zendenia.Data.CopySettings(Zendenia.Business.FieldCopyOptions.All, false);
 					item.Import(serializer, copySettings);
 
 					item.ServerConnectionId = this.ActiveServer.ServerConnectionId;
@@ -1419,7 +1418,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 		/// </summary>
 		private async void OnTreeItemsCollectionChanging(object sender, CollectionChangedEventArgs e)
 		{
-			if (e.Action == CollectionChangedAction.Remove)
+			if (e.Action == CollectionChangedAction.RemoveItem)
 			{
 				// Server nodes and null items are ignored by DeleteTreeItemAsync, so removing a
 				// server node only cancels the removal.

@@ -23,6 +23,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 		private ServerConnection _ActiveServerConnection;
 		private KeyValueCollection<string, ConnectionType> _ConnectionTypes;
 		private UserConfiguration _UserConfiguration;
+		private Messaging.ServerParameter _Parameter = new Messaging.ServerParameter();
 
 		#endregion
 
@@ -256,7 +257,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 				{
 					try
 					{
-						var vAnswer = await Zendenia.UI.SystemContext.Current.DialogManager.ShowYesNoMessageAsync("Remove Server Connection", "Are you sure?");
+						var vAnswer = await Zendenia.UI.SystemContext.Current.DialogManager.ShowYesNoMessageAsync("Remove Server Connection", "Are you sure?", MessageType.Question);
 						if (vAnswer.AnswerIsYes)
 						{
 							// The removed connection's id is then not found by the reload in
@@ -291,7 +292,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 				using (var vBusyManager = new BusyManager(this))
 				{
 					int? id = null;
-					using (var vBusinessEventManager = new BusinessEventManager(ActiveServerConnection, BusinessEvents.BeforeSave))
+					using (var vBusinessEventManager = new BusinessSettingsManager(ActiveServerConnection, BusinessEvents.None))
 					{
 						ActiveServerConnection.IsLoaded = false;
 					}
@@ -318,7 +319,9 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 					return;
 				if (ActiveServerManager.IsValid)
 				{
-					await Zendenia.UI.SystemContext.Current.DialogManager.ShowMessageAsync("Connection", "Connection to server was successful.");
+					await Zendenia.UI.SystemContext.Current.DialogManager.ShowMessageAsync("Connection", "Connection to server was successful.", MessageType.Information);
+					if (_Parameter.RedirectOnConnected)
+						ShowViewModel<DashboardViewModel>((object)null, false, "CenterContent");
 				}
 				else
 				{
@@ -374,6 +377,14 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 		#region Public methods
 
+		/// <summary>
+		/// Receives the navigation parameter before Start.
+		/// </summary>
+		public void Init(Messaging.ServerParameter parameter)
+		{
+			_Parameter = parameter;
+		}
+
 		public override void Start()
 		{
 			UserConfiguration = SystemContext.Current.UserConfiguration;
@@ -381,6 +392,8 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 			// several, nothing is selected and the information panel shows.
 			if (UserConfiguration.ServerConnections.Count == 1)
 				ActiveServerConnection = UserConfiguration.ServerConnections[0];
+			if (_Parameter.ConnectAutomatically)
+				ConnectToServerCommand.Execute(null);
 		}
 
 		#endregion

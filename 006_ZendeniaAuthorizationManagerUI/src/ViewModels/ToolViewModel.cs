@@ -50,7 +50,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
         public void GoBack()
         {
-            ChangePresentation(ViewModelActionType.Back);
+            ChangePresentation(ViewModelActionType.GoBack);
         }
 
         public ICommand GoForwardCommand
@@ -60,7 +60,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
         public void GoForward()
         {
-            ChangePresentation(ViewModelActionType.Forward);
+            ChangePresentation(ViewModelActionType.GoForward);
         }
         
         public ICommand ShowUserConfigurationCommand

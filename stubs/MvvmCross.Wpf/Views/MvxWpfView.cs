@@ -37,7 +37,8 @@ namespace MvvmCross.Wpf.Views
 
 	/// <summary>
 	/// Finds the view type through the views container, creates the view and a new view model of
-	/// the requested type, joins them and starts the view model.
+	/// the requested type, joins them, hands the request's parameters to the view model's Init and
+	/// starts the view model.
 	/// </summary>
 	public class MvxSimpleWpfViewLoader : IMvxSimpleWpfViewLoader
 	{
@@ -50,6 +51,7 @@ namespace MvvmCross.Wpf.Views
 			var view = Activator.CreateInstance(viewType);
 			var viewModel = (IMvxViewModel)Activator.CreateInstance(request.ViewModelType);
 			((IMvxView)view).ViewModel = viewModel;
+			viewModel.CallBundleMethods("Init", new MvxBundle(request.ParameterValues));
 			viewModel.Start();
 			return (FrameworkElement)view;
 		}

@@ -5,8 +5,8 @@ namespace Zendenia.AuthorizationManager.UI.Entities.Core
 	{
 		#region Constructors
 
-		/// <summary>Creates a new instance of this class.</summary>
-		protected BusinessBase()
+		/// <summary>Creates a new instance of this class as a new row, which a save inserts.</summary>
+		protected BusinessBase() : base(Zendenia.Data.DataRowState.Added)
 		{
 		}
 

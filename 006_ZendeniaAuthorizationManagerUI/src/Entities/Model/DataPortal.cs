@@ -27,7 +27,7 @@ namespace Zendenia.AuthorizationManager.UI.Entities.Model
 		/// Both a local and a remote portal factory are handed to the base class together with the
 		/// current resource factory, which must already be set up.
 		/// </summary>
-		public DataPortal(IDataPortalFactory localDataPortalFactory, IDataPortalFactory remoteDataPortalFactory) : base(ResourceFactory.Current, localDataPortalFactory, remoteDataPortalFactory)
+		public DataPortal(IDataPortalFactory localDataPortalFactory, IDataPortalFactory remoteDataPortalFactory) : base(Model.ResourceFactory.Current, localDataPortalFactory, remoteDataPortalFactory)
 		{
 			// Each manager receives this portal and the same false flag, so all of them are
 			// configured alike.

@@ -23,6 +23,16 @@ namespace MvvmCross.Core.ViewModels
 	{
 		private readonly Dictionary<string, string> _Data = new Dictionary<string, string>();
 
+		public MvxBundle()
+		{
+		}
+
+		public MvxBundle(IDictionary<string, string> data)
+		{
+			if (data != null)
+				this._Data = new Dictionary<string, string>(data);
+		}
+
 		public IDictionary<string, string> Data
 		{
 			get { return this._Data; }
