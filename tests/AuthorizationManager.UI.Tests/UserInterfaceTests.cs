@@ -59,17 +59,18 @@ namespace Zendenia.AuthorizationManager.UI.Tests
 		}
 
 		/// <summary>
-		/// Keeps the messages and answers each with its default option.
+		/// Keeps the messages and answers each with the option Answer names, else its default one.
 		/// </summary>
 		private class Dialogs : IMessageDialog
 		{
 			public readonly List<string> Messages = new List<string>();
+			public string Answer;
 			public Task ShowMessageAsync(MessageContext message)
 			{
 				lock (this.Messages)
 					this.Messages.Add(message.Title + ": " + message.Message);
 				if (message.MessageOptions.Count > 0)
-					message.Answers.Add(message.MessageOptions.DefaultMessageOption ?? message.MessageOptions[0]);
+					message.Answers.Add(message.MessageOptions.Find(this.Answer) ?? message.MessageOptions.DefaultMessageOption ?? message.MessageOptions[0]);
 				return Task.FromResult(true);
 			}
 		}
@@ -219,7 +220,7 @@ namespace Zendenia.AuthorizationManager.UI.Tests
 		}
 
 		[Fact]
-		public async Task AScopeIsEditedSavedAndLoadedAgain()
+		public async Task AScopeIsEditedSavedLoadedAgainAndDeleted()
 		{
 			var scopes = await AddScopeAsync("Scopes");
 			scopes.DeleteResourceAction(scopes.ActiveAuthorizationScope.AuthorizationScopeResourceActions.Single(o => o.Resources == "Invoices"));
@@ -236,6 +237,12 @@ namespace Zendenia.AuthorizationManager.UI.Tests
 			Assert.Equal("alice", scope.AuthorizationScopeUsers.Single().UserId);
 			Assert.Contains("\"Value\":\"clerk\"", scope.AuthorizationScopeUsers.Single().UserClaims);
 			Assert.Contains("\"Name\":\"Sales\"", scopes.JsonContent);
+
+			_Dialogs.Answer = "Yes";
+			await scopes.DeleteActiveTreeItemAsync();
+			Assert.Single(_Dialogs.Messages, "Remove item: Sales: Are you sure?");
+			Assert.Equal(new[] { "Local" }, scopes.TreeItems.Select(o => o.FullName));
+			Assert.Null(scopes.ActiveAuthorizationScope);
 		}
 
 		[Fact]

@@ -79,7 +79,9 @@ namespace Zendenia.AuthorizationManager.UI.Entities
 					if (ids.Contains(treeItem.TreeItemId))
 						continue;
 
-					using (new BusinessCollectionSettingsManager(this, BusinessCollectionEvents.All))
+					// A node of a scope that is gone is removed without CollectionChanging, which
+					// the scope page takes for a user's request to delete the scope.
+					using (new BusinessCollectionSettingsManager(this, BusinessCollectionEvents.All & ~BusinessCollectionEvents.NotifyCollectionChanging))
 					{
 						Remove(treeItem);
 					}

@@ -38,10 +38,10 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels.Core
 
         protected override Task<TEntity> GetNewItemAsync()
         {
-            // The model factory knows the scope entities, the config-model factory the settings
-            // entities. The as cast gives null when the item is not a TEntity, and the result is
-            // returned as already completed.
-            return Task.FromResult<TEntity>((Entities.Model.ResourceFactory.Current.CreateItem(this.ViewModelResource, null) ?? Entities.ConfigModel.ResourceFactory.Current.CreateItem(this.ViewModelResource, null)) as TEntity);
+            // A new row of the resource: the model factory knows the scope entities, the
+            // config-model factory the settings entities. The as cast gives null when the item is
+            // not a TEntity, and the result is returned as already completed.
+            return Task.FromResult<TEntity>((Entities.Model.ResourceFactory.Current.CreateItem(this.ViewModelResource, Zendenia.Data.DataRowState.Added) ?? Entities.ConfigModel.ResourceFactory.Current.CreateItem(this.ViewModelResource, Zendenia.Data.DataRowState.Added)) as TEntity);
         }
 
         #endregion
