@@ -25,6 +25,7 @@ namespace Zendenia.AuthorizationManager.UI.Tests
 	/// Starts the application in a headless host (presenter, regions and dialogs as the WPF host
 	/// hands them in) on a new work folder and the local storage stand-in, and drives its pages.
 	/// </summary>
+	[Collection("Host")]
 	public class UserInterfaceTests
 	{
 		#region Host

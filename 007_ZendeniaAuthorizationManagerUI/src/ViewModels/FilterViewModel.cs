@@ -85,7 +85,7 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 
 		protected override async Task StartAsync()
 		{
-			this.AuthorizationScopes = await Zendenia.AuthorizationManager.SystemContext.Current.DataPortal.AuthorizationScopeManager.GetItemsAsync();
+			this.AuthorizationScopes = await SystemContext.Current.DataPortal.AuthorizationScopeManager.GetItemsAsync();
 		}
 
 		/// <summary>

@@ -506,8 +506,8 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
                 var messenger = MvvmCross.Platform.Mvx.Resolve<IMvxMessenger>();
                 ViewModelResources.Add(messenger.Subscribe<UserMessage>(OnUserMessageAsync));
 
-                ClaimManager.Initialize(ValidClaims);
-                ClaimManager.InitializeUserClaims(ValidUserClaims);
+                Data.ClaimManager.Initialize(ValidClaims);
+                Data.ClaimManager.InitializeUserClaims(ValidUserClaims);
 				ResourceActionOptions = ActionOptionCollection.NewResourceActionOptions();
                 Scopes = await SystemContext.Current.DataPortal.AuthorizationScopeManager.GetItemsAsync();
                 await InitializeUsersAsync();
