@@ -43,17 +43,9 @@ namespace Zendenia.AuthorizationManager.Data
 		/// Creates a copy of the item; null settings copy all fields and merge all relations without
 		/// the data row context. An item that the row filter leaves out gives null.
 		/// </summary>
-		public TEntity Copy(TInterface value)
-		{
-			return this.Copy(value, null);
-		}
 		public TEntity Copy(TInterface value, CopySettings copySettings)
 		{
 			return this.Copy(value, copySettings, string.Empty, string.Empty);
-		}
-		public TList Copy(IEnumerable<TInterface> value)
-		{
-			return this.Copy(value, null);
 		}
 		public TList Copy(IEnumerable<TInterface> value, CopySettings copySettings)
 		{
@@ -86,10 +78,6 @@ namespace Zendenia.AuthorizationManager.Data
 		/// <summary>
 		/// Copies the values of the source item into the destination item.
 		/// </summary>
-		public void Import(TEntity destination, TInterface source)
-		{
-			this.Import(destination, source, null);
-		}
 		public void Import(TEntity destination, TInterface source, CopySettings copySettings)
 		{
 			this.Import(destination, source, copySettings, string.Empty, string.Empty);
