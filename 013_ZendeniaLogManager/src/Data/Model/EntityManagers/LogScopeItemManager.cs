@@ -257,15 +257,6 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			return item.DataRowContextKey;
 		}
 		/// <summary>
-		/// Determine the unique identifier based on entity characteristics.
-		/// </summary>
-		/// <param name="logScopeItemId">The unique identifier of the LogScopeItem.</param>
-		/// <returns>The unique identifier of the entity instance as a string.</returns>
-		public string GetKey(long logScopeItemId)
-		{
-			return logScopeItemId.ToString(System.Globalization.CultureInfo.InvariantCulture);
-		}
-		/// <summary>
 		/// Copy and append the values of a business entity instance to a destination instance.
 		/// </summary>
 		/// <param name="destination">The destination instance.</param>
