@@ -52,17 +52,25 @@ namespace Zendenia.AuthorizationManager.Data
 			return this.Copy(value, copySettings, string.Empty, string.Empty);
 		}
 		/// <summary>
-		/// Indicates whether the item or one of its children is busy in an asynchronous operation.
+		/// Indicates whether the item or one of its children is busy in an asynchronous operation;
+		/// here the item alone, which the managers of entities with children extend.
 		/// </summary>
-		public abstract bool DataRowIsBusy(TInterface value);
+		public virtual bool DataRowIsBusy(TInterface value)
+		{
+			return (value as IBusyParentProvider)?.IsSelfBusy == true;
+		}
 		public bool DataRowIsBusy(IEnumerable<TInterface> value)
 		{
 			return value != null && value.Any(this.DataRowIsBusy);
 		}
 		/// <summary>
-		/// Indicates whether the item or one of its children has changes to save.
+		/// Indicates whether the item or one of its children has changes to save; here the item
+		/// alone, which the managers of entities with children extend.
 		/// </summary>
-		public abstract bool DataRowStateIsDirty(TInterface value);
+		public virtual bool DataRowStateIsDirty(TInterface value)
+		{
+			return value != null && value.DataRowStateIsSelfDirty;
+		}
 		/// <summary>
 		/// Indicates whether an item of the list has changes to save, or items were deleted from it.
 		/// </summary>
@@ -208,6 +216,17 @@ namespace Zendenia.AuthorizationManager.Data
 		/// </summary>
 		protected string Resource { get; private set; }
 
+		/// <summary>
+		/// Makes a changed item unchanged; a deleted item stays as it is. The managers of entities
+		/// with children accept theirs too.
+		/// </summary>
+		protected override void AcceptItemChanges(IDataRowContextProvider item, AcceptChangesSettings acceptChangesSettings)
+		{
+			var value = item as TInterface;
+			if (value == null || value.DataRowStateIsDeleted || !this.DataRowStateIsDirty(value))
+				return;
+			value.SetDataRowContext(null, DataRowState.Unchanged);
+		}
 		protected override IDataRowContextProvider CopyItem(IDataRowContextProvider source, CopySettings copySettings, string parent, string child)
 		{
 			if (copySettings == null)
@@ -234,6 +253,18 @@ namespace Zendenia.AuthorizationManager.Data
 			if (string.IsNullOrWhiteSpace(item.DataRowContextKey))
 				item.DataRowContextKey = "New:" + Guid.NewGuid().ToString();
 			return item.DataRowContextKey;
+		}
+		/// <summary>
+		/// Gives the imported item the row state and the key of its source when the settings include
+		/// the data row context, so merging a copy back finds the item it came from; else the row
+		/// state that the settings name, if any.
+		/// </summary>
+		protected void SetDataRowContext(TInterface destination, TInterface source, CopySettings copySettings)
+		{
+			if (copySettings.IncludeDataRowContext)
+				destination.SetDataRowContext(source, copySettings.DataRowState, this.GetKey(source));
+			else if (copySettings.DataRowState != null)
+				destination.SetDataRowContext(null, copySettings.DataRowState);
 		}
 		/// <summary>
 		/// Indicates whether the settings initialize the field: its kind is among the field copy

@@ -20,18 +20,6 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 	{
 		#region Public Methods
 
-		public override bool DataRowIsBusy(IActionOption value)
-		{
-			if (value == null)
-				return false;
-			return (value as IBusyParentProvider)?.IsSelfBusy == true;
-		}
-		public override bool DataRowStateIsDirty(IActionOption value)
-		{
-			if (value == null)
-				return false;
-			return value.DataRowStateIsSelfDirty;
-		}
 		/// <summary>
 		/// The key of a stored option is its name.
 		/// </summary>
@@ -100,13 +88,6 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 			get { return this.EntityFacadeManager.ResourceFactory; }
 		}
 
-		protected override void AcceptItemChanges(IDataRowContextProvider item, AcceptChangesSettings acceptChangesSettings)
-		{
-			var value = item as IActionOption;
-			if (value == null || value.DataRowStateIsDeleted || !this.DataRowStateIsDirty(value))
-				return;
-			value.SetDataRowContext(null, DataRowState.Unchanged);
-		}
 		protected override void ImportItem(IDataRowContextProvider destination, IDataRowContextProvider source, CopySettings copySettings, string parent, string child)
 		{
 			var target = destination as IActionOption;
@@ -119,11 +100,7 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 			{
 				target.Name = item.Name;
 			}
-			// The copy takes the key of the source, so merging a copy back finds the item it came from.
-			if (copySettings.IncludeDataRowContext)
-				target.SetDataRowContext(item, copySettings.DataRowState, this.GetKey(item));
-			else if (copySettings.DataRowState != null)
-				target.SetDataRowContext(null, copySettings.DataRowState);
+			this.SetDataRowContext(target, item, copySettings);
 		}
 
 		#endregion

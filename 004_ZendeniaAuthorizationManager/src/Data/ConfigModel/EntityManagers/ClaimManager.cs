@@ -21,18 +21,6 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 	{
 		#region Public Methods
 
-		public override bool DataRowIsBusy(IClaim value)
-		{
-			if (value == null)
-				return false;
-			return (value as IBusyParentProvider)?.IsSelfBusy == true;
-		}
-		public override bool DataRowStateIsDirty(IClaim value)
-		{
-			if (value == null)
-				return false;
-			return value.DataRowStateIsSelfDirty;
-		}
 		public override string GetKey(IClaim item)
 		{
 			if (item == null)
@@ -111,13 +99,6 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 			get { return this.EntityFacadeManager.ResourceFactory; }
 		}
 
-		protected override void AcceptItemChanges(IDataRowContextProvider item, AcceptChangesSettings acceptChangesSettings)
-		{
-			var value = item as IClaim;
-			if (value == null || value.DataRowStateIsDeleted || !this.DataRowStateIsDirty(value))
-				return;
-			value.SetDataRowContext(null, DataRowState.Unchanged);
-		}
 		protected override void ImportItem(IDataRowContextProvider destination, IDataRowContextProvider source, CopySettings copySettings, string parent, string child)
 		{
 			var target = destination as IClaim;
@@ -135,11 +116,7 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 				target.ClaimType = item.ClaimType;
 				target.Value = item.Value;
 			}
-			// The copy takes the key of the source, so merging a copy back finds the item it came from.
-			if (copySettings.IncludeDataRowContext)
-				target.SetDataRowContext(item, copySettings.DataRowState, this.GetKey(item));
-			else if (copySettings.DataRowState != null)
-				target.SetDataRowContext(null, copySettings.DataRowState);
+			this.SetDataRowContext(target, item, copySettings);
 		}
 
 		#endregion

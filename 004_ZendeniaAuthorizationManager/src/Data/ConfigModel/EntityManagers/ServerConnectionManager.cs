@@ -60,18 +60,6 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 						&& !string.IsNullOrWhiteSpace(value.DataSource);
 			}
 		}
-		public override bool DataRowIsBusy(IServerConnection value)
-		{
-			if (value == null)
-				return false;
-			return (value as IBusyParentProvider)?.IsSelfBusy == true;
-		}
-		public override bool DataRowStateIsDirty(IServerConnection value)
-		{
-			if (value == null)
-				return false;
-			return value.DataRowStateIsSelfDirty;
-		}
 		public override string GetKey(IServerConnection item)
 		{
 			if (item == null)
@@ -263,13 +251,6 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 			get { return this.EntityFacadeManager.ResourceFactory; }
 		}
 
-		protected override void AcceptItemChanges(IDataRowContextProvider item, AcceptChangesSettings acceptChangesSettings)
-		{
-			var value = item as IServerConnection;
-			if (value == null || value.DataRowStateIsDeleted || !this.DataRowStateIsDirty(value))
-				return;
-			value.SetDataRowContext(null, DataRowState.Unchanged);
-		}
 		protected override void ImportItem(IDataRowContextProvider destination, IDataRowContextProvider source, CopySettings copySettings, string parent, string child)
 		{
 			var target = destination as IServerConnection;
@@ -310,11 +291,7 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 						target.UserConfiguration = facade.UserConfigurationManager.Copy(item.UserConfiguration, copySettings, string.Empty, "ServerConnection");
 				}
 			}
-			// The copy takes the key of the source, so merging a copy back finds the item it came from.
-			if (copySettings.IncludeDataRowContext)
-				target.SetDataRowContext(item, copySettings.DataRowState, this.GetKey(item));
-			else if (copySettings.DataRowState != null)
-				target.SetDataRowContext(null, copySettings.DataRowState);
+			this.SetDataRowContext(target, item, copySettings);
 		}
 
 		#endregion

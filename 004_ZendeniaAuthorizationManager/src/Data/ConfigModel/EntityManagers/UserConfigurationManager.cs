@@ -215,11 +215,7 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 						target.SetServerConnections(facade.ServerConnectionManager.Copy(item.ServerConnections, copySettings, "UserConfiguration", string.Empty) as IDataRowProvider<IServerConnection>);
 				}
 			}
-			// The copy takes the key of the source, so merging a copy back finds the item it came from.
-			if (copySettings.IncludeDataRowContext)
-				target.SetDataRowContext(item, copySettings.DataRowState, this.GetKey(item));
-			else if (copySettings.DataRowState != null)
-				target.SetDataRowContext(null, copySettings.DataRowState);
+			this.SetDataRowContext(target, item, copySettings);
 		}
 
 		#endregion

@@ -21,18 +21,6 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 	{
 		#region Public Methods
 
-		public override bool DataRowIsBusy(IAuthorizationScopeExport value)
-		{
-			if (value == null)
-				return false;
-			return (value as IBusyParentProvider)?.IsSelfBusy == true;
-		}
-		public override bool DataRowStateIsDirty(IAuthorizationScopeExport value)
-		{
-			if (value == null)
-				return false;
-			return value.DataRowStateIsSelfDirty;
-		}
 		public override string GetKey(IAuthorizationScopeExport item)
 		{
 			if (item == null)
@@ -176,13 +164,6 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 			get { return this.EntityFacadeManager.ResourceFactory; }
 		}
 
-		protected override void AcceptItemChanges(IDataRowContextProvider item, AcceptChangesSettings acceptChangesSettings)
-		{
-			var value = item as IAuthorizationScopeExport;
-			if (value == null || value.DataRowStateIsDeleted || !this.DataRowStateIsDirty(value))
-				return;
-			value.SetDataRowContext(null, DataRowState.Unchanged);
-		}
 		protected override void ImportItem(IDataRowContextProvider destination, IDataRowContextProvider source, CopySettings copySettings, string parent, string child)
 		{
 			var target = destination as IAuthorizationScopeExport;
@@ -216,11 +197,7 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 						target.AuthorizationScope = facade.AuthorizationScopeManager.Copy(item.AuthorizationScope, copySettings, string.Empty, "AuthorizationScopeExport");
 				}
 			}
-			// The copy takes the key of the source, so merging a copy back finds the item it came from.
-			if (copySettings.IncludeDataRowContext)
-				target.SetDataRowContext(item, copySettings.DataRowState, this.GetKey(item));
-			else if (copySettings.DataRowState != null)
-				target.SetDataRowContext(null, copySettings.DataRowState);
+			this.SetDataRowContext(target, item, copySettings);
 		}
 
 		#endregion

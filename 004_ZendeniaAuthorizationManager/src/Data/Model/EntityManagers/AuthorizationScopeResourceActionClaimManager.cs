@@ -21,18 +21,6 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 	{
 		#region Public Methods
 
-		public override bool DataRowIsBusy(IAuthorizationScopeResourceActionClaim value)
-		{
-			if (value == null)
-				return false;
-			return (value as IBusyParentProvider)?.IsSelfBusy == true;
-		}
-		public override bool DataRowStateIsDirty(IAuthorizationScopeResourceActionClaim value)
-		{
-			if (value == null)
-				return false;
-			return value.DataRowStateIsSelfDirty;
-		}
 		public override string GetKey(IAuthorizationScopeResourceActionClaim item)
 		{
 			if (item == null)
@@ -160,13 +148,6 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 			get { return this.EntityFacadeManager.ResourceFactory; }
 		}
 
-		protected override void AcceptItemChanges(IDataRowContextProvider item, AcceptChangesSettings acceptChangesSettings)
-		{
-			var value = item as IAuthorizationScopeResourceActionClaim;
-			if (value == null || value.DataRowStateIsDeleted || !this.DataRowStateIsDirty(value))
-				return;
-			value.SetDataRowContext(null, DataRowState.Unchanged);
-		}
 		protected override void ImportItem(IDataRowContextProvider destination, IDataRowContextProvider source, CopySettings copySettings, string parent, string child)
 		{
 			var target = destination as IAuthorizationScopeResourceActionClaim;
@@ -198,11 +179,7 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 						target.AuthorizationScopeResourceAction = facade.AuthorizationScopeResourceActionManager.Copy(item.AuthorizationScopeResourceAction, copySettings, string.Empty, "AuthorizationScopeResourceActionClaim");
 				}
 			}
-			// The copy takes the key of the source, so merging a copy back finds the item it came from.
-			if (copySettings.IncludeDataRowContext)
-				target.SetDataRowContext(item, copySettings.DataRowState, this.GetKey(item));
-			else if (copySettings.DataRowState != null)
-				target.SetDataRowContext(null, copySettings.DataRowState);
+			this.SetDataRowContext(target, item, copySettings);
 		}
 
 		#endregion

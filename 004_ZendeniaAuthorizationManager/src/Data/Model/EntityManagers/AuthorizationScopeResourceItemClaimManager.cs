@@ -21,18 +21,6 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 	{
 		#region Public Methods
 
-		public override bool DataRowIsBusy(IAuthorizationScopeResourceItemClaim value)
-		{
-			if (value == null)
-				return false;
-			return (value as IBusyParentProvider)?.IsSelfBusy == true;
-		}
-		public override bool DataRowStateIsDirty(IAuthorizationScopeResourceItemClaim value)
-		{
-			if (value == null)
-				return false;
-			return value.DataRowStateIsSelfDirty;
-		}
 		public override string GetKey(IAuthorizationScopeResourceItemClaim item)
 		{
 			if (item == null)
@@ -160,13 +148,6 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 			get { return this.EntityFacadeManager.ResourceFactory; }
 		}
 
-		protected override void AcceptItemChanges(IDataRowContextProvider item, AcceptChangesSettings acceptChangesSettings)
-		{
-			var value = item as IAuthorizationScopeResourceItemClaim;
-			if (value == null || value.DataRowStateIsDeleted || !this.DataRowStateIsDirty(value))
-				return;
-			value.SetDataRowContext(null, DataRowState.Unchanged);
-		}
 		protected override void ImportItem(IDataRowContextProvider destination, IDataRowContextProvider source, CopySettings copySettings, string parent, string child)
 		{
 			var target = destination as IAuthorizationScopeResourceItemClaim;
@@ -198,11 +179,7 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 						target.AuthorizationScopeResourceItem = facade.AuthorizationScopeResourceItemManager.Copy(item.AuthorizationScopeResourceItem, copySettings, string.Empty, "AuthorizationScopeResourceItemClaim");
 				}
 			}
-			// The copy takes the key of the source, so merging a copy back finds the item it came from.
-			if (copySettings.IncludeDataRowContext)
-				target.SetDataRowContext(item, copySettings.DataRowState, this.GetKey(item));
-			else if (copySettings.DataRowState != null)
-				target.SetDataRowContext(null, copySettings.DataRowState);
+			this.SetDataRowContext(target, item, copySettings);
 		}
 
 		#endregion

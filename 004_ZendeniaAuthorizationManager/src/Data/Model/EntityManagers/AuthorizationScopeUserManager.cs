@@ -21,18 +21,6 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 	{
 		#region Public Methods
 
-		public override bool DataRowIsBusy(IAuthorizationScopeUser value)
-		{
-			if (value == null)
-				return false;
-			return (value as IBusyParentProvider)?.IsSelfBusy == true;
-		}
-		public override bool DataRowStateIsDirty(IAuthorizationScopeUser value)
-		{
-			if (value == null)
-				return false;
-			return value.DataRowStateIsSelfDirty;
-		}
 		/// <summary>
 		/// The key of a stored user is its scope and user id.
 		/// </summary>
@@ -188,13 +176,6 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 			get { return this.EntityFacadeManager.ResourceFactory; }
 		}
 
-		protected override void AcceptItemChanges(IDataRowContextProvider item, AcceptChangesSettings acceptChangesSettings)
-		{
-			var value = item as IAuthorizationScopeUser;
-			if (value == null || value.DataRowStateIsDeleted || !this.DataRowStateIsDirty(value))
-				return;
-			value.SetDataRowContext(null, DataRowState.Unchanged);
-		}
 		protected override void ImportItem(IDataRowContextProvider destination, IDataRowContextProvider source, CopySettings copySettings, string parent, string child)
 		{
 			var target = destination as IAuthorizationScopeUser;
@@ -231,11 +212,7 @@ namespace Zendenia.AuthorizationManager.Data.Model.EntityManagers
 						target.AuthorizationScope = facade.AuthorizationScopeManager.Copy(item.AuthorizationScope, copySettings, string.Empty, "AuthorizationScopeUser");
 				}
 			}
-			// The copy takes the key of the source, so merging a copy back finds the item it came from.
-			if (copySettings.IncludeDataRowContext)
-				target.SetDataRowContext(item, copySettings.DataRowState, this.GetKey(item));
-			else if (copySettings.DataRowState != null)
-				target.SetDataRowContext(null, copySettings.DataRowState);
+			this.SetDataRowContext(target, item, copySettings);
 		}
 
 		#endregion
