@@ -437,6 +437,79 @@ namespace Zendenia.Net
 namespace Zendenia.Net
 {
     /// <summary>
+    /// Represents a proxy strategy manager.
+    /// </summary>
+    public class ProxyStrategyManager
+    {
+        /// <summary>
+        /// Creates a new proxy strategy manager.
+        /// </summary>
+        /// <param name="proxyStrategy">The proxy strategy.</param>
+        public ProxyStrategyManager(IProxyStrategy proxyStrategy)
+        {
+            // A null strategy is allowed. Every member then returns or does nothing instead of
+            // throwing.
+            ProxyStrategy = proxyStrategy;
+        }
+
+        /// <summary>
+        /// Gets or sets the proxy strategy.
+        /// </summary>
+        public IProxyStrategy ProxyStrategy { get; set; }
+        /// <summary>
+        /// Gets the proxy information.
+        /// </summary>
+        public ProxySettings Proxy => ProxyStrategy?.Proxy;
+        /// <summary>
+        /// Loads proxy information.
+        /// </summary>
+        /// <param name="content">The source content.</param>
+        public void LoadProxy(string content)
+        {
+            ProxyStrategy?.LoadProxy(content);
+        }
+        /// <summary>
+        /// Loads proxy information from the specified object.
+        /// </summary>
+        /// <param name="proxy">The source proxy information Loaded.</param>
+        public void LoadProxy(ProxySettings proxy)
+        {
+            ProxyStrategy?.LoadProxy(proxy);
+        }
+        /// <summary>
+        /// Loads proxy information as an asynchronous operation.
+        /// </summary>
+        /// <param name="refresh">A value indicating whether proxy information should be refreshed.</param>
+        public async System.Threading.Tasks.Task LoadProxyAsync(bool refresh)
+        {
+            // When the strategy is null, the task completes without loading anything.
+            // ConfigureAwait(false) lets the rest of the method run off the caller's
+            // synchronization context.
+            if (ProxyStrategy != null)
+                await ProxyStrategy.LoadProxyAsync(refresh).ConfigureAwait(false);
+        }
+        /// <summary>
+        /// Saves proxy information as an asynchronous operation.
+        /// </summary>
+        public async System.Threading.Tasks.Task SaveProxyAsync()
+        {
+            // When the strategy is null, nothing is saved and the task still completes normally.
+            if (ProxyStrategy != null)
+                await ProxyStrategy.SaveProxyAsync().ConfigureAwait(false);
+        }
+        /// <summary>
+        /// Returns an explicit string representation of the current object.
+        /// </summary>
+        public override string ToString()
+        {
+            // The text is fixed and does not describe the strategy that is currently assigned.
+            return "ProxyStrategyManager - Zendenia.Net.IProxyStrategy";
+        }
+    }
+}
+namespace Zendenia.Net
+{
+    /// <summary>
     /// Represents the content-disposition header value.
     /// </summary>
     public class ContentDispositionHeaderValue
@@ -767,6 +840,146 @@ namespace Zendenia.Net
         /// Gets or sets the location.
         /// </summary>
         public System.Uri Location { get; set; }
+    }
+}
+namespace Zendenia.Net
+{
+    /// <summary>
+    /// Represents a collection of MIME type header values.
+    /// </summary>
+    public class MediaTypeHeaderCollection : System.Collections.ObjectModel.Collection<MediaTypeHeader>
+    {
+        /// <summary>
+        /// Adds an object to the end of the collection.
+        /// </summary>
+        /// <param name="mediaType">The MIME type.</param>
+        public void Add(Zendenia.Net.Mime.MediaType mediaType)
+        {
+            // A null quality means no q parameter.
+            Add(mediaType, null);
+        }
+        /// <summary>
+        /// Adds an object to the end of the collection.
+        /// </summary>
+        /// <param name="mediaType">The MIME type.</param>
+        /// <param name="quality">The quality factor that indicates the relative degree of preference.</param>
+        public void Add(Zendenia.Net.Mime.MediaType mediaType, double? quality)
+        {
+            var value = new MediaTypeHeader { MediaType = mediaType, Quality = quality };
+            Add(value);
+        }
+        /// <summary>
+        /// Returns a deep copy of the current object.
+        /// </summary>
+        public MediaTypeHeaderCollection Copy()
+        {
+            var obj = new MediaTypeHeaderCollection();
+            // Each header is copied, so changes to the copy's items do not affect this collection.
+            // The order of the items is kept.
+            foreach (var item in this)
+            {
+                var value = item.Copy();
+                obj.Add(value);
+            }
+            return obj;
+        }
+        /// <summary>
+        /// Determines whether the specified object is equal to the current object.
+        /// </summary>
+        /// <param name="obj">The object to compare with the current object.</param>
+        public bool IsEqual(MediaTypeHeaderCollection obj)
+        {
+            return IsEqual(this, obj);
+        }
+        /// <summary>
+        /// Determines whether the specified objects are equal.
+        /// </summary>
+        /// <param name="item1">The objects to compare.</param>
+        /// <param name="item2">The objects to compare with.</param>
+        public static bool IsEqual(MediaTypeHeaderCollection item1, MediaTypeHeaderCollection item2)
+        {
+            // ReferenceEquals is used so the null checks cannot be affected by operator overloads.
+            if (ReferenceEquals(item1, null))
+            {
+                if (ReferenceEquals(item2, null))
+                    return true;
+                return false;
+            }
+            if (ReferenceEquals(item2, null))
+                return false;
+
+            // A difference in count fails at once. Comparing the items next relies on both
+            // collections having the same length.
+            if (item1.Count != item2.Count)
+                return false;
+
+            // The comparison depends on order. The same headers in a different order are not
+            // equal.
+            for (int i = 0; i < item1.Count; i++)
+            {
+                if (!item1[i].IsEqual(item2[i]))
+                    return false;
+            }
+            return true;
+        }
+    }
+}
+namespace Zendenia.Net
+{
+    /// <summary>
+    /// Represents a MIME type header value.
+    /// </summary>
+    public class MediaTypeHeader
+    {
+        /// <summary>
+        /// Gets or sets the MIME type.
+        /// </summary>
+        public Zendenia.Net.Mime.MediaType MediaType { get; set; }
+        /// <summary>
+        /// Gets or sets the quality factor that indicates the relative degree of preference.
+        /// </summary>
+        public double? Quality { get; set; }
+
+        /// <summary>
+        /// Returns a deep copy of the current object.
+        /// </summary>
+        public MediaTypeHeader Copy()
+        {
+            return new MediaTypeHeader { MediaType = MediaType, Quality = Quality };
+        }
+        /// <summary>
+        /// Determines whether the specified object is equal to the current object.
+        /// </summary>
+        /// <param name="obj">The object to compare with the current object.</param>
+        public bool IsEqual(MediaTypeHeader obj)
+        {
+            return IsEqual(this, obj);
+        }
+        /// <summary>
+        /// Determines whether the specified objects are equal.
+        /// </summary>
+        /// <param name="item1">The objects to compare.</param>
+        /// <param name="item2">The objects to compare with.</param>
+        public static bool IsEqual(MediaTypeHeader item1, MediaTypeHeader item2)
+        {
+            if (item1 == null)
+            {
+                if (item2 == null)
+                    return true;
+                return false;
+            }
+            if (item2 == null)
+                return false;
+
+            // The media types are compared with the != operator of their type.
+            if (item1.MediaType != item2.MediaType)
+                return false;
+            // null equals only null, so a header with no quality differs from one with q=1.
+            if (item1.Quality != item2.Quality)
+                return false;
+
+            return true;
+        }
     }
 }
 namespace Zendenia.Net
