@@ -42,9 +42,6 @@ namespace Zendenia.Core.Tests
 			Assert.True(((object)"true").ToBoolean(false));
 			Assert.Equal(Color.Green, ((object)"Green").ToEnum(Color.Red));
 			Assert.Equal(42L, ((object)"42").ToNullableInt64());
-			Assert.True(typeof(DateTime?).IsDateTime());
-			Assert.True(((object)"3.5").IsNumeric());
-			Assert.False(typeof(Color).IsNumeric());
 		}
 
 		[Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace Zendenia.Collections
 {
@@ -11,21 +10,6 @@ namespace Zendenia.Collections
         #endregion
 
         #region Public Methods
-
-        public static T[] CastToEnumArray<T>(this System.Collections.IEnumerable items)
-        {
-            if (items == null)
-                return null;
-            List<T> iList = new List<T>();
-            foreach (object item in items)
-            {
-                if (item is T)
-                    iList.Add((T)item);
-                else
-                    iList.Add((T)Enum.ToObject(typeof(T), item));
-            }
-            return iList.ToArray();
-        }
 
         /// <summary>
         /// True when the sequence holds at least one item; a null sequence holds none.
@@ -38,21 +22,7 @@ namespace Zendenia.Collections
             return enumerator.MoveNext();
         }
 
-        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
-        {
-            if (items == null)
-                return true;
-            if (!System.Linq.Enumerable.Any(items))
-                return true;
-            return false;
-        }
-
         public static string JoinToString(this System.Collections.IEnumerable items, string separator)
-        {
-            return JoinToString(items, separator, false);
-        }
-
-        public static string JoinToString(this System.Collections.IEnumerable items, char separator)
         {
             return JoinToString(items, separator, false);
         }
@@ -92,33 +62,6 @@ namespace Zendenia.Collections
             if (items == null)
                 return JoinToString((System.Collections.IEnumerable)null, separator, removeEmptyEntries);
             return JoinToString(System.Linq.Enumerable.Select(items, getText), separator, removeEmptyEntries);
-        }
-
-        public static string JoinToString(this System.Collections.IEnumerable items, char separator, bool removeEmptyEntries)
-        {
-            System.Text.StringBuilder iBuilder;
-            bool iFirst = true;
-            string iValue;
-
-            iBuilder = new System.Text.StringBuilder();
-            if (items != null)
-            {
-                foreach (object iItem in items)
-                {
-                    if (iItem != null)
-                        iValue = iItem.ToString();
-                    else
-                        iValue = string.Empty;
-                    if ((removeEmptyEntries) && (string.IsNullOrWhiteSpace(iValue)))
-                        continue;
-
-                    if (!iFirst)
-                        iBuilder.Append(separator);
-                    iBuilder.Append(iValue);
-                    iFirst = false;
-                }
-            }
-            return iBuilder.ToString();
         }
 
         public static Dictionary<TKey, TItem> ToDictionary<TKey, TItem>(this IEnumerable<TItem> items, Func<TItem, TKey> getKeyHandler, bool removeDuplicates)
@@ -189,19 +132,6 @@ namespace Zendenia.Collections
             return iResult;
         }
 
-        public static T[] ToEnumArray<T>(this IEnumerable<string> items)
-        {
-            if (items == null)
-                return null;
-            List<T> iList = new List<T>();
-            foreach (string item in items)
-            {
-                T iItem = (T)Enum.Parse(typeof(T), item, true);
-                iList.Add(iItem);
-            }
-            return iList.ToArray();
-        }
-
         public static HashSet<TKey> ToHashSet<TKey, TItem>(this IEnumerable<TItem> items, Func<TItem, TKey> getKeyHandler, bool removeDuplicates)
         {
             return ToHashSet(items, getKeyHandler, removeDuplicates, null);
@@ -227,54 +157,6 @@ namespace Zendenia.Collections
                 }
             }
             return iResult;
-        }
-
-        public static int[] ToInt32Array(this IEnumerable<string> items)
-        {
-            if (items == null)
-                return null;
-            List<int> iList = new List<int>();
-            int iValueInt32;
-            foreach (string item in items)
-            {
-                if (Int32.TryParse(item, out iValueInt32))
-                    iList.Add(iValueInt32);
-            }
-            return iList.ToArray();
-        }
-
-        public static long[] ToInt64Array(this IEnumerable<string> items)
-        {
-            if (items == null)
-                return null;
-            List<long> iList = new List<long>();
-            long iValueInt64;
-            foreach (string item in items)
-            {
-                if (Int64.TryParse(item, out iValueInt64))
-                    iList.Add(iValueInt64);
-            }
-            return iList.ToArray();
-        }
-
-        public static string[] ToStringArray(this IEnumerable<int> items)
-        {
-            if (items == null)
-                return null;
-            List<string> iList = new List<string>();
-            foreach (int item in items)
-                iList.Add(item.ToString(CultureInfo.InvariantCulture));
-            return iList.ToArray();
-        }
-
-        public static string[] ToStringArray(this IEnumerable<long> items)
-        {
-            if (items == null)
-                return null;
-            List<string> iList = new List<string>();
-            foreach (long item in items)
-                iList.Add(item.ToString(CultureInfo.InvariantCulture));
-            return iList.ToArray();
         }
 
         #endregion

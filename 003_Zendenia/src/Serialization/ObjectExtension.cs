@@ -5,54 +5,6 @@ namespace Zendenia.Serialization
 	public static class ObjectExtension
 	{
 		/// <summary>
-		/// True for DateTime values, for a Type naming a date type, or for strings that parse as
-		/// dates.
-		/// </summary>
-		public static bool IsDateTime(this object value)
-		{
-			if (value == null)
-				return false;
-
-			// A Type argument is judged by the type it names, not as an instance of Type.
-			Type type = value as Type;
-			if (type != null)
-				return IsDateTimeType(type);
-
-			if (IsDateTimeType(value.GetType()))
-				return true;
-
-			if (value is string)
-			{
-				if (value.ToNullableDateTime().HasValue)
-					return true;
-			}
-
-			return false;
-		}
-		/// <summary>
-		/// Same checks as IsDateTime, but strings count when they parse as decimal.
-		/// </summary>
-		public static bool IsNumeric(this object value)
-		{
-			if (value == null)
-				return false;
-
-			Type type = value as Type;
-			if (type != null)
-				return IsNumericType(type);
-
-			if (IsNumericType(value.GetType()))
-				return true;
-
-			if (value is string)
-			{
-				if (value.ToNullableDecimal().HasValue)
-					return true;
-			}
-
-			return false;
-		}
-		/// <summary>
 		/// Returns defaultValue when value is null or cannot be converted.
 		/// </summary>
 		public static int ToInt32(this object value, int defaultValue)
@@ -245,33 +197,6 @@ namespace Zendenia.Serialization
 			}
 			else
 				return value.ToString();
-		}
-
-		private static bool IsDateTimeType(Type type)
-		{
-			type = Nullable.GetUnderlyingType(type) ?? type;
-			return type == typeof(DateTime) || type == typeof(DateTimeOffset);
-		}
-		private static bool IsNumericType(Type type)
-		{
-			type = Nullable.GetUnderlyingType(type) ?? type;
-			switch (Type.GetTypeCode(type))
-			{
-				case TypeCode.Byte:
-				case TypeCode.SByte:
-				case TypeCode.Int16:
-				case TypeCode.UInt16:
-				case TypeCode.Int32:
-				case TypeCode.UInt32:
-				case TypeCode.Int64:
-				case TypeCode.UInt64:
-				case TypeCode.Single:
-				case TypeCode.Double:
-				case TypeCode.Decimal:
-					// An enum has the type code of its underlying number but is not a number here.
-					return !type.IsEnum;
-			}
-			return false;
 		}
 	}
 }

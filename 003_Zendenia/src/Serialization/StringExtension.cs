@@ -1,7 +1,4 @@
 using System;
-using System.Linq;
-using System.Text;
-using System.Collections.Concurrent;
 using System.Globalization;
 
 namespace Zendenia.Serialization
@@ -67,51 +64,6 @@ namespace Zendenia.Serialization
 			if (nullEqualsEmpty)
 				return string.Equals(value ?? string.Empty, text ?? string.Empty, comparison);
 			return string.Equals(value, text, comparison);
-		}
-
-		/// <summary>
-		/// Replaces all the occurrences of a string with another string.
-		/// </summary>
-		/// <param name="value">The string to be modified.</param>
-		/// <param name="oldValue">The string to replace all occurrences of.</param>
-		/// <param name="newValue">The string to replace all occurrences of oldValue.</param>
-		/// <param name="comparison">One of the enumeration values that specifies the rules to use in the comparison.</param>
-		/// <returns>A string that is equivalent to this instance except that all instances of oldValue are replaced with newValue.</returns>
-		public static string Replace(this string value, string oldValue, string newValue, StringComparison comparison)
-		{
-			// A null input comes back as null instead of throwing, matching the other helpers in
-			// this class.
-			if (value == null)
-				return value;
-			// An empty oldValue would match at every position and never advance the search, so it
-			// is treated as nothing to replace.
-			if (string.IsNullOrEmpty(oldValue))
-				return value;
-
-			var sb = new StringBuilder();
-
-			int previousIndex = 0;
-			// The comparison decides matching only; text between matches is copied from the input
-			// exactly as it was, case included.
-			int index = value.IndexOf(oldValue, comparison);
-			while (index != -1)
-			{
-				// Copies the untouched run between the end of the previous match and the start of
-				// this one.
-				sb.Append(value.Substring(previousIndex, index - previousIndex));
-				sb.Append(newValue);
-				// Searching resumes after the whole match, so matches never overlap and
-				// replacement text is never searched again. Replacing "aa" in "aaa" gives one
-				// replacement and leaves the trailing "a".
-				index += oldValue.Length;
-
-				previousIndex = index;
-				index = value.IndexOf(oldValue, index, comparison);
-			}
-			// Appends whatever follows the last match, or the whole input when nothing matched.
-			sb.Append(value.Substring(previousIndex));
-
-			return sb.ToString();
 		}
 
 		/// <summary>
@@ -185,113 +137,6 @@ namespace Zendenia.Serialization
 		}
 
 		/// <summary>
-		/// Converts the string value to a character value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The character value if the operation succeeded or the default value otherwise.</returns>
-		public static char ToChar(this string value, char defaultValue)
-		{
-			// Any text longer than one character fails to parse and gives the default.
-			var result = value.ToNullableChar();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to a DateTime value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The DateTime value if the operation succeeded or the default value otherwise.</returns>
-		public static DateTime ToDateTime(this string value, DateTime defaultValue)
-		{
-			// Text is tried in the current culture first, then in the invariant culture.
-			var result = value.ToNullableDateTime();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to a DateTimeOffset value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The DateTimeOffset value if the operation succeeded or the default value otherwise.</returns>
-		public static DateTimeOffset ToDateTimeOffset(this string value, DateTimeOffset defaultValue)
-		{
-			var result = value.ToNullableDateTimeOffset();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to a Decimal value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The Decimal value if the operation succeeded or the default value otherwise.</returns>
-		public static decimal ToDecimal(this string value, decimal defaultValue)
-		{
-			var result = value.ToNullableDecimal();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to a Double value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The Double value if the operation succeeded or the default value otherwise.</returns>
-		public static double ToDouble(this string value, double defaultValue)
-		{
-			var result = value.ToNullableDouble();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to an unsigned byte value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The byte value if the operation succeeded or the default value otherwise.</returns>
-		public static byte ToByte(this string value, byte defaultValue)
-		{
-			var result = value.ToNullableByte();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to a signed short value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The short value if the operation succeeded or the default value otherwise.</returns>
-		public static short ToInt16(this string value, short defaultValue)
-		{
-			var result = value.ToNullableInt16();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
 		/// Converts the string value to a signed int value.
 		/// </summary>
 		/// <param name="value">The value to convert.</param>
@@ -300,51 +145,6 @@ namespace Zendenia.Serialization
 		public static int ToInt32(this string value, int defaultValue)
 		{
 			var result = value.ToNullableInt32();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to a signed long value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The long value if the operation succeeded or the default value otherwise.</returns>
-		public static long ToInt64(this string value, long defaultValue)
-		{
-			var result = value.ToNullableInt64();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to a single-precision floating-point number value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The single-precision floating-point number value if the operation succeeded or the default value otherwise.</returns>
-		public static float ToSingle(this string value, float defaultValue)
-		{
-			var result = value.ToNullableSingle();
-			if (result == null)
-				return defaultValue;
-			else
-				return result.Value;
-		}
-
-		/// <summary>
-		/// Converts the string value to and time interval value.
-		/// </summary>
-		/// <param name="value">The value to convert.</param>
-		/// <param name="defaultValue">The default value to return if the string value is null or cannot be parsed.</param>
-		/// <returns>The time interval value if the operation succeeded or the default value otherwise.</returns>
-		public static TimeSpan ToTimeSpan(this string value, TimeSpan defaultValue)
-		{
-			var result = value.ToNullableTimeSpan();
 			if (result == null)
 				return defaultValue;
 			else
