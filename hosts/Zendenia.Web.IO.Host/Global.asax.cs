@@ -8,7 +8,7 @@ namespace Zendenia.Web.IO.Host
 {
 	/// <summary>
 	/// The site of the file system routes: maps 026's attribute routes and sets up the core and the
-	/// file system contexts with the principal and session providers of Zendenia.Web.
+	/// file system contexts with the principal provider of Zendenia.Web.
 	/// </summary>
 	public class Global : HttpApplication
 	{
@@ -17,11 +17,6 @@ namespace Zendenia.Web.IO.Host
 		/// <summary>The route segment {StoreId} of the one store.</summary>
 		public const string StoreId = "Main";
 
-		/// <summary>
-		/// Gets the session values of the current request; Zendenia.SystemContext holds no such manager.
-		/// </summary>
-		public static PrincipalContextManager PrincipalContextManager { get; private set; }
-
 		#endregion
 		#region Methods
 
@@ -29,7 +24,6 @@ namespace Zendenia.Web.IO.Host
 		{
 			GlobalConfiguration.Configure(c => { c.MapHttpAttributeRoutes(); c.MessageHandlers.Add(new HeadContentHandler()); c.EnsureInitialized(); });
 			Zendenia.SystemContext.Current.PrincipalManager = new PrincipalManager(new Zendenia.Web.Security.PrincipalProvider());
-			Global.PrincipalContextManager = new PrincipalContextManager(new Zendenia.Web.Security.PrincipalContextProvider());
 			// StoreRootPath of Web.config; a relative folder lies below the site.
 			var rootPath = Path.Combine(HttpRuntime.AppDomainAppPath, (string)Zendenia.SystemContext.Current.ConfigurationContext.ApplicationSettings["StoreRootPath"]);
 			Directory.CreateDirectory(rootPath);

@@ -42,10 +42,6 @@ namespace Zendenia.Business
 			: base(message)
 		{
 		}
-		public BusinessException(string message, Exception innerException)
-			: base(message, innerException)
-		{
-		}
 
 		#endregion
 	}

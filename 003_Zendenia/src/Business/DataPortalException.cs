@@ -8,11 +8,6 @@ namespace Zendenia.Business
 	/// </summary>
 	public class DataPortalException : Exception
 	{
-		/// <summary>
-		/// Gets the object whose operation failed, when one was given.
-		/// </summary>
-		public object SourceObject { get; private set; }
-
 		#region Constructors
 
 		public DataPortalException(string message)
@@ -22,11 +17,6 @@ namespace Zendenia.Business
 		public DataPortalException(string message, Exception innerException)
 			: base(message, innerException)
 		{
-		}
-		public DataPortalException(string message, Exception innerException, object sourceObject)
-			: base(message, innerException)
-		{
-			this.SourceObject = sourceObject;
 		}
 
 		#endregion

@@ -58,10 +58,6 @@ namespace Zendenia.Business
 		{
 			return GetValidInt32(value, null, null);
 		}
-		public static int GetValidInt32(int value, int? minValue)
-		{
-			return GetValidInt32(value, minValue, null);
-		}
 		/// <summary>
 		/// A value outside the given bounds is set to the nearest bound; a null bound is no limit.
 		/// </summary>
@@ -111,10 +107,6 @@ namespace Zendenia.Business
 		{
 			return GetValidInt64(value, null, null);
 		}
-		public static long GetValidInt64(long value, long? minValue)
-		{
-			return GetValidInt64(value, minValue, null);
-		}
 		/// <summary>
 		/// A value outside the given bounds is set to the nearest bound; a null bound is no limit.
 		/// </summary>
@@ -130,10 +122,6 @@ namespace Zendenia.Business
 		{
 			return GetValidInt64(value, null, null);
 		}
-		public static long? GetValidInt64(long? value, long? minValue)
-		{
-			return GetValidInt64(value, minValue, null);
-		}
 		public static long? GetValidInt64(long? value, long? minValue, long? maxValue)
 		{
 			if (!value.HasValue)
@@ -143,10 +131,6 @@ namespace Zendenia.Business
 		public static object GetValidInt64(object value)
 		{
 			return GetValidInt64(value, null, null);
-		}
-		public static object GetValidInt64(object value, long? minValue)
-		{
-			return GetValidInt64(value, minValue, null);
 		}
 		public static object GetValidInt64(object value, long? minValue, long? maxValue)
 		{

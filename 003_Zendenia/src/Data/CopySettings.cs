@@ -43,15 +43,6 @@ namespace Zendenia.Data
 
 		#endregion
 
-		#region Public Methods
-
-		public CopySettings Clone()
-		{
-			return (CopySettings)this.MemberwiseClone();
-		}
-
-		#endregion
-
 		#region Public Static Methods
 
 		/// <summary>

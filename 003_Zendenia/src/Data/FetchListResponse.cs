@@ -21,12 +21,6 @@ namespace Zendenia.Data
 		#region Constructors
 
 		/// <summary>
-		/// Initializes an instance of the <see cref="FetchListResponse{T}"/> class.
-		/// </summary>
-		public FetchListResponse()
-		{
-		}
-		/// <summary>
 		/// Initializes an instance of the <see cref="FetchListResponse{T}"/> class without a total.
 		/// </summary>
 		public FetchListResponse(IEnumerable<T> items) : this(items, null)

@@ -5,12 +5,5 @@ namespace Zendenia.Data
 	/// </summary>
 	public class TreeItemMoveResult
 	{
-		#region Public Properties
-
-		public string Id { get; set; }
-		public string ParentId { get; set; }
-		public int DisplayPosition { get; set; }
-
-		#endregion
 	}
 }

@@ -1,5 +1,3 @@
-using System.Globalization;
-
 namespace Zendenia.Globalization
 {
 	/// <summary>
@@ -16,16 +14,6 @@ namespace Zendenia.Globalization
 		{
 			if (CultureProvider != null)
 				CultureProvider.EnsureCorrectCurrentUICulture();
-		}
-		public void SetCurrentCulture(CultureInfo cultureInfo)
-		{
-			if (CultureProvider != null)
-				CultureProvider.SetCurrentCulture(cultureInfo);
-		}
-		public void SetCurrentUICulture(CultureInfo cultureInfo)
-		{
-			if (CultureProvider != null)
-				CultureProvider.SetCurrentUICulture(cultureInfo);
 		}
 
 		#endregion

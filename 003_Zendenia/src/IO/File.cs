@@ -23,19 +23,6 @@ namespace Zendenia.IO
 		#endregion
 		#region Methods
 
-		public File Copy()
-		{
-			var xValue = new File
-			{
-				CreationTime = this.CreationTime,
-				FullName = this.FullName,
-				LastWriteTime = this.LastWriteTime,
-				Length = this.Length,
-				Name = this.Name,
-				StorageName = this.StorageName
-			};
-			return xValue;
-		}
 		public override string ToString()
 		{
 			return this.FullName;

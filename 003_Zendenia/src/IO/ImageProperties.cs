@@ -5,7 +5,5 @@ namespace Zendenia.IO
 	/// </summary>
 	public class ImageProperties
 	{
-		public uint Width { get; set; }
-		public uint Height { get; set; }
 	}
 }

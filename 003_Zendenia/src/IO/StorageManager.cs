@@ -29,10 +29,6 @@ namespace Zendenia.IO
 
 		#region Constructors
 
-		public StorageManager()
-		{
-		}
-
 		public StorageManager(IStorage storage)
 		{
 			this.Storage = storage;

@@ -16,10 +16,6 @@ namespace Zendenia.Net
 		/// <summary>
 		/// Only the current UI culture.
 		/// </summary>
-		CurrentCulture,
-		/// <summary>
-		/// No Accept-Language header.
-		/// </summary>
-		None
+		CurrentCulture
 	}
 }

@@ -51,11 +51,5 @@ namespace MvvmCross.Core.ViewModels
 	/// </summary>
 	public class MvxClosePresentationHint : MvxPresentationHint
 	{
-		public MvxClosePresentationHint(IMvxViewModel viewModelToClose)
-		{
-			this.ViewModelToClose = viewModelToClose;
-		}
-
-		public IMvxViewModel ViewModelToClose { get; private set; }
 	}
 }
