@@ -11,6 +11,7 @@ command -v fastcgi-mono-server4 >/dev/null && command -v nginx >/dev/null || { e
 [ -f "$site/bin/Zendenia.Web.IO.Host.dll" ] || { echo "Build the site first: dotnet build $site/Zendenia.Web.IO.Host.csproj" >&2; exit 1; }
 
 run=$(mktemp -d)
+chmod 755 "$run" # nginx's worker (nobody when started as root) writes request bodies below it
 pids=()
 stop() {
   for pid in "${pids[@]}"; do kill "$pid" 2>/dev/null || true; done

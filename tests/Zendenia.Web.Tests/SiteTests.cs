@@ -85,6 +85,10 @@ namespace Zendenia.Web.Tests
 			await this.WaitForSiteAsync();
 			var storage = new StorageManager(_FileSystem);
 			await storage.WriteAllTextAsync("a/x.txt", "0123456789", Encoding.ASCII, 4);
+			var large = new string('z', 40000);
+			await storage.WriteAllTextAsync("large.txt", large);
+			Assert.Equal(large, await storage.ReadAllTextAsync("large.txt"));
+			Assert.True(await _FileSystem.DeleteFileAsync("large.txt", none));
 			var name = (await _FileSystem.GetFileNamesAsync("a", "*", SearchOption.TopDirectoryOnly, none)).Single();
 			var text = await storage.ReadAllTextAsync(name);
 			var buffer = new byte[10];
