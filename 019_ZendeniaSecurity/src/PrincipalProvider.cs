@@ -36,7 +36,15 @@ namespace Zendenia.Security
 			// Sets the default principal that the AppDomain hands to threads created from now on,
 			// which differs from CurrentPrincipal. The framework throws if a default principal has
 			// already been set for the domain, so this can succeed only once per AppDomain.
-			System.AppDomain.CurrentDomain.SetThreadPrincipal(principal);
+			try
+			{
+				System.AppDomain.CurrentDomain.SetThreadPrincipal(principal);
+			}
+			catch (System.Security.Policy.PolicyException) when (System.Type.GetType("Mono.Runtime") != null)
+			{
+				// Mono fixes the domain's default principal at the first read of Thread.CurrentPrincipal,
+				// so it refuses even the first call; the thread keeps the principal it was given.
+			}
 		}
 
 		/// <summary>

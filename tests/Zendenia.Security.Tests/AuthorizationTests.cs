@@ -94,6 +94,18 @@ namespace Zendenia.Security.Tests
 			Assert.Contains(await manager.GetResourceItemsAsync(ann), o => o.AccessLevel == ResourceItemAccessLevel.Protected);
 		}
 
+		[Fact]
+		public void InitializeCurrentPrincipalGivesTheThreadAnAuthenticatedPrincipalWithTheClaims()
+		{
+			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(""), new string[0]);
+
+			SystemContext.Current.PrincipalManager.InitializeCurrentPrincipal("local", new[] { new Claim { ClaimType = "role", Value = "admin" } });
+
+			var identity = Thread.CurrentPrincipal.Identity;
+			Assert.Equal(("local", true), (identity.Name, identity.IsAuthenticated));
+			Assert.True(SystemContext.Current.PrincipalManager.PrincipalHasClaim(Thread.CurrentPrincipal, "role", "admin"));
+		}
+
 		[Theory]
 		[InlineData(true)]
 		[InlineData(false)]
