@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Zendenia.AuthorizationManager.Configuration;
 using Zendenia.AuthorizationManager.Data;
@@ -120,14 +121,16 @@ namespace Zendenia.AuthorizationManager
 		}
 		/// <summary>
 		/// Writes the configuration to the file of ConfigFilePath and makes it the current one; its
-		/// connections are numbered 1, 2, 3 … in their order.
+		/// connections keep their ids, one without an id gets the next free one.
 		/// </summary>
 		public async Task<UserConfiguration> SaveUserConfigurationAsync(UserConfiguration configuration)
 		{
 			configuration = GetValidConfiguration(configuration);
+			var lastId = configuration.ServerConnections.Max(o => o.ServerConnectionId) ?? 0;
 			for (int i = 0, count = configuration.ServerConnections.Count; i < count; i++)
 			{
-				configuration.ServerConnections[i].ServerConnectionId = i + 1;
+				if (!configuration.ServerConnections[i].ServerConnectionId.HasValue)
+					configuration.ServerConnections[i].ServerConnectionId = ++lastId;
 				configuration.ServerConnections[i].UserConfigurationId = configuration.UserConfigurationId.Value;
 			}
 			var contents = Zendenia.SystemContext.Current.Serializer.Serialize(configuration);

@@ -37,7 +37,7 @@ namespace Zendenia.AuthorizationManager.Tests
 					ServerConnections = new ServerConnectionCollection
 					{
 						new ServerConnection { ServerConnectionId = 8, Name = "Service", ConnectionTypeId = ConnectionType.Remote, ServerRemoteAddress = "https://scopes.example.org", IsEnabled = true, IsLoaded = true },
-						new ServerConnection { ServerConnectionId = 4, Name = "Database", ConnectionTypeId = ConnectionType.Local, ServerAddress = "db1", DataSource = "Scopes" },
+						new ServerConnection { Name = "Database", ConnectionTypeId = ConnectionType.Local, ServerAddress = "db1", DataSource = "Scopes" },
 					},
 				});
 				SystemContext.Current.LoadUserConfiguration((UserConfiguration)null);
@@ -45,7 +45,7 @@ namespace Zendenia.AuthorizationManager.Tests
 				var configuration = await SystemContext.Current.LoadUserConfigurationAsync();
 				Assert.Same(configuration, SystemContext.Current.UserConfiguration);
 				Assert.Equal(("Admin", 1, PageType.System), (configuration.Name, configuration.UserConfigurationId, configuration.StartPageId));
-				Assert.Equal(new[] { (1, "Service", ConnectionType.Remote, true), (2, "Database", ConnectionType.Local, false) }, configuration.ServerConnections.Select(o => (o.ServerConnectionId.Value, o.Name, o.ConnectionTypeId, o.IsEnabled)));
+				Assert.Equal(new[] { (8, "Service", ConnectionType.Remote, true), (9, "Database", ConnectionType.Local, false) }, configuration.ServerConnections.Select(o => (o.ServerConnectionId.Value, o.Name, o.ConnectionTypeId, o.IsEnabled)));
 				Assert.All(configuration.ServerConnections, o => Assert.False(o.IsLoaded));
 				Assert.Equal("https://sts.example.org/connect/token", Security.SecurityManager.AuthorityTokenEndpoint);
 				Assert.Equal("2.1", await SystemContext.Current.LoadVersionAsync());

@@ -221,6 +221,26 @@ namespace Zendenia.AuthorizationManager.UI.Tests
 		}
 
 		[Fact]
+		public async Task AmongSeveralConnectionsEachKeepsItsIdThroughSaveConnectAndDelete()
+		{
+			var server = await AddServerAsync("First");
+			foreach (var name in new[] { "Second", "Third" })
+			{
+				await server.AddServerAsync();
+				server.ActiveServerConnection.Name = name;
+				server.ActiveServerConnection.DataSource = name;
+				await server.SaveUserConfigurationAsync();
+			}
+			Assert.Equal("3 Third", server.ActiveServerConnection.ServerConnectionId + " " + server.ActiveServerConnection.Name);
+
+			await server.ConnectToServerAsync();
+			Assert.Contains("Connection: Connection to server was successful.", _Dialogs.Messages);
+			server.ActiveServerConnection = server.UserConfiguration.ServerConnections.Single(o => o.Name == "Second");
+			await server.DeleteServerAsync();
+			Assert.Equal(new[] { "1 Local", "3 Third" }, (await AuthorizationManager.SystemContext.Current.LoadUserConfigurationAsync()).ServerConnections.Select(o => o.ServerConnectionId + " " + o.Name));
+		}
+
+		[Fact]
 		public async Task AScopeIsEditedSavedLoadedAgainAndDeleted()
 		{
 			var scopes = await AddScopeAsync("Scopes");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Zendenia.AuthorizationManager.Data.Fields;
 using Zendenia.Business;
 using Zendenia.Data;
@@ -22,13 +23,14 @@ namespace Zendenia.AuthorizationManager.Data.ConfigModel.EntityManagers
 		#region Public Methods
 
 		/// <summary>
-		/// Gives a new connection of the type its first values: a name, enabled, and for a local
-		/// connection the SQL Server provider on this machine.
+		/// Gives a new connection of the type its first values: the next free id of the current user
+		/// configuration, a name, enabled, and for a local connection the SQL Server provider on this machine.
 		/// </summary>
 		public void InitializeNewValues(IServerConnection value, ConnectionType connectionType)
 		{
 			if (value == null)
 				return;
+			value.ServerConnectionId = (SystemContext.Current.UserConfiguration?.ServerConnections.Max(o => o.ServerConnectionId) ?? 0) + 1;
 			value.ConnectionTypeId = connectionType;
 			value.Name = "** New Server **";
 			value.IsEnabled = true;
