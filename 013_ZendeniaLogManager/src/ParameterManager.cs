@@ -58,13 +58,11 @@ namespace Zendenia.LogManager
 
 		/// <summary>
 		/// With exactly one configured connection it is always used and any ServerId parameter is
-		/// ignored; otherwise the ServerId parameter picks it. Returns null when the parameters,
-		/// the user configuration or its connection list is missing.
+		/// ignored; otherwise the ServerId parameter picks it. Returns null when the user
+		/// configuration or its connection list is missing, or when there are no parameters to pick from.
 		/// </summary>
 		public static ServerConnection GetServerConnection(ParameterCollection parameters)
 		{
-			if (parameters == null)
-				return null;
 			if (SystemContext.Current.UserConfiguration == null)
 				return null;
 			if (SystemContext.Current.UserConfiguration.ServerConnections == null)
@@ -76,7 +74,7 @@ namespace Zendenia.LogManager
 			}
 			else
 			{
-				var serverConnectionId = parameters.ValueToNullableInt32(ServerIdParameterName);
+				var serverConnectionId = parameters?.ValueToNullableInt32(ServerIdParameterName);
 				item = GetServerConnection(serverConnectionId);
 			}
 			return item;

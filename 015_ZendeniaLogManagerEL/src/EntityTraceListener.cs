@@ -52,7 +52,7 @@ namespace Zendenia.LogManager.EL
 					{
 						foreach (var item in logEntry.Categories)
 						{
-							var entity = new Net.Services.V1.LogScopeItemCategory() { Category = item };
+							var entity = new Net.Services.V1.LogScopeItemCategory(false, Zendenia.Data.DataRowState.Added) { Category = item };
 							result.LogScopeItemCategories.Add(entity);
 						}
 					}

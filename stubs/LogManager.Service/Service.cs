@@ -138,7 +138,7 @@ namespace LogManager.Service
 				case "SaveItems":
 					var saveItemsContext = Deserialize<SaveContext<TList>>(body);
 					using (var storageManager = GetStorageManager(resource, action, saveItemsContext))
-						return (await GetManager(storageManager, resource).SaveAsync(new SaveContext<IEnumerable<TData>>(saveItemsContext.Item, saveItemsContext.Settings)))?.Items;
+						return await GetManager(storageManager, resource).SaveAsync(new SaveContext<IEnumerable<TData>>(saveItemsContext.Item, saveItemsContext.Settings));
 				case "Execute":
 					return await manager.ExecuteAsync(Deserialize<CommandCriteria>(body), true);
 			}

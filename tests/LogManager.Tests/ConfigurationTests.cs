@@ -44,8 +44,9 @@ namespace Zendenia.LogManager.Tests
 			{
 				SystemContext.Current.ConfigurationContext.WorkerServerConnection = null;
 			}
+			// The one connection serves a call without parameters too.
 			context.OperationContext.Parameters = null;
-			Assert.Throws<ArgumentException>(() => runLocal("Client", ConnectionType.RemoteAccess));
+			Assert.False(runLocal("Client", ConnectionType.RemoteAccess));
 		}
 
 		[Fact]
@@ -121,13 +122,13 @@ namespace Zendenia.LogManager.Tests
 			}
 		}
 
-		[Fact]
-		public async Task EnterpriseLibraryEntryIsSavedAsLogScopeItem()
+		[Theory, InlineData(false), InlineData(true)]
+		public async Task EnterpriseLibraryEntryIsSavedAsLogScopeItem(bool remote)
 		{
-			Portal.Use(false);
-			new LogWriterFactory().Create().Write("Payment declined for order 12", new[] { "Audit" }, 0, 1, TraceEventType.Warning, "Payment", null);
+			Portal.Use(remote);
+			new LogWriterFactory().Create().Write("Payment declined for order " + remote, new[] { "Audit" }, 0, 1, TraceEventType.Warning, "Payment", null);
 
-			var item = (await Portal.DataPortal.LogScopeItemManager.GetEventItemsAsync(null, 77, null, null, "order 12", null)).Single();
+			var item = (await Portal.DataPortal.LogScopeItemManager.GetEventItemsAsync(null, 77, null, null, "order " + remote, null)).Single();
 			Assert.Equal(("Payment", EventType.Warning), (item.Title, item.EventTypeId));
 			Assert.Equal(new[] { "Audit" }, item.LogScopeItemCategories.Select(o => o.Category));
 		}

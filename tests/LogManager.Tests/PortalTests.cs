@@ -95,6 +95,22 @@ namespace Zendenia.LogManager.Tests
 			Assert.Equal(new[] { item.LogScopeItemId }, withItems.LogScopeItems.Select(o => o.LogScopeItemId));
 		}
 
+		[Theory, InlineData(false), InlineData(true)]
+		public async Task ASavedListIsReadInPagesThatCarryTheTotalOfTheQuery(bool remote)
+		{
+			Portal.Use(remote);
+			var scope = await NewScopeAsync("Paged");
+			var items = new LogScopeItemCollection();
+			for (var minute = 1; minute <= 5; minute++)
+				items.Add(new LogScopeItem(false, DataRowState.Added) { LogScopeId = scope.LogScopeId.Value, Title = "Entry " + minute, EventTypeId = EventType.Information, UserId = "tester", CreatedTime = DateTime.UtcNow });
+			Assert.All(await items.SaveItemsAsync(Portal.WithServer(new SaveSettings())), o => Assert.NotNull(o.LogScopeItemId));
+			var criteria = Portal.WithServer(new FetchListCriteria<LogScopeItemField, LogScopeItemRelation> { RowStartIndex = 2, RowCount = 2 });
+			criteria.Filter.AddFilterItem(LogScopeItemField.LogScopeId, ComparisonOperator.Equal, scope.LogScopeId.Value);
+
+			var page = await Portal.DataPortal.LogScopeItemManager.GetItemsAsync(criteria);
+			Assert.Equal((2, 5L), (page.Count, ((ITotalRowCount)page).TotalRowCount));
+		}
+
 		[Fact]
 		public async Task EntityCacheFindsScopesAndCategoriesByKey()
 		{

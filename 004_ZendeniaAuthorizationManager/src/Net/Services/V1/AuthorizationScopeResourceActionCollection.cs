@@ -1,7 +1,7 @@
 namespace Zendenia.AuthorizationManager.Net.Services.V1
 {
 	/// <summary>Represents a list of <see cref="AuthorizationScopeResourceAction"/>.</summary>
-	public sealed class AuthorizationScopeResourceActionCollection : ServiceCollectionBase<AuthorizationScopeResourceAction>
+	public sealed class AuthorizationScopeResourceActionCollection : Zendenia.Data.ServiceCollectionBase<AuthorizationScopeResourceAction>
 	{
 	}
 }

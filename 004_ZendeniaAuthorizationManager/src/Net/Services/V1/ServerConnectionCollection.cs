@@ -1,7 +1,7 @@
 namespace Zendenia.AuthorizationManager.Net.Services.V1
 {
 	/// <summary>Represents a list of <see cref="ServerConnection"/>.</summary>
-	public sealed class ServerConnectionCollection : ServiceCollectionBase<ServerConnection>
+	public sealed class ServerConnectionCollection : Zendenia.Data.ServiceCollectionBase<ServerConnection>
 	{
 	}
 }

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 namespace Zendenia.LogManager.Net.Services.V1
 {
 	/// <summary>Represents a typed collection of <see cref="LogScope" />.</summary>
-	public sealed class LogScopeCollection : Zendenia.Data.ServiceDataRowCollection<LogScope>
+	public sealed class LogScopeCollection : Zendenia.Data.ServiceCollectionBase<LogScope>
 	{
 		/// <summary>Updates data row state for each item in the collection.</summary>
 		/// <param name="dataRowState">The data row state to set.</param>

@@ -9,7 +9,7 @@ namespace Zendenia.LogManager.Net.Services.V1
 	///	<summary>
 	///	Represents a collection of LogScopeItemCategory objects.
 	///	</summary>
-	public sealed class LogScopeItemCategoryCollection : ServiceDataRowCollection<LogScopeItemCategory>
+	public sealed class LogScopeItemCategoryCollection : ServiceCollectionBase<LogScopeItemCategory>
 	{
 		///	<summary>
 		///	Sets the List data item collection data row state.

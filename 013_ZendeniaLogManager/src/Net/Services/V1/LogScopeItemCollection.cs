@@ -9,7 +9,7 @@ namespace Zendenia.LogManager.Net.Services.V1
 	///	<summary>
 	///	Represents a collection of LogScopeItem objects.
 	///	</summary>
-	public sealed class LogScopeItemCollection : ServiceDataRowCollection<LogScopeItem>
+	public sealed class LogScopeItemCollection : ServiceCollectionBase<LogScopeItem>
 	{
 		///	<summary>
 		///	Sets the List data item collection data row state.

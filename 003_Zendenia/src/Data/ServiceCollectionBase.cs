@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Zendenia.Data;
 
-namespace Zendenia.AuthorizationManager.Net.Services.V1
+namespace Zendenia.Data
 {
 	/// <summary>
 	/// Base of the lists of the web service; on the wire a list is an object with its items, the
