@@ -298,7 +298,7 @@ namespace Zendenia
 		private Lazy<IHttpClientFactory> _HttpClientFactory = new Lazy<IHttpClientFactory>(() => new HttpClientFactory());
 		private Lazy<LauncherManager> _LauncherManager = new Lazy<LauncherManager>(() => CreateManager<ILauncher, LauncherManager>("Zendenia.SystemEnvironment.Windows.Launcher, Zendenia.SystemEnvironment.Windows", o => new LauncherManager(o)));
 		private Lazy<StorageManager> _LocalStorageManager = new Lazy<StorageManager>(() => GetApplicationStorageManager(FolderType.LocalApplicationData));
-		private Lazy<LogManager> _LogManager = new Lazy<LogManager>(() => new LogManager(new LogCollection()));
+		private Lazy<LogManager> _LogManager = new Lazy<LogManager>(() => new LogManager(ClassManager.CreateInstance<ILog>(new[] { "Zendenia.Logging.EL.Log, Zendenia.Logging.EL" }, () => new LogCollection())));
 		private Lazy<PackageManager> _PackageManager = new Lazy<PackageManager>(() => CreateManager<IPackage, PackageManager>("Zendenia.SystemEnvironment.Windows.Package, Zendenia.SystemEnvironment.Windows", o => new PackageManager(o)));
 		private Lazy<PrincipalManager> _PrincipalManager = new Lazy<PrincipalManager>(() => new PrincipalManager(ClassManager.CreateInstance<IPrincipalProvider>(new[] { "Zendenia.Security.PrincipalProvider, Zendenia.Security" })));
 		private Lazy<ProxyStrategyManager> _ProxyStrategyManager = new Lazy<ProxyStrategyManager>(() => new ProxyStrategyManager(new ProxyStrategy()));

@@ -73,7 +73,7 @@ namespace Zendenia.Net.Mail
 						switch (item.AttachmentType)
 						{
 							case AttachmentType.Stream:
-								System.Net.Mail.Attachment streamAttachment = new System.Net.Mail.Attachment(item.ContentStream, item.Name);
+								System.Net.Mail.Attachment streamAttachment = new System.Net.Mail.Attachment(item.ContentStream, message.Attachments.GetNameResolved(item));
 								mail.Attachments.Add(streamAttachment);
 								break;
 							case AttachmentType.File:
@@ -81,11 +81,11 @@ namespace Zendenia.Net.Mail
 								// calling thread, so a Windows Forms caller is not blocked on its
 								// UI context.
 								System.IO.Stream fs = await Zendenia.SystemContext.Current.SystemStorageManager.OpenFileAsync(item.FileName, Zendenia.IO.FileMode.Open, Zendenia.IO.FileAccess.Read).ConfigureAwait(false);
-								System.Net.Mail.Attachment fileAttachment = new System.Net.Mail.Attachment(fs, item.Name);
+								System.Net.Mail.Attachment fileAttachment = new System.Net.Mail.Attachment(fs, message.Attachments.GetNameResolved(item));
 								mail.Attachments.Add(fileAttachment);
 								break;
 							default:
-								System.Net.Mail.Attachment stringAttachment = System.Net.Mail.Attachment.CreateAttachmentFromString(item.Content, item.Name);
+								System.Net.Mail.Attachment stringAttachment = System.Net.Mail.Attachment.CreateAttachmentFromString(item.Content, message.Attachments.GetNameResolved(item));
 								mail.Attachments.Add(stringAttachment);
 								break;
 						}

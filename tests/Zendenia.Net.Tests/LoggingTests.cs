@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Xunit;
@@ -69,16 +70,18 @@ namespace Zendenia.Net.Tests
 		}
 
 		[Fact]
-		public async Task LogManagerWritesThroughEnterpriseLibraryToTheConfiguredListeners()
+		public async Task TheFrameworkLogsThroughEnterpriseLibraryToTheConfiguredListenersWhenItIsDeployed()
 		{
-			var manager = new LogManager(new Zendenia.Logging.EL.Log());
+			var manager = SystemContext.Current.LogManager;
 
 			await WriteAsync(manager, "WebApi", EventType.Debug, "context");
 			await WriteAsync(manager, "Worker", EventType.Information, "dropped");
 			await WriteAsync(manager, "DataLayer", EventType.Critical, "dropped");
 			await WriteAsync(manager, "Worker", EventType.Warning, "slow");
+			await manager.WriteAsync(new InvalidOperationException("Broken"), "Worker");
 
-			Assert.Equal(new[] { "WebApi Verbose Title: context", "Worker Warning Title: slow" }, Recorder.Entries);
+			Assert.Equal(new[] { "WebApi Verbose Title: context", "Worker Warning Title: slow" }, Recorder.Entries.Take(2));
+			Assert.StartsWith("Worker Error Broken: System.InvalidOperationException", Recorder.Entries[2]);
 		}
 	}
 }

@@ -60,6 +60,7 @@ namespace Zendenia.Net.Tests
 				attachments.AddAttachmentFromFile(file, "file.txt");
 				attachments.AddAttachmentFromStream(new MemoryStream(Encoding.UTF8.GetBytes("from a stream")), "stream.txt");
 				attachments.AddAttachmentFromString("from a string", "string.txt");
+				attachments.AddAttachmentFromFile(file);
 
 				await SystemContext.Current.SmtpClientManager.SendAsync(new[] { "ann@zendenia.test", "bob@zendenia.test" }, "Report", "<b>Done</b>", true,
 					"robot@zendenia.test", new[] { "cid@zendenia.test" }, new[] { "dan@zendenia.test" }, null, null, attachments, null);
@@ -70,7 +71,7 @@ namespace Zendenia.Net.Tests
 				Assert.Empty(mail.Bcc);
 				Assert.Equal("<b>Done</b>", mail.HtmlBody.Trim());
 				var attached = mail.Attachments.OfType<MimePart>().Select(o => (o.FileName, new StreamReader(o.Content.Open()).ReadToEnd().TrimEnd()));
-				Assert.Equal(new[] { ("file.txt", "from a file"), ("stream.txt", "from a stream"), ("string.txt", "from a string") }, attached);
+				Assert.Equal(new[] { ("file.txt", "from a file"), ("stream.txt", "from a stream"), ("string.txt", "from a string"), (Path.GetFileName(file), "from a file") }, attached);
 			}
 			finally
 			{
