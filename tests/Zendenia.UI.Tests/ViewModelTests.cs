@@ -123,7 +123,7 @@ namespace Zendenia.UI.Tests
 			protected override Task<TimeItemCollection> GetItemsAsync()
 			{
 				var items = new TimeItemCollection() { TotalRowCount = this.Names.Count };
-				foreach (var name in this.Names.Skip((this.PageItem.CurrentPage - 1) * this.PageItem.PageSize).Take(this.PageItem.PageSize))
+				foreach (var name in this.Names.Where(o => o.Contains(this.FilterParameter.TextFilter ?? "")).Skip((this.PageItem.CurrentPage - 1) * this.PageItem.PageSize).Take(this.PageItem.PageSize))
 					items.AddOrUpdate(name, "Item", name, DateTime.UtcNow);
 				return Task.FromResult(items);
 			}
@@ -131,6 +131,15 @@ namespace Zendenia.UI.Tests
 			{
 				return Task.FromResult((long)this.Names.RemoveAll(o => this.SelectedItems.Any(p => p.Id == o)));
 			}
+		}
+
+		/// <summary>
+		/// A view as the WPF ones are: its ViewModel property has the type of its view model.
+		/// </summary>
+		internal class SecondView : IMvxView
+		{
+			public SecondViewModel ViewModel { get; set; }
+			IMvxViewModel IMvxView.ViewModel { get { return this.ViewModel; } set { this.ViewModel = (SecondViewModel)value; } }
 		}
 
 		private readonly Regions _Regions = new Regions();
@@ -254,6 +263,25 @@ namespace Zendenia.UI.Tests
 			Assert.Equal(2, _Dialogs.Messages.Count);
 			Assert.Equal(6, viewModel.PageItem.TotalRowCount);
 			Assert.DoesNotContain("Item 7", viewModel.Names);
+		}
+
+		[Fact]
+		public void ResetFilterClearsTheTextFilterAndLoadsTheFirstPage()
+		{
+			var viewModel = new TimeItemFilterViewModel();
+			viewModel.PageItem.PageSize = 3;
+			viewModel.InitializeAsync(new FilterParameter() { PreloadList = true }).Wait();
+			viewModel.PageItem.CurrentPage = 3;
+			viewModel.FilterParameter.TextFilter = "Item 1";
+
+			viewModel.ResetFilterCommand.Execute(null);
+			Assert.Equal(new[] { "Item 1", "Item 2", "Item 3" }, viewModel.Items.Select(o => o.Name));
+		}
+
+		[Fact]
+		public void FolderViewFinderFindsTheViewWhoseViewModelPropertyHasTheViewModelsType()
+		{
+			Assert.Equal(typeof(SecondView), new FolderViewFinder().GetViewType(typeof(SecondViewModel)));
 		}
 
 		[Fact]

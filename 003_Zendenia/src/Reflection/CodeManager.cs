@@ -95,7 +95,8 @@ namespace Zendenia.Reflection
 		}
 		/// <summary>
 		/// The instance properties, inherited ones included; public ones unless includePublic is
-		/// false, non-public and protected ones when asked for, and with a name only those of that name.
+		/// false while non-public ones are asked for (asked for neither, public ones are given),
+		/// non-public and protected ones when asked for, and with a name only those of that name.
 		/// </summary>
 		public IEnumerable<PropertyInfo> GetProperties(Type type, bool? includePublic, bool? includeNonPublic, bool? includeProtected, string propertyName)
 		{
@@ -104,7 +105,7 @@ namespace Zendenia.Reflection
 			return type.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(o =>
 			{
 				var getter = o.GetMethod ?? o.SetMethod;
-				var isIncluded = getter.IsPublic ? includePublic != false : getter.IsFamily || getter.IsFamilyOrAssembly ? includeProtected == true : includeNonPublic == true;
+				var isIncluded = getter.IsPublic ? includePublic != false || includeNonPublic != true : getter.IsFamily || getter.IsFamilyOrAssembly ? includeProtected == true : includeNonPublic == true;
 				return isIncluded && (propertyName == null || o.Name == propertyName);
 			}).ToList();
 		}

@@ -295,6 +295,8 @@ namespace Zendenia.UI.ViewModels
 			{
                 using (var busyProvider = new BusyManager(this))
 				{
+					this.FilterParameter.TextFilter = null;
+					this.PageItem.CurrentPage = 1;
 				}
 			}
 			catch (Exception ex)
