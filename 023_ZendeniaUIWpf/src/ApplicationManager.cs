@@ -110,7 +110,7 @@ namespace Zendenia.UI.Wpf
                 // The regions and the WPF dialogs are set before RegisterTypes, so the application
                 // can add the dialogs that this library does not hold, such as the message dialogs.
                 Zendenia.UI.SystemContext.Current.ConfigurationContext = new ConfigurationContext(new ContentControlRegionManager());
-                Zendenia.UI.SystemContext.Current.DialogManager = new DialogManager(new FileDialog(), new FolderDialog(), null, null, null, new ProgressDialogManager(), null);
+                Zendenia.UI.SystemContext.Current.DialogManager = new DialogManager(new FileDialog(), new FolderDialog(), null, null, new SecurityDialogManager(), new ProgressDialogManager(), new WebDialogManager());
                 RegisterTypes();
             }
             catch (Exception ex)
