@@ -121,6 +121,14 @@ namespace Zendenia.Security.Tests
 			Assert.Equal((true, true, HttpStatusCode.InternalServerError), (failed.IsError, failed.IsHttpError, failed.HttpErrorStatusCode));
 			await Assert.ThrowsAsync<HttpException>(() => SecurityManager.GetTokenResponseFromRefreshTokenAsync(_Server.Address + "broken", "client", "secret", "r1", null, none));
 			Assert.Null(await SecurityManager.GetTokenResponseFromRefreshTokenAsync("http://unused.invalid/", "client", "secret", " ", null, none));
+
+			// A token server that does not answer: the connection error is raised, not a NullReferenceException.
+			var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			var closed = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/connect/token";
+			probe.Stop();
+			var unanswered = await Assert.ThrowsAsync<HttpException>(() => SecurityManager.GetTokenResponseFromClientCredentialsAsync(closed, "client", "secret", "orders", null, none));
+			Assert.False(string.IsNullOrEmpty(unanswered.Message));
 		}
 
 		[Fact]
