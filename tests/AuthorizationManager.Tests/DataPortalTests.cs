@@ -1,6 +1,4 @@
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using AuthorizationManager.Service;
 using Xunit;
@@ -26,11 +24,7 @@ namespace Zendenia.AuthorizationManager.Tests
 		[Fact]
 		public async Task AScopeWithItsRowsIsCreatedReadUpdatedAndDeletedThroughTheWebService()
 		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			using (var service = new WebService(port))
+			using (var service = new WebService(Zendenia.Net.Tests.LocalServer.FreePort()))
 			{
 				SystemContext.Current.ConfigurationContext.MasterServerConnection = new ServerConnection { ConnectionTypeId = ConnectionType.Remote, ServerRemoteAddress = service.Address };
 

@@ -17,13 +17,21 @@ namespace Zendenia.Net.Tests
 
 		public string Address { get; }
 
-		public LocalServer(Action<HttpListenerContext> handler)
+		/// <summary>
+		/// A loopback port that nothing listens on.
+		/// </summary>
+		public static int FreePort()
 		{
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
-			this.Address = "http://127.0.0.1:" + port + "/";
+			return port;
+		}
+
+		public LocalServer(Action<HttpListenerContext> handler)
+		{
+			this.Address = "http://127.0.0.1:" + FreePort() + "/";
 			_Listener.Prefixes.Add(this.Address);
 			_Listener.Start();
 			Task.Run(async () =>

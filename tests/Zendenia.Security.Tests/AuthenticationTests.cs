@@ -123,10 +123,7 @@ namespace Zendenia.Security.Tests
 			Assert.Null(await SecurityManager.GetTokenResponseFromRefreshTokenAsync("http://unused.invalid/", "client", "secret", " ", null, none));
 
 			// A token server that does not answer: the connection error is raised, not a NullReferenceException.
-			var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			var closed = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/connect/token";
-			probe.Stop();
+			var closed = "http://127.0.0.1:" + LocalServer.FreePort() + "/connect/token";
 			var unanswered = await Assert.ThrowsAsync<HttpException>(() => SecurityManager.GetTokenResponseFromClientCredentialsAsync(closed, "client", "secret", "orders", null, none));
 			Assert.False(string.IsNullOrEmpty(unanswered.Message));
 		}
