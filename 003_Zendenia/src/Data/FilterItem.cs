@@ -425,11 +425,9 @@ namespace Zendenia.Data
 			// A null sequence leaves the item unchanged.
 			if (value == null)
 				return;
-			// The element type is read from the runtime type of the sequence, which must be
-			// generic. The type of the first generic argument of that runtime type is used. A
-			// List<T> fits this, but a plain T[] has no generic arguments, and the lookup then
-			// throws.
-			enumType = Enum.GetUnderlyingType(value.GetType().GenericTypeArguments[0]);
+			// The element type is taken from T, so arrays, lists and projections of the same
+			// enum type all give the same underlying type.
+			enumType = Enum.GetUnderlyingType(typeof(T));
 
 			this.ComparisonOperator = comparisonOperator;
 			this.ValueIsArray = true;
