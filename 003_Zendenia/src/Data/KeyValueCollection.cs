@@ -116,7 +116,7 @@ namespace Zendenia.Data
 
 			// Only the first item with an equal value is removed, and none is removed when nothing
 			// matches.
-			item = this.Where(o => o.Value.Equals(value)).FirstOrDefault();
+			item = this.Where(o => EqualityComparer<TValue>.Default.Equals(o.Value, value)).FirstOrDefault();
 			if (item != null)
 				this.Remove(item);
 		}
