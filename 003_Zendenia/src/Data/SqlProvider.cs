@@ -221,10 +221,12 @@ namespace Zendenia.Data
 				case ComparisonOperator.BitwiseEqual:
 					// For a literal value, BitwiseEqual checks that all of its bits are set in the
 					// expression, and BitwiseNotEqual checks that none are.
-					query.Sql.Append(expression + " & " + value + " == " + value);
+					query.Sql.Append(expression + " & " + value + " = " + value);
+					if (parameterValue != null)
+						query.ParameterValues.Add(parameterValue);
 					break;
 				case ComparisonOperator.BitwiseNotEqual:
-					query.Sql.Append(expression + " & " + value + " == 0");
+					query.Sql.Append(expression + " & " + value + " = 0");
 					break;
 				case ComparisonOperator.NotEqual:
 					query.Sql.Append(expression + " <> " + value);
@@ -295,7 +297,7 @@ namespace Zendenia.Data
 				return;
 
 			//DELETE
-			query.Append("DELETE" + " " + this.GetTableName(tableName) + " ");
+			query.Append("DELETE" + " " + (rowCount > 0 ? "TOP (" + rowCount.ToString() + ") " : "") + this.GetTableName(tableName) + " ");
 
 			//JOINS
 			InitializeSqlRelations(query, relations);
