@@ -323,9 +323,12 @@ namespace Zendenia.IO
 			{
 				case BufferMode.StreamLength:
 					// Casts the source length to int, so the whole stream is copied in one buffer.
-					// This needs a stream that supports Length, and a stream longer than
-					// int.MaxValue bytes does not fit.
-					bufferSize = (int)sourceStream.Length;
+					// This needs a stream that supports Length. An empty stream, or one longer than
+					// int.MaxValue bytes, uses the destination storage's default size instead.
+					if (sourceStream.Length > 0 && sourceStream.Length <= int.MaxValue)
+						bufferSize = (int)sourceStream.Length;
+					else
+						bufferSize = destinationStorageManager.Storage.DefaultBufferSize;
 					break;
 				default:
 					// Modes other than StreamLength use only the destination storage's default
