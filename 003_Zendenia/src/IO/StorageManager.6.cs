@@ -42,7 +42,7 @@ namespace Zendenia.IO
 						totalReadBytes = totalReadBytes + readBytes;
 						progress.Report(new FileProgress()
 						{
-							Length = content.Length,
+							Length = content.CanSeek ? content.Length : totalReadBytes,
 							Position = totalReadBytes
 						});
 					}
