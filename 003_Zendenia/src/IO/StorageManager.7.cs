@@ -67,8 +67,24 @@ namespace Zendenia.IO
 					// Cancellation is checked before each child, so children renamed earlier stay
 					// renamed.
 					cancellationToken.ThrowIfCancellationRequested();
-					await this.RenameFolderAsync(xSourceFolderName, oldName, newName, recursive, cancellationToken).ConfigureAwait(false);
+					await this.RenameChildFolderAsync(xDestinationFolderName, xSourceFolderName, oldName, newName, cancellationToken).ConfigureAwait(false);
 				}
+			}
+		}
+		private async Task RenameChildFolderAsync(string parentFolderName, string sourceFolderName, string oldName, string newName, CancellationToken cancellationToken)
+		{
+			// The parent has already been renamed, so only the child's own name is replaced.
+			var xName = this.GetFileSystemEntryName(sourceFolderName);
+			if (xName.Replace(oldName, newName).Equals(xName, StringComparison.OrdinalIgnoreCase))
+				return;
+			var xDestinationFolderName = this.Combine(parentFolderName, xName.Replace(oldName, newName));
+			await this.MoveFolderAsync(sourceFolderName, xDestinationFolderName, false).ConfigureAwait(false);
+
+			var xSourceFolderNames = await this.GetFolderNamesAsync(xDestinationFolderName, null, SearchOption.TopDirectoryOnly, cancellationToken).ConfigureAwait(false);
+			foreach (var xSourceFolderName in xSourceFolderNames)
+			{
+				cancellationToken.ThrowIfCancellationRequested();
+				await this.RenameChildFolderAsync(xDestinationFolderName, xSourceFolderName, oldName, newName, cancellationToken).ConfigureAwait(false);
 			}
 		}
 		#endregion
