@@ -39,7 +39,7 @@ namespace Zendenia.Security
 
 		public IAuthenticationClient GetAuthenticationClient(System.Uri address)
 		{
-			return this.GetAuthenticationClient(address, null, null);
+			return this.GetAuthenticationClient(address, null, null, ClientAuthenticationStyle.None);
 		}
 
 		public IAuthenticationClient GetAuthenticationClient(System.Uri address, string clientId, string clientSecret)
