@@ -66,7 +66,9 @@ namespace Zendenia.Security
 			}
 			else
 			{
-				return this;
+				var result = new ClaimCollection();
+				result.AddRange(this);
+				return result;
 			}
 		}
 		public string GetValue(string claimType, string defaultValue)
