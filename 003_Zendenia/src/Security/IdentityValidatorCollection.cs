@@ -60,10 +60,14 @@ namespace Zendenia.Security
 				return result;
 			}
 
-			// The lookup is unlocked while writes take the lock, so two concurrent misses for the
+			// The lookup takes the same lock as writes, but two concurrent misses for the
 			// same key both run the validators.
-			if (ValidationResultIndex.ContainsKey(key))
-				return ValidationResultIndex[key];
+			IdentityValidationResult cachedResult;
+			lock (_Mutex)
+			{
+				if (ValidationResultIndex.TryGetValue(key, out cachedResult))
+					return cachedResult;
+			}
 
 			var tempResult = await GetValidationResultAsync(identity, this);
 			// Non-valid results are cached only under the All policy, so a failed identity is
