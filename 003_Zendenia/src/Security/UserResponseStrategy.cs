@@ -64,6 +64,7 @@ namespace Zendenia.Security
 				}
 				else if (storeInFile == false)
 				{
+					this.CurrentUserResponse = userResponse;
 					if (await SystemContext.Current.UserStorageManager.FileExistsAsync(this.FilePath).ConfigureAwait(false))
 						await SystemContext.Current.UserStorageManager.DeleteFileAsync(this.FilePath).ConfigureAwait(false);
 				}
