@@ -17,8 +17,8 @@ namespace Zendenia.Serialization
 			var name = value.ToString();
 
 			// Flags combinations and undefined values produce names that are not fields, so
-			// GetDeclaredField returns null and this line throws.
-			var obj = type.GetTypeInfo().GetDeclaredField(name).GetCustomAttribute(typeof(DescriptionAttribute), false);
+			// GetDeclaredField returns null and the name itself is returned.
+			var obj = type.GetTypeInfo().GetDeclaredField(name)?.GetCustomAttribute(typeof(DescriptionAttribute), false);
 			if (obj != null)
 				return ((DescriptionAttribute)obj).Description;
 
