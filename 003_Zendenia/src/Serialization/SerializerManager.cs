@@ -68,10 +68,11 @@ namespace Zendenia.Serialization
 					return value.ToNullableDateTime(System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
 				case DataType.DateTimeOffset:
 					return value.ToNullableDateTimeOffset(System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
+				// Numbers are read with the invariant culture that Serialize writes them in.
 				case DataType.Decimal:
-					return value.ToNullableDecimal();
+					return decimal.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var decimalValue) ? decimalValue : (decimal?)null;
 				case DataType.Double:
-					return value.ToNullableDouble();
+					return double.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var doubleValue) ? doubleValue : (double?)null;
 				case DataType.Byte:
 					return value.ToNullableByte();
 				case DataType.Int16:
@@ -81,7 +82,7 @@ namespace Zendenia.Serialization
 				case DataType.Int64:
 					return value.ToNullableInt64();
 				case DataType.Single:
-					return value.ToNullableSingle();
+					return float.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var singleValue) ? singleValue : (float?)null;
 				case DataType.String:
 					return value;
 				case DataType.TimeSpan:
@@ -121,7 +122,7 @@ namespace Zendenia.Serialization
 					var decimalList = new List<decimal>();
 					foreach (var part in decimalParts)
 					{
-						var decimalNumber = part.ToNullableDecimal();
+						var decimalNumber = decimal.TryParse(part, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var decimalPart) ? decimalPart : (decimal?)null;
 						if (decimalNumber.HasValue)
 							decimalList.Add(decimalNumber.Value);
 					}
@@ -131,7 +132,7 @@ namespace Zendenia.Serialization
 					var doubleList = new List<double>();
 					foreach (var part in doubleParts)
 					{
-						var doubleNumber = part.ToNullableDouble();
+						var doubleNumber = double.TryParse(part, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var doublePart) ? doublePart : (double?)null;
 						if (doubleNumber.HasValue)
 							doubleList.Add(doubleNumber.Value);
 					}
@@ -287,16 +288,16 @@ namespace Zendenia.Serialization
 			return value.Serialize();
 		}
 		/// <summary>
-		/// string.Join formats each number with the current culture, not the invariant one. In a
-		/// culture that uses "," as the decimal mark, 1.5 and 2 are written as "1,5;2".
+		/// Each number is formatted with the invariant culture, not the current one. In any
+		/// culture, 1.5 and 2 are written as "1.5;2".
 		/// </summary>
 		public string SerializeArray(IEnumerable<decimal> value)
 		{
-			return string.Join(SerializerManager.NumberSeparator, value);
+			return string.Join(SerializerManager.NumberSeparator, value.Select(x => x.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 		}
 		public string SerializeArray(IEnumerable<double> value)
 		{
-			return string.Join(SerializerManager.NumberSeparator, value);
+			return string.Join(SerializerManager.NumberSeparator, value.Select(x => x.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 		}
 		public string SerializeArray(IEnumerable<byte> value)
 		{
