@@ -50,9 +50,9 @@ using System.Threading.Tasks;
 				CompletedWork = value.Position
 			};
 			// Progress is assigned only in ExecuteAsync, so reports must arrive after that
-			// assignment. If the caller passed a null progress, this call throws a
-			// NullReferenceException.
-			this.Progress.Report(resultValue);
+			// assignment. If the caller passed a null progress, the report is dropped.
+			if (this.Progress != null)
+				this.Progress.Report(resultValue);
 		}
 
 		#endregion
