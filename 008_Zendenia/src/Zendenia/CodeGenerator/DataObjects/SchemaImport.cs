@@ -16,7 +16,7 @@ namespace Zendenia.CodeGenerator.DataObjects
 
 		public override string ToString()
 		{
-			return this.Item.schemaLocation.ToString();
+			return this.Item.schemaLocation == null ? string.Empty : this.Item.schemaLocation.ToString();
 		}
 	}
 }
