@@ -38,6 +38,8 @@ namespace Zendenia.CodeGenerator
 				return;
 			if (item.Name != null)
 				Name = item.Name;
+			if (item.ResultTypeName != null)
+				ResultTypeName = item.ResultTypeName;
 		}
 			
 		public override string ToString()
