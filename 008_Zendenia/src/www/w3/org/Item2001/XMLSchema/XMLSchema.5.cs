@@ -274,6 +274,9 @@ namespace www.w3.org.Item2001.XMLSchema {
             get {
                 linq::XName name = global::System.Xml.Linq.XName.Get("maxOccurs", "");
                 linq::XAttribute xAttr = base .Attribute(name);
+                if ((xAttr == null)) {
+                    return elementType.maxOccursDefaultValue;
+                }
                 return Xml.Schema.Linq.XTypedServices.ParseUnionValue(xAttr, allNNI.TypeDefinition);
             }
             set {
