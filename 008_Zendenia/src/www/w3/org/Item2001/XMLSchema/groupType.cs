@@ -309,6 +309,10 @@ namespace www.w3.org.Item2001.XMLSchema
             get
             {
                 System.Xml.Linq.XAttribute attr = this.Attribute(XName.Get("maxOccurs", ""));
+                if ((attr == null))
+                {
+                    return maxOccursDefaultValue;
+                }
                 // Returns an object because allNNI is a union; the caller must test the runtime
                 // type of the result.
                 return Xml.Schema.Linq.XTypedServices.ParseUnionValue(attr, allNNI.TypeDefinition);
