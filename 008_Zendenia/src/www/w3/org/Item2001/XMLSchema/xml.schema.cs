@@ -300,14 +300,18 @@ namespace www.w3.org.Item2001.XMLSchema
             return XTypedServices.CloneXTypedElement<topLevelAttribute>(this);
         }
 
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private static ContentModelEntity contentModel = new SequenceContentModelEntity(
+                                new NamedContentModelEntity(XName.Get("annotation", "http://www.w3.org/2001/XMLSchema")),
+                                new NamedContentModelEntity(XName.Get("simpleType", "http://www.w3.org/2001/XMLSchema")));
+
         /// <summary>
-        /// Through the interface this returns the default entity, not the sequence model that
-        /// attributeType builds. Element order for this type therefore does not come from that
-        /// sequence.
+        /// Through the interface this returns a sequence model with the same order as the one
+        /// attributeType builds: at most one annotation, then at most one simpleType.
         /// </summary>
         ContentModelEntity IXMetaData.GetContentModel()
         {
-            return ContentModelEntity.Default;
+            return contentModel;
         }
     }
 
