@@ -129,14 +129,21 @@ namespace Zendenia.Data
 			// before the go test.
 			var lines = sqlQuery.Split("\n", StringSplitOptions.RemoveEmptyEntries);
 			var commandText = string.Empty;
+			var inBlockComment = false;
 			foreach (var line in lines)
 			{
 				if (!string.IsNullOrWhiteSpace(line))
 				{
 					var trimmedLine = line.Trim();
-					// Only lines that begin with a block comment opener are dropped; the rest of a
-					// multi-line comment is kept as text.
-					if (!trimmedLine.StartsWith("/*", StringComparison.OrdinalIgnoreCase))
+					// Block comments that begin a line are dropped up to their closing marker, across
+					// lines if needed; any text after the marker is kept.
+					while (trimmedLine.Length > 0 && (inBlockComment || trimmedLine.StartsWith("/*", StringComparison.OrdinalIgnoreCase)))
+					{
+						var end = trimmedLine.IndexOf("*/", inBlockComment ? 0 : 2, StringComparison.Ordinal);
+						inBlockComment = end < 0;
+						trimmedLine = inBlockComment ? string.Empty : trimmedLine.Substring(end + 2).Trim();
+					}
+					if (trimmedLine.Length > 0)
 					{
 						// A line holding only go, in any case, ends the current batch and is not
 						// sent to the server, since go is a client-side separator.
