@@ -497,7 +497,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			if (settings.ValidateChildren)
 			{
 				if (value.ServerConnections != null)
-				EntityFacadeManager.GenericEntityFacade.ServerConnectionManager.Validate(value.ServerConnections, settings);
+					brokenRules.Import(EntityFacadeManager.GenericEntityFacade.ServerConnectionManager.Validate(value.ServerConnections, settings));
 			}
 			return brokenRules;
 		}
