@@ -523,9 +523,12 @@ namespace Zendenia.LogManager.Model.DataPortalManagers
 				}
 
 				// The fetch asks the data portal for this scope again by its key, with the item
-				// relations from the given criteria included. Only the returned copy is marked as
-				// loaded and raises the change events below.
-				item = await this.GetItemByPrimaryKeyAsync(item.LogScopeId, fetchCriteria).ConfigureAwait(false);
+				// relations from the given criteria included. The fetched children are copied into
+				// the caller's item, which is then marked as loaded and raises the change events below.
+				var loaded = await this.GetItemByPrimaryKeyAsync(item.LogScopeId, fetchCriteria).ConfigureAwait(false);
+				item.LogScopeItems.Items.Clear();
+				foreach (var childItem in loaded.LogScopeItems.Items)
+					item.LogScopeItems.Items.Add(childItem);
 				item.LogScopeItems.IsLoaded = true;
 				// The two change notifications are raised only when the caller asks for them. The
 				// loaded flag is set either way.
