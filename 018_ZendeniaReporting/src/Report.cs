@@ -27,6 +27,7 @@ namespace Zendenia.Reporting
 						break;
 				}
 			}
+			memoryStream.Position = 0;
 			// The export already ran synchronously, so this wraps a finished result.
 			return await Task.FromResult(memoryStream).ConfigureAwait(false);
 		}
