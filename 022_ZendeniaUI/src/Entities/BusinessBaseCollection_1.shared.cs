@@ -107,6 +107,7 @@ namespace Zendenia.UI.Entities
 				return;
 
 			int count = 0;
+			var added = new List<TEntity>();
 			// Per-item notifications are suppressed while adding, so screens see only the single
 			// notification raised after the loop.
 			using (var settingsManager = new BusinessCollectionSettingsManager(this, BusinessCollectionSettings.CreateSettingsNone()))
@@ -116,15 +117,16 @@ namespace Zendenia.UI.Entities
 					if (item == null)
 						continue;
 					base.Add(item);
+					added.Add(item);
 					count++;
 				}
 			}
 
 			// Below 20 added items the notification lists them so a view can update in place; from
-			// 20 up a Reset makes it rebuild once. The Add notification carries the whole input
-			// sequence, including any null entries that were skipped.
+			// 20 up a Reset makes it rebuild once. The Add notification carries only the items that
+			// were added, with the index of the first one.
 			if (count < 20)
-				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, items));
+				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, added, Count - count));
 			else
 				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 		}
@@ -164,6 +166,7 @@ namespace Zendenia.UI.Entities
 				return 0;
 
 			int count = 0;
+			var removed = new List<TEntity>();
 			using (var settingsManager = new BusinessCollectionSettingsManager(this, BusinessCollectionSettings.CreateSettingsNone()))
 			{
 				foreach (var item in items)
@@ -173,15 +176,18 @@ namespace Zendenia.UI.Entities
 					// Remove goes through RemoveItem, so removed items that are already stored
 					// still have their keys recorded as deleted.
 					if (Remove(item))
+					{
+						removed.Add(item);
 						count++;
+					}
 				}
 			}
 
-			// Same threshold as AddRange: fewer than 20 removals report the input sequence,
-			// otherwise a Reset. Items that were not found still appear in the Remove
+			// Same threshold as AddRange: fewer than 20 removals report the removed items,
+			// otherwise a Reset. Items that were not found do not appear in the Remove
 			// notification.
 			if (count < 20)
-				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, items));
+				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removed));
 			else
 				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 			return count;
