@@ -387,9 +387,9 @@ namespace Zendenia.UI.Entities
 			if (Status == Zendenia.Tasks.TaskStatus.Running == true)
 				return false;
 			Status = Zendenia.Tasks.TaskStatus.Running;
-			// An existing token source is reused, so once it has been canceled, later runs start
-			// already canceled. Dispose nulls it, and the next run then creates a fresh one.
-			if (TokenSource == null)
+			// An existing token source is reused unless it has been canceled, in which case a
+			// fresh one is created. Dispose nulls it, and the next run then creates a fresh one.
+			if (TokenSource == null || TokenSource.IsCancellationRequested)
 				TokenSource = new CancellationTokenSource();
 			// CurrentTime is set equal to StartTime, so elapsed time reads zero until the first
 			// progress report.
@@ -496,9 +496,9 @@ namespace Zendenia.UI.Entities
 			{
 				Progress = (double)value.CompletedWork * 100 / (double)value.TotalWork;
 				// Scales elapsed time by TotalWork/CompletedWork: 30 s elapsed with 25 of 100
-				// units done gives 120 s total. Ticks are multiplied before dividing, so a large
-				// TotalWork can overflow the long.
-				TotalTime = new TimeSpan(CompletedTime.Ticks * value.TotalWork / value.CompletedWork);
+				// units done gives 120 s total. The product is computed in double, so a large
+				// TotalWork does not overflow the long.
+				TotalTime = new TimeSpan((long)(CompletedTime.Ticks * ((double)value.TotalWork / value.CompletedWork)));
 				TimeLeft = TotalTime.Value - CompletedTime;
 				// CompletedWork is a running total, so this is the average rate since StartTime
 				// scaled by SpeedFactor, not the latest rate. For example, 50 units in 10 s with
