@@ -208,7 +208,7 @@ namespace Zendenia.UI.Navigation
          var index = Count - 1;
          if (index < 0) return false;
          RemoveAt(index);
-         if (CurrentIndex > index) CurrentIndex = index;
+         if (CurrentIndex >= index) CurrentIndex = index - 1;
          return true;
       }
       public bool GoBack()
