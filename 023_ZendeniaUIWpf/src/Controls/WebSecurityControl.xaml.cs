@@ -122,7 +122,7 @@ namespace Zendenia.UI.Wpf.Controls
 		/// </summary>
 		private async void WebView_Navigating(object sender, NavigatingCancelEventArgs e)
 		{
-			if (this.LogOffContext != null)
+			if (this.LogOffContext != null && e.Uri != null)
 			{
 				var tempRedirectAddress = new Uri(this.LogOffContext.RedirectAddress);
 				// A prefix match, so a redirect that carries a query string or fragment is still
