@@ -22,7 +22,7 @@ namespace Zendenia.UI.Wpf.Converters
 				return null;
 			var parameters = Zendenia.Serialization.StringExtension.Split(Zendenia.Serialization.ObjectExtension.ToString(parameter, string.Empty), "|");
 			string propertyName = parameters.Length > 0 ? parameters[0] : null;
-			var valueItems = values[0] as IEnumerable;
+			var valueItems = values[0] is string ? null : values[0] as IEnumerable;
 
 			if (valueItems == null || EnumerableExtension.Any(valueItems) == false)
 			{
