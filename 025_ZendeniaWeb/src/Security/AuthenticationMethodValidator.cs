@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Security.Principal;
 using System.Web;
 using Zendenia.Collections;
@@ -28,9 +29,10 @@ namespace Zendenia.Web.Security
 					if (identityToken != null)
 						values = identityToken.AuthenticationMethods.JoinToString(",", true);
 				}
-				// The comparison is against the whole comma-joined list ignoring case, so a token
-				// with the methods "pwd,mfa" does not match a requirement of "mfa".
-				if (!this.AuthenticationMethod.Equals(values, false, StringComparison.OrdinalIgnoreCase))
+				// Each required method is compared against each method in the list ignoring case, so a
+				// token with the methods "pwd,mfa" matches a requirement of "mfa".
+				var actualMethods = new HashSet<string>((values ?? string.Empty).Split(',').Select(m => m.Trim()), StringComparer.OrdinalIgnoreCase);
+				if (!this.AuthenticationMethod.Split(',').Select(m => m.Trim()).Any(m => m.Length > 0 && actualMethods.Contains(m)))
 					return false;
 			}
 			return true;
