@@ -146,8 +146,8 @@ namespace Zendenia.Web.IO.Models
                 foreach (var resource in this.Resources)
                 {
                     // GetResourceItem returns null for a blank or unknown resource or action, so
-                    // this dereference needs every name to be present in the table.
-                    if (this.ResourceResults.GetResourceItem(resource, action).AccessLevel != ResourceItemAccessLevel.RequestAccess)
+                    // a missing entry counts as RequestAccess.
+                    if ((this.ResourceResults.GetResourceItem(resource, action)?.AccessLevel ?? ResourceItemAccessLevel.RequestAccess) != ResourceItemAccessLevel.RequestAccess)
                     {
                         return true;
                     }
@@ -167,7 +167,7 @@ namespace Zendenia.Web.IO.Models
             {
                 foreach (var action in this.Actions)
                 {
-                    if (this.ResourceResults.GetResourceItem(resource, action).AccessLevel != ResourceItemAccessLevel.RequestAccess)
+                    if ((this.ResourceResults.GetResourceItem(resource, action)?.AccessLevel ?? ResourceItemAccessLevel.RequestAccess) != ResourceItemAccessLevel.RequestAccess)
                     {
                         return true;
                     }
