@@ -600,7 +600,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
       if (settings.ValidateParents)
       {
         if (value.Task != null)
-          EntityFacadeManager.GenericEntityFacade.TaskManager.Validate(value.Task, settings);
+          brokenRules.Import(EntityFacadeManager.GenericEntityFacade.TaskManager.Validate(value.Task, settings));
       }
       return brokenRules;
     }
