@@ -394,7 +394,7 @@ namespace WebOptimizer.Data.Model.EntityManagers
 			}
 			if (settings.ValidateChildren)
 			{
-				if (value.Sources != null) EntityFacadeManager.GenericEntityFacade.SourceManager.Validate(value.Sources, settings);
+				if (value.Sources != null) ex.Import(EntityFacadeManager.GenericEntityFacade.SourceManager.Validate(value.Sources, settings));
 			}
 
 			return ex;
