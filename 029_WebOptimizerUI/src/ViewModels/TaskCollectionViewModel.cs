@@ -240,7 +240,16 @@ namespace WebOptimizer.UI.ViewModels
 				var item = Zendenia.SystemContext.Current.Serializer.Deserialize<WebOptimizer.Net.Services.V1.TaskCollection>(serializedData);
 				// The file's service-level collection is copied into UI entities and replaces the
 				// whole active list.
-				ActiveEntity = SystemContext.Current.EntityFacade.TaskManager.Copy(item, Zendenia.Data.CopySettings.FullCopyAll());
+				var tasks = SystemContext.Current.EntityFacade.TaskManager.Copy(item, Zendenia.Data.CopySettings.FullCopyAll());
+				foreach (var v in tasks)
+				{
+					if (v.Sources == null)
+						v.Sources = new SourceCollection();
+				}
+				SystemContext.Current.EntityFacade.TaskManager.AcceptChanges(tasks);
+				ActiveEntity = tasks;
+				ActiveSource = null;
+				ActiveTask = null;
 			}
 		}
 
