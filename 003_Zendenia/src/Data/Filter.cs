@@ -349,16 +349,9 @@ namespace Zendenia.Data
 			if (value == null)
 				return null;
 
-			var typeInfo = value.GetType().GetTypeInfo();
-			Type itemType;
-			if (typeInfo.GenericTypeArguments != null && typeInfo.GenericTypeArguments.Length > 0)
-				itemType = typeInfo.GenericTypeArguments[0];
-			else
-				itemType = typeInfo.GetElementType();
-
 			// Enum.GetUnderlyingType throws when the element type is not an enum, so a non-enum
 			// struct sequence fails here rather than returning null.
-			var baseType = Enum.GetUnderlyingType(itemType);
+			var baseType = Enum.GetUnderlyingType(typeof(T));
 			if (baseType == typeof(byte))
 			{
 				var filterItem = new FilterItem(fieldName, comparisonOperator,
@@ -623,14 +616,7 @@ namespace Zendenia.Data
 			if (value == null)
 				return null;
 
-			var typeInfo = value.GetType().GetTypeInfo();
-			Type itemType;
-			if (typeInfo.GenericTypeArguments != null && typeInfo.GenericTypeArguments.Length > 0)
-				itemType = typeInfo.GenericTypeArguments[0];
-			else
-				itemType = typeInfo.GetElementType();
-
-			var baseType = Enum.GetUnderlyingType(itemType);
+			var baseType = Enum.GetUnderlyingType(typeof(T));
 			if (baseType == typeof(byte))
 			{
 				var filterItem = new FilterItem(fieldId.ToString(), comparisonOperator,
