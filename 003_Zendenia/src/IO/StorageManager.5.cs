@@ -37,11 +37,11 @@ namespace Zendenia.IO
 					await memoryStream.WriteAsync(buffer, 0, bytesRead, cancellationToken).ConfigureAwait(false);
 					if (progress != null)
 					{
-						// Length is read from the stream on every chunk, so this path needs a
-						// stream that reports its length whenever progress is given.
+						// A stream that cannot seek reports no length, so the bytes read so far
+						// stand in for it.
 						var fileProgress = new FileProgress()
 						{
-							Length = stream.Length,
+							Length = stream.CanSeek ? stream.Length : memoryStream.Position,
 							Position = memoryStream.Position
 						};
 						progress.Report(fileProgress);
