@@ -427,8 +427,8 @@ namespace www.w3.org.Item2001.XMLSchema
         }
         
         /// <summary>
-        /// Only maxOccurs is declared here. The getter does not use this field, so an absent
-        /// maxOccurs reads as null rather than 1.
+        /// Only maxOccurs is declared here. The getter returns this field when maxOccurs is
+        /// absent, so it reads as 1.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private static System.Decimal maxOccursDefaultValue = System.Xml.XmlConvert.ToDecimal("1");
@@ -438,6 +438,8 @@ namespace www.w3.org.Item2001.XMLSchema
             get
             {
                 XAttribute a = Attribute(XName.Get("maxOccurs", ""));
+                if (a == null)
+                    return maxOccursDefaultValue;
                 // maxOccurs belongs to the allNNI union, so the result is either a number or the
                 // token "unbounded", which is why the property type is object. Callers must check
                 // the runtime type before using it.
