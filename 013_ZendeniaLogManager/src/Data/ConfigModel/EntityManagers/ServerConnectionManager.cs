@@ -642,7 +642,7 @@ namespace Zendenia.LogManager.Data.ConfigModel.EntityManagers
 			if (settings.ValidateParents)
 			{
 				if (value.UserConfiguration != null)
-					EntityFacadeManager.GenericEntityFacade.UserConfigurationManager.Validate(value.UserConfiguration, settings);
+					result.Import(EntityFacadeManager.GenericEntityFacade.UserConfigurationManager.Validate(value.UserConfiguration, settings));
 			}
 			return result;
 		}

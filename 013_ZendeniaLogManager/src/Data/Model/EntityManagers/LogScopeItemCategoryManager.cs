@@ -578,7 +578,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 				settings = new ValidationSettings();
 
 			// Validation here rewrites Category and LogScopeItemId with validated values in place
-			// instead of adding broken rules, so the returned collection is always empty.
+			// instead of adding broken rules, so the returned collection holds only the parent's.
 			if (settings.ValidateProperties)
 			{
 				value.Category = ValidationManager.GetValidString(value.Category, false, 200);
@@ -587,7 +587,7 @@ namespace Zendenia.LogManager.Data.Model.EntityManagers
 			if (settings.ValidateParents)
 			{
 				if (value.LogScopeItem != null)
-					this.EntityFacadeManager.GenericEntityFacade.LogScopeItemManager.Validate(value.LogScopeItem, settings);
+					result.Import(this.EntityFacadeManager.GenericEntityFacade.LogScopeItemManager.Validate(value.LogScopeItem, settings));
 			}
 			return result;
 		}
