@@ -33,6 +33,19 @@ namespace Zendenia.Core.Tests
 			Assert.Null(manager.Deserialize("x", DataType.Int32));
 			Assert.Equal(new[] { 1, 3 }, (int[])manager.DeserializeArray("1;x;3", DataType.Int32));
 			Assert.Equal(new[] { "a;b", "c" }, (string[])manager.DeserializeArray(manager.SerializeArray(new[] { "a;b", "c" }), DataType.String));
+			// Numbers keep the invariant form where a comma is the decimal mark.
+			var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal("1.5;2", manager.SerializeArray(new[] { 1.5m, 2m }));
+				Assert.Equal(new[] { 1.5m, 2m }, (decimal[])manager.DeserializeArray("1.5;2", DataType.Decimal));
+				Assert.Equal(2.25d, manager.Deserialize(manager.SerializeObject(2.25d, DataType.Double), DataType.Double));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
 
 			var geometry = (Geometry)manager.Deserialize(manager.SerializeObject(Geometry.FromText(4326, "POINT(1 2)"), DataType.Geometry), DataType.Geometry);
 			Assert.Equal(4326, geometry.CoordinateSystemId);

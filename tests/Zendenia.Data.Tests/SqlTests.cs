@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Transactions;
 using Xunit;
@@ -57,6 +58,17 @@ namespace Zendenia.Data.Tests
 			Assert.Equal("([Name] LIKE ?) AND ([Id] IN (3,4)) AND (([Kind] > ?) OR ([Kind] IS NULL))", query.Sql.ToString());
 			Assert.Equal(new object[] { "%abc%", 2 }, query.ParameterValues);
 			Assert.Null(new SqlManager(new SqlProvider()).GetSqlWhere(new Filter<Field>()));
+
+			// Enum values, as an array or as a projection, are written as their numbers.
+			var kinds = new Filter<Field>();
+			kinds.AddFilterItem(Field.Kind, ComparisonOperator.BitwiseEqual, 4);
+			kinds.AddFilterItem(Field.Id, ComparisonOperator.In, new[] { 1, 2 }.Select(o => (Field)o));
+			var item = new FilterItem();
+			item.SetFilter(ComparisonOperator.In, new[] { Field.Name, Field.Kind });
+			var kindQuery = new SqlManager(new SqlServerProvider()).GetSqlWhereQuery(kinds, null);
+			Assert.Equal("([Kind] & ? = ?) AND ([Id] IN (1,2))", kindQuery.Sql.ToString());
+			Assert.Equal(new object[] { 4, 4 }, kindQuery.ParameterValues);
+			Assert.Equal("1;2", item.Value);
 		}
 
 		[Fact]
@@ -101,17 +113,18 @@ namespace Zendenia.Data.Tests
 			Assert.Equal("DELETE [Orders]  WHERE [Id] = ?", delete.Sql.ToString());
 			Assert.Equal(new object[] { 7 }, delete.ParameterValues);
 			Assert.False(manager.GetSqlUpdateQuery("Orders", Fields, new Dictionary<string, object> { { "Id", 7 } }).IsValid);
+			Assert.Equal("DELETE TOP (5) [Orders] ", manager.GetSqlDeleteQuery("Orders", null, null, null, 5).Sql.ToString());
 		}
 
 		[Fact]
 		public void ScriptsAreSplitIntoBatchesOnGoLines()
 		{
 			var split = typeof(SqlServerProvider).GetMethod("GetCommandTexts", BindingFlags.NonPublic | BindingFlags.Instance);
-			var script = "CREATE TABLE A (X INT)\r\nGO\r\n/* a comment */\n\n  INSERT INTO A VALUES (1)\n  go  \nSELECT 1\r\nSELECT 2";
+			var script = "CREATE TABLE A (X INT)\r\nGO\r\n/* a comment */\n\n  INSERT INTO A VALUES (1)\n  go  \nSELECT 1\r\nSELECT 2\nGO\n/* two\n lines */ SELECT 3";
 
 			var batches = (List<string>)split.Invoke(new SqlServerProvider(), new object[] { script });
 
-			Assert.Equal(new[] { "CREATE TABLE A (X INT)", "INSERT INTO A VALUES (1)", "SELECT 1" + Environment.NewLine + "SELECT 2" }, batches);
+			Assert.Equal(new[] { "CREATE TABLE A (X INT)", "INSERT INTO A VALUES (1)", "SELECT 1" + Environment.NewLine + "SELECT 2", "SELECT 3" }, batches);
 		}
 	}
 }

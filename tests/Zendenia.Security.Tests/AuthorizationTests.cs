@@ -125,6 +125,9 @@ namespace Zendenia.Security.Tests
 			Assert.True(manager.HasClaim(identity, "role", "admin"));
 			manager.RemoveClaims(identity, new[] { "role", "sub" });
 			Assert.Equal("Ann", Assert.Single(manager.FindClaims(identity)).Value);
+			manager.RemoveClaims(identity, manager.FindClaims(identity));
+			Assert.Empty(manager.FindClaims(identity));
+			manager.AddClaim(identity, new Claim { ClaimType = "name", Value = "Ann" });
 			manager.ClearClaims(identity);
 			Assert.Empty(manager.FindClaims(identity));
 		}

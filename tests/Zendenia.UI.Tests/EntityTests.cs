@@ -90,7 +90,8 @@ namespace Zendenia.UI.Tests
 		{
 			var items = new TreeItemCollection();
 			var actions = new List<NotifyCollectionChangedAction>();
-			items.CollectionChanged += (sender, e) => actions.Add(e.Action);
+			var counts = new List<int?>();
+			items.CollectionChanged += (sender, e) => { actions.Add(e.Action); counts.Add((e.NewItems ?? e.OldItems)?.Count); };
 			var a = new TreeItem() { Id = "a" };
 			var b = new TreeItem() { Id = "b" };
 			var c = new TreeItem() { Id = "c" };
@@ -100,6 +101,7 @@ namespace Zendenia.UI.Tests
 			c.SetDataRowContext(null, DataRowState.Added);
 			Assert.Equal(2, items.RemoveRange(new[] { a, c }));
 			Assert.Equal(new[] { NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Remove }, actions.ToArray());
+			Assert.Equal(new int?[] { 3, 2 }, counts.ToArray());
 			Assert.Equal(new[] { "a" }, ((IListContextProvider)items).DeletedItemKeys);
 			Assert.True(items.DataRowStateIsDirty);
 

@@ -204,6 +204,9 @@ namespace Zendenia.UI.Tests
 			Assert.Equal(2, navigation.HistoryItemCount);
 			Assert.False(navigation.CanGoForward);
 			Assert.Equal(new[] { NavigationEventType.AddedHistoryItem, NavigationEventType.AddedHistoryItem, NavigationEventType.Navigated, NavigationEventType.Navigated, NavigationEventType.Navigated }, events.ToArray());
+			// Removing the current last step makes the step before it current.
+			navigation.RemoveLastHistoryItem();
+			Assert.Same(navigation.GetHistoryItem(0), navigation.CurrentHistoryItem);
 		}
 
 		[Fact]

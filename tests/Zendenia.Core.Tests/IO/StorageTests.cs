@@ -70,6 +70,9 @@ namespace Zendenia.Core.Tests.IO
 			Assert.False(await manager.FileExistsAsync("two.txt"));
 			await manager.RenameFolderAsync("moved", "moved", "renamed", false);
 			Assert.Equal("2", await manager.ReadAllTextAsync("renamed/two.txt"));
+			await manager.WriteAllTextAsync("log/log/a.txt", "a");
+			await manager.RenameFolderAsync("log", "log", "log-old", true);
+			Assert.Equal("a", await manager.ReadAllTextAsync("log-old/log-old/a.txt"));
 
 			Assert.True(await manager.DeleteFileAsync("three.bin"));
 			Assert.False(await manager.DeleteFileAsync("three.bin"));
@@ -109,6 +112,16 @@ namespace Zendenia.Core.Tests.IO
 			Assert.StartsWith(Path.GetTempPath(), temporaryPath);
 			Assert.Equal(content, await destination.ReadAllBytesAsync(temporaryPath));
 			System.IO.File.Delete(temporaryPath);
+
+			// A stream that cannot seek has no length to report.
+			var packed = new MemoryStream();
+			using (var zip = new System.IO.Compression.GZipStream(packed, System.IO.Compression.CompressionMode.Compress, true))
+				zip.Write(content, 0, content.Length);
+			packed.Position = 0;
+			progress.Items.Clear();
+			await destination.WriteStreamAsync("unpacked.js", new System.IO.Compression.GZipStream(packed, System.IO.Compression.CompressionMode.Decompress), 256, progress, default(System.Threading.CancellationToken));
+			Assert.Equal(content, await destination.ReadAllBytesAsync("unpacked.js"));
+			Assert.Equal(1000, progress.Items.Last().Length);
 		}
 
 		[Fact]
