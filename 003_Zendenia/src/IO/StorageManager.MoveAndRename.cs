@@ -57,34 +57,26 @@ namespace Zendenia.IO
 			await this.MoveFolderAsync(sourceFolderName, xDestinationFolderName, false).ConfigureAwait(false);
 
 			if (recursive)
-			{
-				// Subfolders are listed under the new name because the move above has already
-				// taken place. Only the direct children are listed; each recursive call handles
-				// its own level.
-				var xSourceFolderNames = await this.GetFolderNamesAsync(xDestinationFolderName, null, SearchOption.TopDirectoryOnly, cancellationToken).ConfigureAwait(false);
-				foreach (var xSourceFolderName in xSourceFolderNames)
-				{
-					// Cancellation is checked before each child, so children renamed earlier stay
-					// renamed.
-					cancellationToken.ThrowIfCancellationRequested();
-					await this.RenameChildFolderAsync(xDestinationFolderName, xSourceFolderName, oldName, newName, cancellationToken).ConfigureAwait(false);
-				}
-			}
+				await this.RenameChildFoldersAsync(xDestinationFolderName, oldName, newName, cancellationToken).ConfigureAwait(false);
 		}
-		private async Task RenameChildFolderAsync(string parentFolderName, string sourceFolderName, string oldName, string newName, CancellationToken cancellationToken)
+		private async Task RenameChildFoldersAsync(string parentFolderName, string oldName, string newName, CancellationToken cancellationToken)
 		{
-			// The parent has already been renamed, so only the child's own name is replaced.
-			var xName = this.GetFileSystemEntryName(sourceFolderName);
-			if (xName.Replace(oldName, newName).Equals(xName, StringComparison.OrdinalIgnoreCase))
-				return;
-			var xDestinationFolderName = this.Combine(parentFolderName, xName.Replace(oldName, newName));
-			await this.MoveFolderAsync(sourceFolderName, xDestinationFolderName, false).ConfigureAwait(false);
-
-			var xSourceFolderNames = await this.GetFolderNamesAsync(xDestinationFolderName, null, SearchOption.TopDirectoryOnly, cancellationToken).ConfigureAwait(false);
+			// Subfolders are listed under the new name because the move has already taken place.
+			// Only the direct children are listed; each recursive call handles its own level.
+			var xSourceFolderNames = await this.GetFolderNamesAsync(parentFolderName, null, SearchOption.TopDirectoryOnly, cancellationToken).ConfigureAwait(false);
 			foreach (var xSourceFolderName in xSourceFolderNames)
 			{
+				// Cancellation is checked before each child, so children renamed earlier stay
+				// renamed.
 				cancellationToken.ThrowIfCancellationRequested();
-				await this.RenameChildFolderAsync(xDestinationFolderName, xSourceFolderName, oldName, newName, cancellationToken).ConfigureAwait(false);
+				// The parent has already been renamed, so only the child's own name is replaced. A
+				// child whose name does not change is left as it is, with its subfolders.
+				var xName = this.GetFileSystemEntryName(xSourceFolderName);
+				if (xName.Replace(oldName, newName).Equals(xName, StringComparison.OrdinalIgnoreCase))
+					continue;
+				var xDestinationFolderName = this.Combine(parentFolderName, xName.Replace(oldName, newName));
+				await this.MoveFolderAsync(xSourceFolderName, xDestinationFolderName, false).ConfigureAwait(false);
+				await this.RenameChildFoldersAsync(xDestinationFolderName, oldName, newName, cancellationToken).ConfigureAwait(false);
 			}
 		}
 		#endregion
