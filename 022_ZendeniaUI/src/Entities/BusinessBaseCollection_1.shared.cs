@@ -106,7 +106,6 @@ namespace Zendenia.UI.Entities
 			if (items == null)
 				return;
 
-			int count = 0;
 			var added = new List<TEntity>();
 			// Per-item notifications are suppressed while adding, so screens see only the single
 			// notification raised after the loop.
@@ -118,15 +117,14 @@ namespace Zendenia.UI.Entities
 						continue;
 					base.Add(item);
 					added.Add(item);
-					count++;
 				}
 			}
 
 			// Below 20 added items the notification lists them so a view can update in place; from
 			// 20 up a Reset makes it rebuild once. The Add notification carries only the items that
 			// were added, with the index of the first one.
-			if (count < 20)
-				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, added, Count - count));
+			if (added.Count < 20)
+				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, added, Count - added.Count));
 			else
 				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 		}
@@ -165,7 +163,6 @@ namespace Zendenia.UI.Entities
 			if (items == null)
 				return 0;
 
-			int count = 0;
 			var removed = new List<TEntity>();
 			using (var settingsManager = new BusinessCollectionSettingsManager(this, BusinessCollectionSettings.CreateSettingsNone()))
 			{
@@ -176,21 +173,18 @@ namespace Zendenia.UI.Entities
 					// Remove goes through RemoveItem, so removed items that are already stored
 					// still have their keys recorded as deleted.
 					if (Remove(item))
-					{
 						removed.Add(item);
-						count++;
-					}
 				}
 			}
 
 			// Same threshold as AddRange: fewer than 20 removals report the removed items,
 			// otherwise a Reset. Items that were not found do not appear in the Remove
 			// notification.
-			if (count < 20)
+			if (removed.Count < 20)
 				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removed));
 			else
 				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-			return count;
+			return removed.Count;
 		}
 
 		/// <summary>Replace the items within the collection without sending collection change notifications.</summary>
