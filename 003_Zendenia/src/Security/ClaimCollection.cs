@@ -57,19 +57,11 @@ namespace Zendenia.Security
 		}
 		public ClaimCollection FindClaims(string claimType)
 		{
-			if (!string.IsNullOrWhiteSpace(claimType))
-			{
-				var items = this.Where(o => o.ClaimType.Equals(claimType, StringComparison.OrdinalIgnoreCase));
-				var result = new ClaimCollection();
-				result.AddRange(items);
-				return result;
-			}
-			else
-			{
-				var result = new ClaimCollection();
-				result.AddRange(this);
-				return result;
-			}
+			// A blank type finds every claim. The result is a new collection either way, so it can be
+			// passed to RemoveClaims on this collection.
+			var result = new ClaimCollection();
+			result.AddRange(string.IsNullOrWhiteSpace(claimType) ? this : this.Where(o => o.ClaimType.Equals(claimType, StringComparison.OrdinalIgnoreCase)));
+			return result;
 		}
 		public string GetValue(string claimType, string defaultValue)
 		{
