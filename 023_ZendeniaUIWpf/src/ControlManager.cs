@@ -265,13 +265,10 @@ namespace Zendenia.UI.Wpf
             encoder = GetBitmapEncoder(imageType, item, width, height, background);
             if (encoder == null)
                 return null;
-            using (var ms = new System.IO.MemoryStream())
-            {
-                // The stream must stay open while the Image is in use, so disposing it after
-                // FromStream can break later use of the returned Image.
-                encoder.Save(ms);
-                return System.Drawing.Image.FromStream(ms);
-            }
+            // The stream is left open, since the Image reads from it for as long as it is in use.
+            var ms = new System.IO.MemoryStream();
+            encoder.Save(ms);
+            return System.Drawing.Image.FromStream(ms);
         }
         #endregion
         /// <summary>

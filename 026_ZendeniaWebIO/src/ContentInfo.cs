@@ -85,9 +85,12 @@ namespace Zendenia.Web.IO
 						(range.To != null && range.To > (entityLength - 1)))
 						throw new HttpResponseException(HttpStatusCode.RequestedRangeNotSatisfiable);
 
-					// An open start becomes 0 and an open end the last byte, so "bytes=500-" on
-					// 1000 bytes becomes 500-999.
-					contentInfo.Ranges.Add(range.From ?? 0, range.To ?? (entityLength - 1));
+					// An open start asks for the last bytes and an open end runs to the last byte, so
+					// "bytes=-200" on 1000 bytes becomes 800-999 and "bytes=500-" becomes 500-999.
+					if (range.From == null)
+						contentInfo.Ranges.Add(entityLength - range.To.Value, entityLength - 1);
+					else
+						contentInfo.Ranges.Add(range.From.Value, range.To ?? (entityLength - 1));
 				}
 			}
 

@@ -60,19 +60,21 @@ namespace Zendenia.AuthorizationManager.UI.Tests
 		}
 
 		/// <summary>
-		/// Keeps the messages and answers each with the option Answer names, else its default one.
+		/// Keeps the messages and answers each with the option Answer names, else its default one, after Delay
+		/// milliseconds as a shown dialog does.
 		/// </summary>
 		private class Dialogs : IMessageDialog
 		{
 			public readonly List<string> Messages = new List<string>();
 			public string Answer;
+			public int Delay;
 			public Task ShowMessageAsync(MessageContext message)
 			{
 				lock (this.Messages)
 					this.Messages.Add(message.Title + ": " + message.Message);
 				if (message.MessageOptions.Count > 0)
 					message.Answers.Add(message.MessageOptions.Find(this.Answer) ?? message.MessageOptions.DefaultMessageOption ?? message.MessageOptions[0]);
-				return Task.FromResult(true);
+				return Task.Delay(this.Delay);
 			}
 		}
 
@@ -259,9 +261,13 @@ namespace Zendenia.AuthorizationManager.UI.Tests
 			Assert.Contains("\"Value\":\"clerk\"", scope.AuthorizationScopeUsers.Single().UserClaims);
 			Assert.Contains("\"Name\":\"Sales\"", scopes.JsonContent);
 
+			_Dialogs.Answer = "No";
+			_Dialogs.Delay = 1;
+			scopes.TreeItems.Remove(scopes.TreeItems.Single(o => o.IsAuthorizationScope));
+			Assert.Equal(new[] { "Local", "Local/Sales" }, scopes.TreeItems.Select(o => o.FullName));
 			_Dialogs.Answer = "Yes";
 			await scopes.DeleteActiveTreeItemAsync();
-			Assert.Single(_Dialogs.Messages, "Remove item: Sales: Are you sure?");
+			Assert.Equal(2, _Dialogs.Messages.Count(o => o == "Remove item: Sales: Are you sure?"));
 			Assert.Equal(new[] { "Local" }, scopes.TreeItems.Select(o => o.FullName));
 			Assert.Null(scopes.ActiveAuthorizationScope);
 		}

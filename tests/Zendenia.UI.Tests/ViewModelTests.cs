@@ -288,6 +288,14 @@ namespace Zendenia.UI.Tests
 		}
 
 		[Fact]
+		public void ACopiedMessageKeepsItsDefaultAndCancelOptions()
+		{
+			var copy = MessageContext.NewYesNoCancelMessageContext("Save", "Save changes?", MessageType.Question, false).Copy();
+
+			Assert.Equal(("No", "Cancel"), (copy.MessageOptions.DefaultMessageOption?.Id, copy.MessageOptions.CancelMessageOption?.Id));
+		}
+
+		[Fact]
 		public async Task ProgressDialogRunsMonitoredTasksToTheEndOrUntilCancelled()
 		{
 			var context = ProgressDialogContext.NewProgressDialogContext("Waiting");

@@ -182,6 +182,9 @@ namespace Zendenia.Web.Tests
 			var head = new HttpRequestMessage(HttpMethod.Head, "File/Read/a/x.txt");
 			head.Headers.Range = new RangeHeaderValue(5, null);
 			var headers = await _Client.SendAsync(head);
+			var last = new HttpRequestMessage(HttpMethod.Get, "File/Read/a/x.txt");
+			last.Headers.Range = new RangeHeaderValue(null, 3);
+			var tail = await _Client.SendAsync(last);
 			var beyond = new HttpRequestMessage(HttpMethod.Get, "File/Read/a/x.txt");
 			beyond.Headers.Range = new RangeHeaderValue(5, 20);
 			var twoRanges = new HttpRequestMessage(HttpMethod.Get, "File/Read/a/x.txt");
@@ -191,6 +194,7 @@ namespace Zendenia.Web.Tests
 			Assert.Equal((HttpStatusCode.PartialContent, "234", "bytes 2-4/10"), (range.StatusCode, await range.Content.ReadAsStringAsync(), range.Content.Headers.ContentRange.ToString()));
 			Assert.Equal((HttpStatusCode.PartialContent, "89", "bytes 8-9/10"), (posted.StatusCode, await posted.Content.ReadAsStringAsync(), posted.Content.Headers.ContentRange.ToString()));
 			Assert.Equal((HttpStatusCode.PartialContent, 5L, "bytes 5-9/10"), (headers.StatusCode, headers.Content.Headers.ContentLength.Value, headers.Content.Headers.ContentRange.ToString()));
+			Assert.Equal((HttpStatusCode.PartialContent, "789", "bytes 7-9/10"), (tail.StatusCode, await tail.Content.ReadAsStringAsync(), tail.Content.Headers.ContentRange.ToString()));
 			Assert.Equal(HttpStatusCode.RequestedRangeNotSatisfiable, (await _Client.SendAsync(beyond)).StatusCode);
 			Assert.Equal(HttpStatusCode.BadRequest, (await _Client.SendAsync(twoRanges)).StatusCode);
 		}

@@ -1422,8 +1422,8 @@ namespace Zendenia.AuthorizationManager.UI.ViewModels
 			{
 				// Server nodes and null items are ignored by DeleteTreeItemAsync, so removing a
 				// server node only cancels the removal.
-				await this.DeleteTreeItemAsync(e.Item as TreeItem);
 				e.Cancel = true;
+				await this.DeleteTreeItemAsync(e.Item as TreeItem);
 			}
 		}
 		#endregion

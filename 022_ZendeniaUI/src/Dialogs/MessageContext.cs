@@ -43,6 +43,8 @@ namespace Zendenia.UI.Dialogs
 			this.MessageType = item.MessageType;
 			this.Answers.Import(item.Answers);
 			this.MessageOptions.Import(item.MessageOptions);
+			this.MessageOptions.DefaultMessageOptionId = item.MessageOptions.DefaultMessageOptionId;
+			this.MessageOptions.CancelMessageOptionId = item.MessageOptions.CancelMessageOptionId;
 		}
 
 		#endregion

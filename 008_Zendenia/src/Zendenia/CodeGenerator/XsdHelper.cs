@@ -46,11 +46,14 @@ namespace Zendenia.CodeGenerator
 				start = NextStartIndex(content, "import", 0);
 				while (start >= 0)
 				{
-					startIndex = content.IndexOf("schemaLocation=", start + 1, StringComparison.OrdinalIgnoreCase);
-					endIndex = content.IndexOf("\"", startIndex + 16, StringComparison.OrdinalIgnoreCase);
-					url = content.Substring(startIndex + 16, endIndex - startIndex - 16);
-					namespaceValue = GetNamespace(url);
-					content = content.Substring(0, startIndex + 16) + namespaceValue + content.Substring(endIndex);
+					startIndex = content.IndexOf("schemaLocation=", start + 1, content.IndexOf('>', start) - start, StringComparison.OrdinalIgnoreCase);
+					if (startIndex >= 0)
+					{
+						endIndex = content.IndexOf("\"", startIndex + 16, StringComparison.OrdinalIgnoreCase);
+						url = content.Substring(startIndex + 16, endIndex - startIndex - 16);
+						namespaceValue = GetNamespace(url);
+						content = content.Substring(0, startIndex + 16) + namespaceValue + content.Substring(endIndex);
+					}
 
 					start = NextStartIndex(content, "import", start + 8);
 				}
@@ -164,7 +167,7 @@ namespace Zendenia.CodeGenerator
 							fileName = Path.Combine(Path.GetDirectoryName(schemaFilePath), fileName);
 						LoadSchema(fileName);
 					}
-					else if (item is System.Xml.Schema.XmlSchemaImport)
+					else if (item is System.Xml.Schema.XmlSchemaImport && (item as System.Xml.Schema.XmlSchemaImport).SchemaLocation != null)
 					{
 						fileName = (item as System.Xml.Schema.XmlSchemaImport).SchemaLocation;
 						if (fileName.StartsWith("http", StringComparison.OrdinalIgnoreCase))
